@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using Contracts.DTO.Snils;
+using Contracts.DTO.StudentProgress;
+using DB.Objects;
+
+namespace DB.Dao.Interfaces
+{
+    public interface IStudentInProfileDao : IBaseDao<StudentInProfile>
+    {
+        /// <summary>
+        /// Only links whose class enrolment period contains date.
+        /// </summary>
+        IList<StudentInProfile> GetForProfileGroup(long profileGroupId, DateTime date);
+    }
+}

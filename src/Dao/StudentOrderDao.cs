@@ -1,0 +1,16 @@
+using Contracts.DataContracts;
+using Contracts.Lyceum.StudentOrder;
+using Contracts.Lyceum.StudentOrder.Fields;
+using DB.Dao.Interfaces;
+using DB.Objects;
+using DB.Objects.Orders;
+
+namespace DB.Dao
+{
+    /// <summary>
+    /// All data access comes from the base class; no order-specific queries are defined here.
+    /// </summary>
+    public class StudentOrderDao : BaseDao<StudentOrder>, IStudentOrderDao
+    {
+    }
+}

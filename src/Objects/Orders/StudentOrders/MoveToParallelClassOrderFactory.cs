@@ -1,0 +1,23 @@
+using BLToolkit.DataAccess;
+using BLToolkit.Mapping;
+using BLToolkit.Reflection;
+using DB.Objects;
+using Contracts;
+using System.ComponentModel.DataAnnotations;
+using Contracts.Serialization.Settings.AppSettings.Containers;
+using DB.Objects.Orders.StudentOrders;
+
+namespace DB.Objects.Orders.StudentOrders
+{
+  /// <summary>
+  /// Builds MoveToParallelClassOrder records; old and new class are separate instances, so filling
+  /// one never touches the other.
+  /// </summary>
+  public class MoveToParallelClassOrderFactory : IObjectFactory
+  {
+    public object CreateInstance( TypeAccessor typeAccessor, InitContext context )
+    {
+      return new MoveToParallelClassOrder() { LastClass = new SchoolClass(), NewClass = new SchoolClass() };
+    }
+  }
+}

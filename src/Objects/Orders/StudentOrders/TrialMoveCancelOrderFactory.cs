@@ -1,0 +1,23 @@
+using BLToolkit.DataAccess;
+using BLToolkit.Mapping;
+using BLToolkit.Reflection;
+using DB.Objects;
+using Contracts;
+using System.ComponentModel.DataAnnotations;
+using Contracts.Serialization.Settings.AppSettings.Containers;
+using DB.Objects.Orders.StudentOrders;
+
+namespace DB.Objects.Orders.StudentOrders
+{
+  /// <summary>
+  /// Builds TrialMoveCancelOrder records with the subject already set, so mapping never meets a
+  /// null.
+  /// </summary>
+  public class TrialMoveCancelOrderFactory : IObjectFactory
+  {
+    public object CreateInstance( TypeAccessor typeAccessor, InitContext context )
+    {
+      return new TrialMoveCancelOrder() { Subject = new Subject() };
+    }
+  }
+}

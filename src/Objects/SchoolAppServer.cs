@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using Contracts.Attributes;
+using Iesi.Collections.Generic;
+
+namespace DB.Objects
+	{
+	/// <summary>
+	/// Школьный уровень
+	/// </summary>
+	[RussianNames("Школьный уровень")]
+	public class SchoolAppServer : ApplicationServer
+		{
+		/// <summary>
+		/// Школы
+		/// </summary>
+		[RussianNames("ОУ")]
+		public virtual IList<Ou> Schools { get; set; }
+		}
+	}
