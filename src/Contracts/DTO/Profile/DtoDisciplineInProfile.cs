@@ -1,7 +1,5 @@
 using Contracts.DTO;
-using Contracts.DTO.Base;
 using Contracts.DTO.Dictionaries;
-using Contracts.DTO.Discipline;
 
 // ReSharper disable once CheckNamespace
 namespace Contracts.DTO.Profile

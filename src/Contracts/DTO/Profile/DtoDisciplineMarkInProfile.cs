@@ -1,4 +1,3 @@
-using Contracts.DTO.Base;
 
 // ReSharper disable once CheckNamespace
 namespace Contracts.DTO.Profile

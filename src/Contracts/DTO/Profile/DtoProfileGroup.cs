@@ -1,4 +1,3 @@
-using Contracts.DTO.Base;
 using Contracts.DTO.Dictionaries;
 
 // ReSharper disable once CheckNamespace
