@@ -8,6 +8,7 @@ using NHibernate.Persister.Entity;
 using DB.Dao.Interfaces;
 using System.Linq;
 using NHibernate.Engine;
+using NHibernate.Context;
 using System;
 using DB.Objects;
 using Contracts.DTO;
@@ -40,6 +41,47 @@ namespace DB.Dao
         public void Flush()
         {
             session.Flush();
+        }
+
+        /// <summary>
+        /// Binds a session with an open transaction as the factory's current session; when one
+        /// is bound already, nothing new is opened and disposing the result does nothing.
+        /// </summary>
+        public IDisposable InitializeDbContext()
+        {
+            if (CurrentSessionContext.HasBind(SessionFactory))
+                return new DbContext(null, null);
+            var newSession = SessionFactory.OpenSession();
+            newSession.BeginTransaction();
+            CurrentSessionContext.Bind(newSession);
+            return new DbContext(SessionFactory, newSession);
+        }
+
+        /// <summary>
+        /// Commits and closes the session InitializeDbContext bound, and unbinds it.
+        /// </summary>
+        private class DbContext : IDisposable
+        {
+            private readonly ISessionFactory factory;
+            private readonly ISession boundSession;
+
+            public DbContext(ISessionFactory factory, ISession boundSession)
+            {
+                this.factory = factory;
+                this.boundSession = boundSession;
+            }
+
+            public void Dispose()
+            {
+                if (boundSession == null)
+                    return;
+                CurrentSessionContext.Unbind(factory);
+                using (boundSession)
+                {
+                    if (boundSession.GetCurrentTransaction() != null && boundSession.GetCurrentTransaction().IsActive)
+                        boundSession.GetCurrentTransaction().Commit();
+                }
+            }
         }
     }
 

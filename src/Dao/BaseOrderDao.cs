@@ -2,15 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Contracts;
-using Contracts.BLL;
 using Contracts.DTO;
 using Contracts.DTO.Dictionaries;
-using Contracts.DTO.Organization;
 using Contracts.Utils;
-using Contracts.Utils.Expressions;
 using DB.Dao.Interfaces;
 using DB.Objects;
-using DB.Objects.Common;
 using DB.Objects.Orders;
 
 namespace DB.Dao

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Contracts.DAO;
 using Contracts.DTO;
 using Contracts.DTO.Dictionaries;
 using DB.Dao.Interfaces;

@@ -11,7 +11,6 @@ using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Mapping;
 using NHibernate.Type;
-using Spring.Transaction;
 using Spring.Transaction.Interceptor;
 
 namespace DB.Dao

@@ -12,7 +12,7 @@ namespace DB.Dao
         {
             if (helper != null && helper.SchoolClassId != null)
             {
-                helper.SchoolClass = session.Get<Objects.SchoolClass>(helper.SchoolClassId.Value);
+                helper.SchoolClass = session.Get<DB.Objects.SchoolClass>(helper.SchoolClassId.Value);
             }
         }
     }

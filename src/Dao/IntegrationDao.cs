@@ -4,12 +4,9 @@ using System.Linq;
 using Contracts.DTO.Components;
 using Contracts.DTO.Dictionaries;
 using Contracts.DTO.ProverimCom;
-using Contracts.DTO.Review;
 using DB.Dao.Interfaces;
 using NHibernate;
 using NHibernate.Transform;
-using Spring.Dao;
-using Spring.Data.NHibernate;
 
 namespace DB.Dao
 {

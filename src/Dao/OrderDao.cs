@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Contracts.DAO;
 using Contracts.DTO;
 using Contracts.DTO.Dictionaries;
 using DB.Dao.Interfaces;

@@ -89,7 +89,7 @@ namespace DB.Dao
                                 }
                                 else
                                 {
-                                    return x.ToString().CompareTo(x.ToString());
+                                    return x.ToString().CompareTo(y.ToString());
                                 }
                             });
             return asList;

@@ -3,7 +3,6 @@ using Contracts.DTO.Dictionaries;
 using Contracts.DTO.Profile;
 using DB.Dao.Interfaces;
 using DB.Objects;
-using Spring.Data.NHibernate;
 using NHibernate;
 using System.Linq;
 

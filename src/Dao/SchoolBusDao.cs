@@ -1,4 +1,3 @@
-using Contracts.DTO.Bus;
 using Contracts.DTO.Dictionaries;
 using DB.Dao.Interfaces;
 using DB.Objects;

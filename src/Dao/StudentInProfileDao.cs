@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DB.Dao.Interfaces;
 using DB.Objects;
-using Spring.Data.NHibernate;
 
 namespace DB.Dao
 {

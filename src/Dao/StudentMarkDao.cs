@@ -5,9 +5,7 @@ using System.Linq.Expressions;
 using Contracts;
 using Contracts.DTO;
 using Contracts.DTO.Dictionaries;
-using Contracts.DTO.Service;
 using Contracts.DTO.StudentCard;
-using Contracts.QuarterItog;
 using Contracts.Services;
 using DB.Dao.Interfaces;
 using DB.Objects;
@@ -15,13 +13,8 @@ using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Linq;
 using NHibernate.Transform;
-using Contracts.DataContracts.Lyceum.ReportForm;
 using System.Collections;
-using Contracts.DTO.Lyceum.ReportForm;
-using DB.Dao.Interfaces.Report;
-using Contracts.Mark;
 using System.Diagnostics.Contracts;
-using Contracts.DataContracts;
 
 namespace DB.Dao
 {
@@ -77,6 +70,16 @@ namespace DB.Dao
             // Compares by entity, so the mark type's identifier is what gets bound.
             return session.CreateQuery("from StudentMark sm where sm.MarkType = ?").SetParameter(0, markType).List
                 <StudentMark>();
+        }
+
+        /// <summary>
+        /// The pupil's class placements, earliest first.
+        /// </summary>
+        public DtoEduHistory GetStudentEduHistory(long studentId)
+        {
+            var classes = session.CreateQuery("from StudentInClass sic where sic.Student.Id = :studentId and sic.SchoolClass is not null order by sic.Period.BeginDate")
+                .SetParameter("studentId", studentId).List<StudentInClass>();
+            return new DtoEduHistory {Classes = classes.Select(c => c.ToDtoStudentInClass()).ToList()};
         }
     }
 }

@@ -1,6 +1,3 @@
-using Contracts.DataContracts;
-using Contracts.Lyceum.StudentOrder;
-using Contracts.Lyceum.StudentOrder.Fields;
 using DB.Dao.Interfaces;
 using DB.Objects;
 using DB.Objects.Orders;

@@ -13,7 +13,6 @@ namespace DB.Extract
     using DB.Dao.Interfaces;
     using DB.Database;
     using DB.Database.Firebird;
-    using DB.Database.Log;
     using Dao;
     using FirebirdSql.Data.FirebirdClient;
     using FirebirdSql.Data.Services;

@@ -4,7 +4,6 @@ using BLToolkit.Reflection;
 using DB.Objects;
 using Contracts;
 using System.ComponentModel.DataAnnotations;
-using Contracts.Serialization.Settings.AppSettings.Containers;
 
 namespace DB.Objects
 {

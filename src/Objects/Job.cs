@@ -24,6 +24,18 @@ namespace DB.Objects
             return PositionName;
         }
 
+        // Медицинский и психологический персонал (Д-9)
+        public const long Orthoped = 96;
+        public const long Okulist = 97;
+        public const long PsychologEducation = InnerIdValue.PedagogPsycholog;
+        public const long PsychologUsual = 98;
+        public const long Surgeon = 99;
+        public const long SeniorNurse = InnerIdValue.ElderNurse;
+        public const long SeniorMidlePersonalNurse = 100;
+        public const long MediclSisterOphtalmogist = 101;
+        public const long MediclSisterPhysioTheropist = 102;
+        public const long MedicalSister = InnerIdValue.Nurse;
+
         public class InnerIdValue
         {
             public const long Director = 1;

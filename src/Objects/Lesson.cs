@@ -53,7 +53,7 @@ namespace DB.Objects
 
         public virtual DtoLessonInStudyPlan ToDtoLessonInStudyPlan()
         {
-            var groups = Groups.Select(t => t.ToDtoStudentGroup()).ToList();
+            var groups = Groups.Select(t => t.ToDtoStudentGroup(t.StudentInClasses.Count)).ToList();
             // SubjectHours and Subject must be set, or this throws; Teacher may be null.
             return new DtoLessonInStudyPlan(Id, SubjectHours.ToDtoSubjectHours(), Subject.ToDtoSubject(), Teacher != null ? Teacher.ToDtoWorker():null, groups, LessonType, AdvancedLearning,AdvLearningType,Tariff);
         }

@@ -4,7 +4,6 @@ using Contracts.Attributes;
 using Contracts.DTO;
 using Contracts.DTO.Dictionaries;
 using Contracts.DTO.Profile;
-using DB.Model.Dico;
 
 namespace DB.Objects
 {

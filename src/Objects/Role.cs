@@ -1,6 +1,6 @@
 using Contracts;
 using Contracts.Utils;
-using Iesi.Collections.Generic;
+using System.Collections.Generic;
 using Contracts.DTO.Dictionaries;
 
 namespace DB.Objects
@@ -41,7 +41,7 @@ namespace DB.Objects
 		public Role()
 			{
 			Description = "Описание отсутствует";
-			Privileges = new HashedSet<Privilege>();
+			Privileges = new HashSet<Privilege>();
 			}
 		}
 	}

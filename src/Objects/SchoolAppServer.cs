@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Contracts.Attributes;
-using Iesi.Collections.Generic;
 
 namespace DB.Objects
 	{

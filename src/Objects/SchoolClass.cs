@@ -6,7 +6,7 @@ using Contracts.DTO.Dictionaries;
 using Contracts.DTO.OuPassport;
 using Contracts.DTO.SchoolClass;
 using Contracts.Utils;
-using Iesi.Collections.Generic;
+using System.Collections.Generic;
 
 namespace DB.Objects
 	{

@@ -308,7 +308,7 @@ namespace DB.Objects
         /// set; otherwise the class name is used, falling back to the class type when there is no
         /// class.
         /// </summary>
-        public static string GetClassText(SchoolClass schoolClass, StudyType studyType, ClassType classType)
+        public static string GetClassText(this SchoolClass schoolClass, StudyType studyType, ClassType classType)
         {
             if (studyType == StudyType.OnHome)
                 return classType.GetText() + "*";

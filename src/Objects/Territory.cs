@@ -6,7 +6,6 @@ using DB.Objects;
 using Contracts;
 using Contracts.Attributes;
 using System.ComponentModel.DataAnnotations;
-using Contracts.Serialization.Settings.AppSettings.Containers;
 
 namespace DB.Objects
 {

@@ -1,4 +1,4 @@
-using Iesi.Collections.Generic;
+using System.Collections.Generic;
 
 namespace DB.Objects
 {
@@ -52,7 +52,7 @@ namespace DB.Objects
         public User()
         {
             Description = "Описание отсутствует";
-            Roles = new HashedSet<Role>();
+            Roles = new HashSet<Role>();
         }
     }
 }

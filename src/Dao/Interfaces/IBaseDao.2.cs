@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Contracts.DTO;
@@ -34,5 +35,11 @@ namespace DB.Dao.Interfaces
         T Merge(T obj);
 
         IQueryable<T> Query();
+
+        /// <summary>
+        /// Binds a session with an open transaction as the current session, unless one is bound
+        /// already; disposing the result commits and closes it.
+        /// </summary>
+        IDisposable InitializeDbContext();
     }
 }

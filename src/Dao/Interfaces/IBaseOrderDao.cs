@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Contracts.DTO;
 using Contracts.DTO.Dictionaries;
 using DB.Objects;
-using DB.Objects.Common;
 using DB.Objects.Orders;
 
 namespace DB.Dao.Interfaces

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Contracts.DTO.Snils;
-using Contracts.DTO.StudentProgress;
 using DB.Objects;
 
 namespace DB.Dao.Interfaces

@@ -37,7 +37,7 @@ namespace DB.Dao.Objects
                 NativeLanguage = student.NativeLanguage.Text,
                 Sex = student.Person.Sex.Value == Sex.Male ? "муж." : "жен.",
                 InDate = sto.OrderIn.OrderInfo.OrderDate.Value,
-                CurrentClass = stc.SchoolClass != null ? stc.SchoolClass.Text : stc.ClassType.ToString().Substring(1),
+                CurrentClass = stc.SchoolClass != null ? stc.SchoolClass.Text : ((int) stc.ClassType).ToString(),
                 Address = student.LiveAddress != null ? student.LiveAddress.ToDtoAddress().ToString() : string.Empty,
                 InClass = sto.FirstClass != null ? sto.FirstClass.Text : string.Empty
             };

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using DB.Model.Dico;
 using DB.Objects;
 using DB.Objects.Orders;
 using Contracts.DTO.Dictionaries;

@@ -19,7 +19,6 @@ using DB.Objects.Addresses;
 using DB.Services;
 using Contracts.Services;
 using NHibernate;
-using Spring.Data.NHibernate.Generic;
 using Ou = DB.Objects.Ou;
 using StudyPlan = DB.Objects.StudyPlan;
 

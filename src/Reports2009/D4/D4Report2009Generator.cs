@@ -332,7 +332,7 @@ namespace DB.Reports2009.D4
 
 				// This is not an else branch. A sanatorium school is added both to its class
 				// column and to this column, so summing all columns counts it twice.
-				if (ou.IsSanatorLongTimeIll)
+				if (ou.IsSatanoryLongTimeDisease)
 				{
 					result.SanatrnoLongDesieseSchool += calcValue(ou);
 				}

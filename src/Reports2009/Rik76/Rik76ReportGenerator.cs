@@ -10,7 +10,6 @@ using Contracts.Utils;
 using DB.Dao.Interfaces;
 using DB.Dao.Linq;
 using DB.Objects;
-using Iesi.Collections.Generic;
 using NHibernate;
 using NHibernate.Linq;
 
@@ -1003,16 +1002,16 @@ namespace DB.Reports2009.Rik76
                                           // plus students in correction classes at schools that
                                           // are not one of the four special kinds.
                                           var corrOus = ous.Where(t =>  t.IsCorrectionLimitedHealth);
-                                          var corrOus1 = ous.Where(t => !(t.IsCorrectionLimitedHealth || t.IsPsychoPedMedSocialSchool || t.IsDeviantSchool || t.IsSanatorLongTimeIll));
+                                          var corrOus1 = ous.Where(t => !(t.IsCorrectionLimitedHealth || t.IsPsychoPedMedSocialSchool || t.IsDeviantSchool || t.IsSatanoryLongTimeDisease));
                                           int res = sics.InOus(corrOus).Count();
                                           res += sics.InOus(corrOus1).Count(s => s.SchoolClass.CorrectionType != null);
                                           return res;
                                       }), 
-                                      GetTable2Row("из них (из стр.13) в классах", "14", ou => !(ou.IsCorrectionLimitedHealth || ou.IsPsychoPedMedSocialSchool || ou.IsDeviantSchool || ou.IsSanatorLongTimeIll), ctx, ous => sics.InOus(ous).Count(s => s.SchoolClass.CorrectionType != null)),
+                                      GetTable2Row("из них (из стр.13) в классах", "14", ou => !(ou.IsCorrectionLimitedHealth || ou.IsPsychoPedMedSocialSchool || ou.IsDeviantSchool || ou.IsSatanoryLongTimeDisease), ctx, ous => sics.InOus(ous).Count(s => s.SchoolClass.CorrectionType != null)),
             GetTable2Row("в специальных учебно-воспитательных учреждениях для детей и подростков с девиантным поведением", "15", t => t.IsDeviantSchool, ctx, f2),
-            GetTable2Row("в оздоровительных образовательных учреждениях санаторного типа для детей, нуждающихся в длительном лечении", "16", t => t.IsSanatorLongTimeIll, ctx, f2),
+            GetTable2Row("в оздоровительных образовательных учреждениях санаторного типа для детей, нуждающихся в длительном лечении", "16", t => t.IsSatanoryLongTimeDisease, ctx, f2),
             GetTable2Row("в образовательных учреждениях для детей, нуждающихся в психолого-педагогической и медико-социальной помощи", "17", t => t.IsPsychoPedMedSocialSchool, ctx, f2),
-            GetTable2Row("Численность детей-сирот и детей, оставшихся без попечения родителей, в образовательных учреждениях общего типа*", "18", t => t.IsCommonInternatSchool, ctx, ous =>
+            GetTable2Row("Численность детей-сирот и детей, оставшихся без попечения родителей, в образовательных учреждениях общего типа*", "18", t => IsCommonOrInternat(t), ctx, ous =>
                                                                                                                                            {
                                                                                                                                                var res = sicsNotCorrection.InOus(ous).Count(sio => sio.Student.Orphan != null);
                                                                                                                                                return res;
@@ -1119,7 +1118,7 @@ namespace DB.Reports2009.Rik76
                                  GetTable1Row("    кадетские учреждения", "11", t => t.IsCadetSchool, ctx),
                                  GetTable1Row("    общеобразовательные школы-интернаты с первоначальной летной подготовкой", "12", t => t.IsSummerInternat, ctx), GetTable1Row("    специальные (коррекционные) образовательные учреждения для обучающихся, воспитанников с ограниченными возможностями здоровья", "13", t => t.IsCorrectionLimitedHealth, ctx),
                                  GetTable1Row("    специальные учебно-воспитательные учреждения для детей и подростков с девиантным поведением", "14", t => t.IsDeviantSchool, ctx),
-                                 GetTable1Row("    оздоровительные образовательные учреждения санаторного типа для детей, нуждающихся в длительном лечении", "15", t => t.IsSanatorLongTimeIll, ctx),
+                                 GetTable1Row("    оздоровительные образовательные учреждения санаторного типа для детей, нуждающихся в длительном лечении", "15", t => t.IsSatanoryLongTimeDisease, ctx),
                                  GetTable1Row("    образовательные учреждения для детей, нуждающихся в психолого-педагогической и медико-социальной помощи", "16", t => t.IsPsychoPedMedSocialSchool, ctx),
                                  GetTable1Row("Из них (из стр. 01):\r\n\tобразовательные учреждения для детей-сирот и детей, оставшихся без попечения родителей", "17", t =>t.IsOrphanSchool, ctx),
                                  GetTable1Row("    учреждения с группами продленного дня", "18", t => HasContiniousGroups(t, studyYear), ctx),

@@ -52,6 +52,26 @@ namespace Contracts.DTO.Dictionaries
 
         Adulteries = 5,
 
-        Remote = 6
+        Remote = 6,
+
+        // Other names the callers use for the same class numbers; each line is one number.
+        Zero = 0, Classless = 0, StarshiyGruppyDetskogoSada = 0, T0 = 0, PreSchool = 0, Preschool = 0, Unknown = 0,
+        _1 = 1, Number1 = 1, FirstClass = 1, First = 1, One = 1, ContractWorker = 1,
+        _2 = 2, Number2 = 2, SecondClass = 2, Two = 2, TimeWorker = 2,
+        _3 = 3, Number3 = 3, ThirdClass = 3, Three = 3, Pensioner = 3,
+        _4 = 4, Number4 = 4, FourthClass = 4, Four = 4, Forth = 4, Class4 = 4, StudentHighFullTime = 4,
+        _5 = 5, Number5 = 5, FifthClass = 5, Five = 5, Fifth = 5, PassOnly = 5,
+        _6 = 6, Number6 = 6, SixthClass = 6, Six = 6, WhereGo = 6,
+        _7 = 7, Number7 = 7, SeventhClass = 7, Seven = 7, WorkHistory = 7,
+        _8 = 8, Number8 = 8, EighthClass = 8, Eight = 8, ClientNotificationOnly = 8,
+        _9 = 9, Number9 = 9, NinthClass = 9, Nine = 9, Ninth = 9, Civil = 9,
+        _10 = 10, Number10 = 10, TenthClass = 10, Ten = 10, Tenth = 10, Td = 10, WithoutMaterialBenefit = 10,
+        _11 = 11, Number11 = 11, EleventhClass = 11, Eleven = 11, PublicWork = 11,
+        _12 = 12, Number12 = 12, TwelveClass = 12, Twelve = 12, Twelveth = 12, Th = 12, Complekt_11_11456 = 12, PublicWorkStudent = 12,
+
+        /// <summary>
+        /// Class type a move-to-next-class order gives a pupil who leaves the top class.
+        /// </summary>
+        EndedTopParallel = 13, Out = 13, Graduate = 13
     }
 }

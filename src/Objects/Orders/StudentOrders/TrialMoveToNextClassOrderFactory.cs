@@ -4,7 +4,6 @@ using BLToolkit.Reflection;
 using DB.Objects;
 using Contracts;
 using System.ComponentModel.DataAnnotations;
-using Contracts.Serialization.Settings.AppSettings.Containers;
 using DB.Objects.Orders.StudentOrders;
 
 namespace DB.Objects.Orders.StudentOrders

@@ -1,0 +1,17 @@
+// ReSharper disable once CheckNamespace
+namespace Contracts.DTO.Dictionaries
+{
+    /// <summary>
+    /// Должность (Job.JobPost).
+    /// </summary>
+    public enum JobPost
+    {
+        Director,
+
+        /// <summary>Учитель начальных классов.</summary>
+        BeginClassesTeacher,
+
+        /// <summary>Учитель музыки.</summary>
+        MusicTeacher
+    }
+}

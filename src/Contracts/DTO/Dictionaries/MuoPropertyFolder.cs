@@ -1,0 +1,11 @@
+// ReSharper disable once CheckNamespace
+namespace Contracts.DTO.Dictionaries
+{
+    /// <summary>
+    /// Папка свойств паспорта МОУО. The value is the folder's row id (MuoPropertyDao binds it as
+    /// muo_property_type.parent_folder_id); no folder is named in code.
+    /// </summary>
+    public enum MuoPropertyFolder
+    {
+    }
+}

@@ -1,0 +1,12 @@
+// ReSharper disable once CheckNamespace
+namespace Contracts.DTO.Dictionaries
+{
+    /// <summary>
+    /// Тип населённого пункта ОУ (OuPassport.SettlementType).
+    /// </summary>
+    public enum SettlementType
+    {
+        /// <summary>Город.</summary>
+        Town
+    }
+}

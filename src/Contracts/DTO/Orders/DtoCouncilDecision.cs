@@ -1,0 +1,13 @@
+using System;
+
+// ReSharper disable once CheckNamespace
+namespace Contracts.DTO.Orders
+{
+    /// <summary>
+    ///     Решение педагогического совета.
+    /// </summary>
+    [Serializable]
+    public class DtoCouncilDecision
+    {
+    }
+}

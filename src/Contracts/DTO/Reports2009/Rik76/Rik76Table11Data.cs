@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+// ReSharper disable once CheckNamespace
+namespace Contracts.DTO.Reports2009.Rik76
+{
+    /// <summary>
+    /// Строка таблицы 1 раздела 1 отчёта РИК-76 (число учреждений): учреждения и филиалы в городе и на
+    /// селе, закрытые на капитальный ремонт.
+    /// </summary>
+    [Serializable]
+    public class Rik76Table11Data
+    {
+        public string Text { get; set; }
+        public string RowNum { get; set; }
+        public int OuCity { get; set; }
+        public int OuVillage { get; set; }
+        public int FilialCity { get; set; }
+        public int FilialVillage { get; set; }
+        public int ReconstructCity { get; set; }
+        public int ReconstructVillage { get; set; }
+
+        /// <summary>
+        /// Builds a summary row with the given text and row number; the counts are added over the
+        /// rows.
+        /// </summary>
+        public static Rik76Table11Data Sum(string text, string rowNum, IEnumerable<Rik76Table11Data> rows)
+        {
+            var list = rows.ToList();
+            return new Rik76Table11Data
+                       {
+                           Text = text,
+                           RowNum = rowNum,
+                           OuCity = list.Sum(row => row.OuCity),
+                           OuVillage = list.Sum(row => row.OuVillage),
+                           FilialCity = list.Sum(row => row.FilialCity),
+                           FilialVillage = list.Sum(row => row.FilialVillage),
+                           ReconstructCity = list.Sum(row => row.ReconstructCity),
+                           ReconstructVillage = list.Sum(row => row.ReconstructVillage)
+                       };
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+// ReSharper disable once CheckNamespace
+namespace Contracts.Services
+{
+    /// <summary>
+    /// Строка таблицы отчета (ReportTable.Lines); конкретные строки - ее наследники.
+    /// </summary>
+    [Serializable]
+    public class ReportLine
+    {
+    }
+}

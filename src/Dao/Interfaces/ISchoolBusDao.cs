@@ -1,0 +1,11 @@
+using DB.Objects;
+
+namespace DB.Dao.Interfaces
+{
+    /// <summary>
+    /// Школьные автобусы
+    /// </summary>
+    public interface ISchoolBusDao : IBaseDao<SchoolBus>
+    {
+    }
+}
