@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using Contracts.DAO;
 using Contracts.DTO;
 using Contracts.DTO.Components;
 using Contracts.QueryDesigner;

@@ -10,6 +10,10 @@ namespace Contracts.DTO
     [Serializable]
     public class DtoStudyYear : DtoIdentified
     {
+        public DtoStudyYear()
+        {
+        }
+
         public DtoStudyYear(long id, int yearNumber, DateTime beginDate, DateTime endDate)
             : base(id)
         {

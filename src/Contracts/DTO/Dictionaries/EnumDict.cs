@@ -28,6 +28,11 @@ namespace Contracts.DTO.Dictionaries
             get { return items[(TEnum) Enum.ToObject(typeof (TEnum), key)]; }
         }
 
+        public bool ContainsKey(TEnum key)
+        {
+            return items.ContainsKey(key);
+        }
+
         public IEnumerator<TEx> GetEnumerator()
         {
             return items.Values.GetEnumerator();

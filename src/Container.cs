@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using Contracts.Attributes;
+using Contracts.DTO.Dictionaries;
+using DB.Objects;
+using FirebirdSql.Data.FirebirdClient;
+using NHibernate;
+using NHibernate.Cfg;
+using NHibernate.Dialect;
+using NHibernate.Driver;
+using NHibernate.Engine;
+using NHibernate.Tool.hbm2ddl;
+using Spring.Data.Common;
+
+namespace DB
+{
+    /// <summary>
+    /// Composition root: opens an embedded Firebird database (creating it with its schema when the
+    /// file is missing), builds the session factory from the embedded mappings, creates the DAOs,
+    /// report generators, services, extractor and query designer, and sets on each of them every
+    /// settable property whose type it holds.
+    /// </summary>
+    public class Container : IDisposable
+    {
+        public const string ConnectionStringFormat =
+            "ServerType=1;Dialect=3;Database={0}; User=SYSDBA;Password=masterkey;CHARSET=WIN1251;";
+
+        private static readonly string[] ComponentNamespaces =
+            { "DB.Dao", "DB.Reports", "DB.Reports2009", "DB.Services.Impl", "DB.Extract", "DB.Database.Firebird" };
+
+        private readonly List<object> components = new List<object>();
+
+        public Container(string databaseFile)
+        {
+            // The data is stored in WIN1251; the KLADR files are read in 866.
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+            var connectionString = string.Format(ConnectionStringFormat, databaseFile);
+            var isNew = !File.Exists(databaseFile);
+            if (isNew)
+                FbConnection.CreateDatabase(connectionString);
+
+            Configuration = new Configuration();
+            Configuration.SetProperty(NHibernate.Cfg.Environment.Dialect, typeof (FirebirdDialect).AssemblyQualifiedName);
+            Configuration.SetProperty(NHibernate.Cfg.Environment.ConnectionDriver, typeof (FirebirdClientDriver).AssemblyQualifiedName);
+            Configuration.SetProperty(NHibernate.Cfg.Environment.ConnectionString, connectionString);
+            Configuration.SetProperty(NHibernate.Cfg.Environment.CurrentSessionContextClass, "thread_static");
+            Configuration.SetProperty(NHibernate.Cfg.Environment.Hbm2ddlKeyWords, "auto-quote");
+            Configuration.AddAssembly(typeof (StuderObject).Assembly);
+            SessionFactory = Configuration.BuildSessionFactory();
+
+            if (isNew)
+            {
+                new SchemaExport(Configuration).Create(false, true);
+                FillEnumDictionaries();
+            }
+
+            components.Add(SessionFactory);
+            components.Add(new DbProvider(FirebirdClientFactory.Instance, connectionString));
+            foreach (var type in typeof (StuderObject).Assembly.GetTypes().Where(IsComponent).OrderBy(t => t.FullName))
+                components.Add(Activator.CreateInstance(type));
+            foreach (var component in components)
+                Inject(component);
+        }
+
+        public Configuration Configuration { get; private set; }
+
+        public ISessionFactory SessionFactory { get; private set; }
+
+        /// <summary>
+        /// The component of type T; a DAO by its interface, a generator or service by its class.
+        /// </summary>
+        public T Get<T>()
+        {
+            return components.OfType<T>().First();
+        }
+
+        public void Dispose()
+        {
+            SessionFactory.Dispose();
+        }
+
+        private static bool IsComponent(Type type)
+        {
+            return type.IsClass && type.IsPublic && !type.IsAbstract && !type.IsGenericTypeDefinition
+                   && type.GetConstructor(Type.EmptyTypes) != null
+                   && ComponentNamespaces.Any(n => type.Namespace == n || type.Namespace.StartsWith(n + "."))
+                   && (type.Name.EndsWith("Dao") || type.Name.EndsWith("Generator") || type.Name.EndsWith("Service")
+                       || type.Name.EndsWith("Factory") || type.Namespace == "DB.Extract" || type.Namespace == "DB.Database.Firebird");
+        }
+
+        /// <summary>
+        /// A property gets the one component of its exact type, else the only one assignable to it.
+        /// </summary>
+        private void Inject(object component)
+        {
+            foreach (var property in component.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (property.GetSetMethod() == null || property.GetIndexParameters().Length > 0)
+                    continue;
+                var candidates = components.Where(c => c != component && property.PropertyType.IsInstanceOfType(c)).ToList();
+                var exact = candidates.Where(c => c.GetType() == property.PropertyType).ToList();
+                if (exact.Count == 1)
+                    property.SetValue(component, exact[0]);
+                else if (candidates.Count == 1)
+                    property.SetValue(component, candidates[0]);
+            }
+        }
+
+        /// <summary>
+        /// One row per enum value in each …Ex dictionary table: the value as key, the member's
+        /// Russian name as text where it has one, else its name.
+        /// </summary>
+        private void FillEnumDictionaries()
+        {
+            using (var session = SessionFactory.OpenSession())
+            using (var transaction = session.BeginTransaction())
+            {
+                foreach (var exType in typeof (BaseDtoDictionaryItem).Assembly.GetTypes().Where(IsEnumDictionary))
+                {
+                    var enumType = exType.BaseType.GetGenericArguments()[0];
+                    var keys = new HashSet<object>();
+                    foreach (var field in enumType.GetFields(BindingFlags.Public | BindingFlags.Static))
+                    {
+                        var key = field.GetValue(null);
+                        if (!keys.Add(key))
+                            continue;
+                        var item = (BaseDtoDictionaryItem) Activator.CreateInstance(exType);
+                        exType.GetProperty("Key").SetValue(item, key);
+                        var names = field.GetCustomAttribute<RussianNamesAttribute>();
+                        item.Text = names != null ? names.Name : field.Name;
+                        session.Save(item);
+                    }
+                }
+                transaction.Commit();
+            }
+        }
+
+        private static bool IsEnumDictionary(Type type)
+        {
+            return type.BaseType != null && type.BaseType.IsGenericType
+                   && type.BaseType.GetGenericTypeDefinition() == typeof (DtoEnumDictionaryItem<>);
+        }
+    }
+}
