@@ -4,7 +4,6 @@ using Contracts.DTO.Reports;
 using Contracts.DTO.Reports.D8;
 using Contracts.DTO.StudyYear;
 using Contracts.Utils;
-using DB.Data;
 using DB.Objects;
 using NHibernate;
 

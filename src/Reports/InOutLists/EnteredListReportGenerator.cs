@@ -3,7 +3,6 @@ using System.Linq;
 using Contracts.DTO.Reports.InOutLists;
 using DB.Dao.Interfaces;
 using DB.Objects;
-using DB.Reports.Utils;
 using System;
 
 namespace DB.Reports.InOutLists

@@ -6,7 +6,6 @@ using Contracts.DTO.Reports.InOutLists;
 using DB.Dao.Interfaces;
 using DB.Objects;
 using DB.Objects.Orders.StudentOrders;
-using DB.Reports.Utils;
 using NHibernate.Linq;
 
 namespace DB.Reports.InOutLists

@@ -6,7 +6,6 @@ using Contracts.DTO.Dictionaries;
 using Contracts.DTO.Reports;
 using Contracts.DTO.Reports.Movement;
 using Contracts.Services;
-using DB.Data.Utility.ObjectCollection;
 using DB.Objects;
 using Contracts.DTO.Components;
 using System.Linq;

@@ -11,7 +11,6 @@ using Contracts.Services;
 using DB.Dao.Interfaces;
 using DB.Dao.Objects;
 using DB.Objects;
-using DB.Util;
 using NHibernate;
 using DB.Objects.Orders;
 using DB.Objects.Orders.StudentOrders;

@@ -9,7 +9,7 @@ using Contracts.DTO.Reports;
 using Contracts.DTO.Students;
 using DB.Objects;
 using DB.Reports.Ege;
-using StudyClass = DB.Objects.StudyClass;
+using StudyClass = DB.Objects.SchoolClass;
 
 namespace DB.Reports.OtherTest
 {

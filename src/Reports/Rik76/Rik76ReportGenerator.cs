@@ -5,7 +5,6 @@ using Contracts.DTO;
 using Contracts.DTO.Dictionaries;
 using Contracts.DTO.Reports;
 using Contracts.DTO.Reports.Rik76;
-using Contracts.Extensions;
 using Contracts.Services;
 using Contracts.Utils;
 using Common.Logging;

@@ -9,8 +9,6 @@ namespace DB.Reports.Rik83 {
 
     using DB.Objects;
 
-    using Spring.Context;
-
     /// <summary>
     /// Реализует формирование рик83 для вечерних школ.
     /// </summary>

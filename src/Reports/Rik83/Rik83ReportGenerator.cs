@@ -11,7 +11,6 @@ using NHibernate;
 using DB.Objects;
 using Contracts.DTO.Reports.School83;
 using Contracts.Utils;
-using DB.Reports.School83.SubjectsPlan;
 
 namespace DB.Reports.Rik83
 {

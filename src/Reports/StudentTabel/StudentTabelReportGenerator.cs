@@ -14,7 +14,7 @@ namespace DB.Reports.StudentTabel
     /// Builds the pupil's record sheet through GetMarks; the base DoGenerate entry point is not
     /// used and always throws.
     /// </summary>
-    public class StudentTabelReportGenerator : ReportGenerator
+    public partial class StudentTabelReportGenerator : ReportGenerator
     {
         public IStudentInClassDao StudentInClassDao { private get; set; }
         public IStudentDao StudentDao { private get; set; }

@@ -17,7 +17,6 @@ namespace DB.Reports.StudentsInClass
     using NHibernate;
     using NHibernate.Criterion;
 
-    using Spring.Context;
 
     /// <summary>
     /// Реализует генерацию отчета "Список учеников школы"

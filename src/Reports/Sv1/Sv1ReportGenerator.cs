@@ -11,7 +11,6 @@ using Contracts.Utils;
 using DB.Dao.Interfaces;
 using DB.Objects;
 using DB.Objects.Orders;
-using DB.Services.Impl;
 using DB.Services.Interfaces;
 using NHibernate;
 using StudentInClass = DB.Objects.StudentInClass;

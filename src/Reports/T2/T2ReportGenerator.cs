@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Contracts.DTO.Dictionaries;
+using Contracts.DTO.Reports;
 using Contracts.DTO.Reports.T2;
 using Contracts.DTO.WorkerCard;
 using Contracts.Services;

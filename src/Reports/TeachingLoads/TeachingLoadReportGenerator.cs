@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Contracts.DTO.Components;
 using Contracts.DTO.Dictionaries;
 using Contracts.DTO.Reports;
 using Contracts.DTO.Reports.TeachingLoads;

@@ -4,18 +4,29 @@ using System;
 namespace Contracts.DTO.StudyYear
 {
     /// <summary>
-    ///     Строка разделов 2-5 отчёта Д-8. В строке только подсчёты; отчёты школ складываются построчно.
+    ///     Строка разделов 2-5 отчёта Д-8: классы и обучающиеся одного профиля обучения. В строке
+    ///     только подсчёты; отчёты школ складываются построчно.
     /// </summary>
     [Serializable]
     public class Table2to5Row
     {
+        public string Text { get; set; }
+        public string RowNum { get; set; }
+        public int ClassesCount { get; set; }
+        public int StudentsCount { get; set; }
+
         /// <summary>
-        ///     Сумма строк двух отчётов. Код не называет ни одного столбца строки (их заполняют
-        ///     калькуляторы раздела), поэтому складывать нечего и возвращается левая строка.
+        ///     Сумма строк двух отчётов: текст и номер строки берутся из левой, подсчёты складываются.
         /// </summary>
         public static Table2to5Row operator +(Table2to5Row left, Table2to5Row right)
         {
-            return left ?? right;
+            return new Table2to5Row
+                       {
+                           Text = left.Text,
+                           RowNum = left.RowNum,
+                           ClassesCount = left.ClassesCount + right.ClassesCount,
+                           StudentsCount = left.StudentsCount + right.StudentsCount
+                       };
         }
     }
 }

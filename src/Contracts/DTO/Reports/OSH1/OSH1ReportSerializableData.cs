@@ -16,6 +16,7 @@ namespace Contracts.DTO.Reports.OSH1
         public long OuId { get; set; }
         public ReportParameters Parameters { get; set; }
         public IList<OSH1T1Info> T1Data { get; set; }
+        public List<OSH1T2Info> T2Data { get; set; }
         public OSH1T3Info T3Data { get; set; }
         public List<OSH1T4Info> T4Data { get; set; }
         public OSH1T4EnhInfo T4EnhData { get; set; }
