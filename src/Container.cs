@@ -6,7 +6,10 @@ using System.Reflection;
 using System.Text;
 using Contracts.Attributes;
 using Contracts.DTO.Dictionaries;
+using DB.Database.Firebird;
+using DB.Extract;
 using DB.Objects;
+using DB.Services.Impl;
 using FirebirdSql.Data.FirebirdClient;
 using NHibernate;
 using NHibernate.Cfg;
@@ -56,6 +59,7 @@ namespace DB
             {
                 new SchemaExport(Configuration).Create(false, true);
                 FillEnumDictionaries();
+                CreateExportTables(connectionString);
             }
 
             components.Add(SessionFactory);
@@ -64,6 +68,7 @@ namespace DB
                 components.Add(Activator.CreateInstance(type));
             foreach (var component in components)
                 Inject(component);
+            Get<ReportService>().Generators = components.Where(c => c.GetType().Name.EndsWith("Generator")).ToList();
         }
 
         public Configuration Configuration { get; private set; }
@@ -136,6 +141,37 @@ namespace DB
                     }
                 }
                 transaction.Commit();
+            }
+        }
+
+        /// <summary>
+        /// The extractor fills EXP_ tables with the rows of the exported servers: one per dynamic
+        /// table, with the same columns in the same order, emptied on commit.
+        /// </summary>
+        private static void CreateExportTables(string connectionString)
+        {
+            using (var connection = new FbConnection(connectionString))
+            {
+                connection.Open();
+                foreach (var table in ExtractLogic.DynamicTableNames)
+                {
+                    var columns = new List<string>();
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.CommandText = "select trim(RDB$FIELD_NAME), trim(RDB$FIELD_SOURCE) from RDB$RELATION_FIELDS " +
+                                              "where RDB$RELATION_NAME = @table order by RDB$FIELD_POSITION";
+                        command.Parameters.AddWithValue("@table", table);
+                        using (var reader = command.ExecuteReader())
+                            while (reader.Read())
+                                columns.Add(string.Format("\"{0}\" {1}", reader.GetString(0), reader.GetString(1)));
+                    }
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.CommandText = string.Format("create global temporary table {0}{1} ({2}) on commit delete rows",
+                                                            FirebirdDatabase.ExportPrefix, table, string.Join(", ", columns));
+                        command.ExecuteNonQuery();
+                    }
+                }
             }
         }
 
