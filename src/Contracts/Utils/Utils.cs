@@ -22,7 +22,7 @@ namespace Contracts.Utils
         /// Полных лет на дату date: на единицу меньше разности лет, если день рождения в этом году
         /// еще не наступил. Рожденный 29 февраля в невисокосный год становится старше 1 марта.
         /// </summary>
-        public static int GetAge(DateTime? birthDate, DateTime date)
+        public static int GetAge(this DateTime? birthDate, DateTime date)
         {
             var birth = birthDate.Value;
             var age = date.Year - birth.Year;
@@ -61,6 +61,14 @@ namespace Contracts.Utils
         public static bool IsNullOrEmpty(this string value)
         {
             return string.IsNullOrEmpty(value);
+        }
+
+        /// <summary>
+        /// Входит ли значение в перечисленные (сравнение через Equals): "03".In("03", "04") — true.
+        /// </summary>
+        public static bool In<T>(this T value, params T[] values)
+        {
+            return values.Contains(value);
         }
 
         public static List<TResult> ConvertAll<T, TResult>(this IEnumerable<T> source, Func<T, TResult> converter)

@@ -1,6 +1,4 @@
 using System.Linq;
-using BLToolkit.Data;
-using BLToolkit.Data.Linq;
 using DB.Objects;
 using Contracts.DTO.Dictionaries;
 

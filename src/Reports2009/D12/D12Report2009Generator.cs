@@ -9,7 +9,6 @@ using Contracts.DTO.Reports2009.OSH1;
 using Contracts.Utils;
 using DB.Dao.Interfaces;
 using DB.Objects;
-using DB.Objects.DictionaryItemTypes;
 using NHibernate;
 
 namespace DB.Reports2009.D12

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Contracts.DTO.Dictionaries;
-using Contracts.DTO.General;
 using Contracts.DTO.Reports;
-using Contracts.DTO.Reports.Options;
 using Contracts.DTO.Reports2009.D8;
 using Contracts.Utils;
 using DB.Dao.Linq;
@@ -85,7 +83,7 @@ namespace DB.Reports2009.D8
                 .InOus(ous)
                 .Where(sc => sc.ClassProfileType != null)
                 .ToList()
-                .Where(sc => sc.ClassProfileType != "нет профиля")
+                .Where(sc => sc.ClassProfileType.GetText() != "нет профиля")
                 .Select(sc => sc.StudyPlan.Ou.Id)
                 .Distinct()
                 .Count();

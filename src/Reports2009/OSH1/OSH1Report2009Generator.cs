@@ -1385,7 +1385,7 @@ where (lg.Group.SchoolClass.ClassType between :minClass and :maxClass) and (lg.L
       IList<SchoolClass> schoolClassList = SchoolClassDao.GetDayClassesWithoutCorrection(studyPlan.Id, ClassType.TenthClass, ClassType.TwelveClass);
       foreach (SchoolClass sc in schoolClassList) {
         // Profiles not in this list are ignored and appear in no row, including the total.
-        switch ((string)sc.ClassProfileType) {
+        switch (sc.ClassProfileType.GetText()) {
           case "Информационно-технологический":
             infTechno += 1;
             infTechnoKol += SchoolClassDao.GetStudentCount(sc.Id, ondate);

@@ -5,7 +5,7 @@ using Contracts.DTO.Dictionaries;
 
 namespace DB.Reports2009.Rik83
 {
-    internal static class Rik83Helper
+    internal static partial class Rik83Helper
     {
         /// <summary>
         /// Groups that all report as one history and social studies subject.
@@ -103,7 +103,7 @@ namespace DB.Reports2009.Rik83
         /// counts as higher non-pedagogical, and unfinished specialised secondary as specialised
         /// non-pedagogical.
         /// </summary>
-        public static EducationType ConvertEducation(EducationType? education)
+        public static EducationType ConvertEducation(this EducationType? education)
         {
             switch (education)
             {

@@ -43,7 +43,7 @@ namespace DB.Reports2009.Rik83
         /// Sums an arbitrary, possibly non-contiguous set of 1-based row numbers. An empty array
         /// passes the check and adds nothing.
         /// </summary>
-        public Rik83SumLineCalc(int number, int[] lines)
+        public Rik83SumLineCalc(int number, params int[] lines)
         {
             KAssert.IsNotNull(lines);
 

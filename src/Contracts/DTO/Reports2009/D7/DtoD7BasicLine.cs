@@ -24,6 +24,11 @@ namespace Contracts.DTO.Reports2009.D7
         public string Name { get; set; }
 
         /// <summary>
+        /// Учреждения с обучением на языке строки (для строк 84-86 — учреждения этой группы).
+        /// </summary>
+        public long OuByLangLong { get; set; }
+
+        /// <summary>
         /// Обучающиеся 1-4 классов на языке строки.
         /// </summary>
         public long Class14byLangLong { get; set; }
@@ -66,6 +71,7 @@ namespace Contracts.DTO.Reports2009.D7
         public static DtoD7BasicLine operator +(DtoD7BasicLine left, DtoD7BasicLine right)
         {
             var result = (DtoD7BasicLine)left.MemberwiseClone();
+            result.OuByLangLong += right.OuByLangLong;
             result.Class14byLangLong += right.Class14byLangLong;
             result.Class59byLangLong += right.Class59byLangLong;
             result.Class1011byLangLong += right.Class1011byLangLong;

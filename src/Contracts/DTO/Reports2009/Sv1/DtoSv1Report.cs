@@ -24,10 +24,9 @@ namespace Contracts.DTO.Reports2009.Sv1
         public DtoSv1Table6 Table6 { get; set; }
 
         /// <summary>
-        /// Filled by Sv1ReportGenerator.FillTable7, which is not in the sources; nothing shows its
-        /// type, so it is held as object.
+        /// Книжный фонд вечерних школ.
         /// </summary>
-        public object Table7 { get; set; }
+        public DtoSv1Table7 Table7 { get; set; }
 
         /// <summary>
         /// Материальная база вечерних школ - строки отчёта Д-4.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 // ReSharper disable once CheckNamespace
 namespace Contracts.DTO.Reports2009.Sv1
@@ -13,5 +14,10 @@ namespace Contracts.DTO.Reports2009.Sv1
         /// Женщины среди обучающихся.
         /// </summary>
         public int Women { get; set; }
+
+        /// <summary>
+        /// Строки по возрасту: 01 — все обучающиеся вечерних классов, 02 — из них в 10-12 классах.
+        /// </summary>
+        public List<DtoSv1Table6Line> Lines { get; set; }
     }
 }

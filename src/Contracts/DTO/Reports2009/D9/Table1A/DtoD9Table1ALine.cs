@@ -42,9 +42,12 @@ namespace Contracts.DTO.Reports2009.D9.Table1A
         /// </summary>
         public int[] Class { get; set; }
 
+        public int invalids { get; set; }
         public int mentallyRetarded { get; set; }
+        public int orphans { get; set; }
         public int prihodStudying { get; set; }
         public int studyingInInternat { get; set; }
+        public int totalGraduated { get; set; }
 
         public bool InvalidsNeeded { get; set; }
         public bool MentallyRetardedNeeded { get; set; }
@@ -67,9 +70,12 @@ namespace Contracts.DTO.Reports2009.D9.Table1A
             {
                 Class[i] += line.Class[i];
             }
+            invalids += line.invalids;
             mentallyRetarded += line.mentallyRetarded;
+            orphans += line.orphans;
             prihodStudying += line.prihodStudying;
             studyingInInternat += line.studyingInInternat;
+            totalGraduated += line.totalGraduated;
             return true;
         }
     }
