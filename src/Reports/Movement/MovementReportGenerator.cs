@@ -372,10 +372,9 @@ namespace DB.Reports.Movement
 		private IList<WhereFromType> GetInWhereFrom(DateTime date1, DateTime date2)
 		{
 			// The dates are inclusive at both ends, because "between" includes its bounds.
-			var result = session.CreateQuery(@"select eo.WhereFrom
+			var result = session.CreateQuery(@"select distinct eo.WhereFrom
                 from EnterOldOrder eo
-                where eo.OrderInfo.OrderDate between :beginDate and :endDate
-                group by eo.WhereFrom.Text")
+                where eo.OrderInfo.OrderDate between :beginDate and :endDate")
 					.SetParameter("beginDate", date1)
 					.SetParameter("endDate", date2)
 					.List<WhereFromType>();

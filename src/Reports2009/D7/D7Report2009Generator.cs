@@ -173,7 +173,7 @@ where sto.Ou.Id = :ouId
 ")
                             .SetParameter("ouId", ou.Id)
                             .SetParameter("now", reportDate)
-                            .SetParameter("rus", langTypes.Where(t => t.Value.InnerId == 1).Select(t => t.Value.Text).First())
+                            .SetParameter("rus", langTypes.Where(t => t.Value.InnerId == 1).Select(t => t.Value).First())
                             .List<Student>();
             {
                 var ouNonRus = new List<LanguageType>();

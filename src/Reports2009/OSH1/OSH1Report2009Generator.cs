@@ -1487,7 +1487,7 @@ where (lg.Group.SchoolClass.ClassType between :minClass and :maxClass) and (lg.L
       
       string q = String.Format(@"select so from StudentInOu so, LeaveOuOrder lo
                     where (so.OrderOut.OrderInfo.OrderDate between :bDate and :eDate) and 
-                    so.OrderOut=lo and so.Ou.Id = :osh1OuId and {0})", 
+                    so.OrderOut=lo and so.Ou.Id = :osh1OuId and {0}", 
                       oshReason == LeavingReasonTypeForOSH.N8 ?
                         "lo.ReasonToPlace.LeavingReasonTypeForOSH != :oshReason and lo.ReasonToPlace.LeavingReasonType = :reason" :
                         "lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason and lo.ReasonToPlace.LeavingReasonType != :reason");

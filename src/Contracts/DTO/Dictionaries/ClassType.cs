@@ -7,7 +7,7 @@ namespace Contracts.DTO.Dictionaries
     /// ProfileGroup stores these numbers in CLASS_TYPE. Members are listed out of numeric order, so
     /// rely on the explicit values, never on position.
     /// </summary>
-    public enum ClassType
+    public enum ClassType : byte
     {
         //10 классов
         [RussianNames("10", null, "В", null)]
