@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text;
 using Contracts.Attributes;
 using Contracts.DTO.Dictionaries;
+using DB.Dao.Kladr;
 using DB.Database.Firebird;
 using DB.Extract;
 using DB.Objects;
@@ -69,6 +70,12 @@ namespace DB
             foreach (var component in components)
                 Inject(component);
             Get<ReportService>().Generators = components.Where(c => c.GetType().Name.EndsWith("Generator")).ToList();
+
+            // The KLADR addresses live in a database of their own beside the main one.
+            var kladrFile = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(databaseFile)), "kladr.fdb");
+            if (!File.Exists(kladrFile))
+                KladrDatabase.Create(kladrFile);
+            Get<KladrDao>().DbPath = kladrFile;
         }
 
         public Configuration Configuration { get; private set; }

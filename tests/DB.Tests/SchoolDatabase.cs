@@ -1,4 +1,5 @@
 using System;
+using Contracts.DTO;
 using Contracts.DTO.Components;
 using Contracts.DTO.Dictionaries;
 using DB.Dao.Interfaces;
@@ -10,8 +11,9 @@ namespace DB.Tests
 {
     /// <summary>
     /// One seeded database for the job tests: a central, a regional and a school server (the
-    /// school's is the database owner), a city school with its passport, the 2009 and 2010 study
-    /// years, a plan, the class 5А and two pupils enrolled in it by one order.
+    /// school's is the database owner), the default admin role, a city school with its passport,
+    /// the 2009 and 2010 study years, a plan, the class 5А and two pupils enrolled in it by one
+    /// order.
     /// </summary>
     public class SchoolDatabase : IDisposable
     {
@@ -30,6 +32,7 @@ namespace DB.Tests
                 servers.Save(region);
                 School = new SchoolAppServer { Code = "S", Name = "Школа", Parent = region };
                 servers.Save(School);
+                Container.Get<IRoleDao>().Save(new Role { Name = DtoUser.AdminRoleName, IsDefault = true });
                 Container.Get<ISecurityKeyDao>().Save(new SecurityKey { AppServer = School, PublicKey = "pub", PrivateKey = "priv" });
 
                 var russian = new LanguageType { Text = "Русский", InnerId = 1 };

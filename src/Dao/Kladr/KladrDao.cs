@@ -293,9 +293,9 @@ order by kst.text";
 							districtCodes.Add(districtId);
 						}
 
-						// command is re-pointed at another table. Parameters are added again with
-						// the same names, so the lookups by name in the Save methods depend on the
-						// existing collection.
+						// command is re-pointed at another table; its parameters are cleared and
+						// added again for that table's columns.
+						command.Parameters.Clear();
 						command.CommandText =
 							"insert into settlement (id, text, type, district_id) values (@id, @text, @type, @districtId)";
 						command.Parameters.Add("id", FbDbType.BigInt);
@@ -332,6 +332,7 @@ order by kst.text";
 							settlementCodes.Add(settlementId);
 						}
 
+						command.Parameters.Clear();
 						command.CommandText =
 							"insert into street (id, text, type, settlement_id, post_index) values (@id, @text, @type, @settlementId, @postIndex)";
 						command.Parameters.Add("id", FbDbType.BigInt);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using DB.Dao.Kladr.DbfReader;
 using Xunit;
@@ -14,13 +15,13 @@ namespace DB.Tests.Kladr
         }
 
         /// <summary>
-        /// Writes a dBase III file with the fields NAME (C, 10) and CODE (N, 4); a record whose text
-        /// starts with '*' is written as deleted.
+        /// Writes a dBase III file of text fields ("NAME:10" is a field NAME of 10 characters) in
+        /// code page 866; a record whose first value starts with '*' is written as deleted.
         /// </summary>
-        internal static string WriteDbf(params string[][] records)
+        internal static string WriteDbf(string[] fields, params string[][] records)
         {
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dbf");
-            var fields = new[] { Tuple.Create("NAME", 'C', (byte) 10), Tuple.Create("CODE", 'N', (byte) 4) };
+            var sizes = fields.Select(f => byte.Parse(f.Split(':')[1])).ToArray();
             var enc = Encoding.GetEncoding(866);
             using (var w = new BinaryWriter(File.Create(path)))
             {
@@ -28,25 +29,24 @@ namespace DB.Tests.Kladr
                 w.Write(new byte[] { 124, 1, 1 });
                 w.Write((uint) records.Length);
                 w.Write((ushort) (32 + 32 * fields.Length + 1));
-                w.Write((ushort) 15);
+                w.Write((ushort) (1 + sizes.Sum(s => s)));
                 w.Write(new byte[20]);
-                foreach (var f in fields)
+                for (var i = 0; i < fields.Length; i++)
                 {
                     var name = new byte[11];
-                    Encoding.ASCII.GetBytes(f.Item1).CopyTo(name, 0);
+                    Encoding.ASCII.GetBytes(fields[i].Split(':')[0]).CopyTo(name, 0);
                     w.Write(name);
-                    w.Write((byte) f.Item2);
+                    w.Write((byte) 'C');
                     w.Write(new byte[4]);
-                    w.Write(f.Item3);
+                    w.Write(sizes[i]);
                     w.Write(new byte[15]);
                 }
                 w.Write((byte) 0x0d);
                 foreach (var r in records)
                 {
-                    var deleted = r[0].StartsWith("*");
-                    w.Write((byte) (deleted ? '*' : ' '));
-                    w.Write(enc.GetBytes(r[0].TrimStart('*').PadRight(10)));
-                    w.Write(enc.GetBytes(r[1].PadLeft(4)));
+                    w.Write((byte) (r[0].StartsWith("*") ? '*' : ' '));
+                    for (var i = 0; i < fields.Length; i++)
+                        w.Write(enc.GetBytes((i == 0 ? r[i].TrimStart('*') : r[i]).PadRight(sizes[i])));
                 }
                 w.Write((byte) 26);
             }
@@ -56,9 +56,10 @@ namespace DB.Tests.Kladr
         [Fact]
         public void ReadsFieldsOfEachRecordAndSkipsDeletedOnes()
         {
-            var path = WriteDbf(new[] { "Москва", "77" }, new[] { "*Удалена", "1" }, new[] { "Тверь", "69" });
+            var path = WriteDbf(new[] { "NAME:10", "CODE:4" }, new[] { "Москва", "77" }, new[] { "*Удалена", "1" }, new[] { "Тверь", "69" });
             using (var dbf = new DbfTable(path))
             {
+                Assert.True(dbf.Next());
                 Assert.Equal("Москва", dbf.GetString("name").Trim());
                 Assert.Equal(77, dbf.GetInt(1));
                 Assert.True(dbf.Next());

@@ -80,8 +80,8 @@ namespace DB.Dao.Kladr.DbfReader
             // Skips the byte that ends the descriptors, leaving the stream at the first record.
             fileStream.Read(dbfHeader, 0, 1);
 
-            // Null when no undeleted record is left.
-            currentRecord = ReadRecord();
+            // The reader starts before the first record: the first Next() reads it.
+            currentRecord = null;
         }
 
         public string GetString(int fieldPos)

@@ -1,0 +1,41 @@
+using System.IO;
+using System.Linq;
+using DB.Dao.Interfaces;
+using DB.Extract;
+using NHibernate;
+using Xunit;
+
+namespace DB.Tests
+{
+    public class ExtractTests : IClassFixture<SchoolDatabase>
+    {
+        private readonly SchoolDatabase db;
+
+        public ExtractTests(SchoolDatabase db)
+        {
+            this.db = db;
+        }
+
+        [Fact]
+        public void ExtractsTheSchoolServerIntoADatabaseOfItsOwn()
+        {
+            using (var session = db.Container.SessionFactory.OpenSession())
+            {
+                // New ids in the extracted database continue from the server's CURRENT_ID.
+                session.CreateSQLQuery("update APPLICATION_SERVER set CURRENT_ID = 1000000 where ID = :id")
+                    .SetParameter("id", db.School.Id).ExecuteUpdate();
+            }
+            var file = new FileInfo(Path.Combine(Path.GetDirectoryName(ContainerTests.NewDatabaseFile()), "extract.fdb"));
+
+            db.Container.Get<IDatabaseExtractor>().ExtractToFile(db.School.Id, file, false);
+
+            using (var extracted = new Container(file.FullName))
+            using (extracted.Get<IOuDao>().InitializeDbContext())
+            {
+                Assert.Equal(new[] { "СОШ 1" }, extracted.Get<IOuDao>().GetAll().Select(o => o.OuShortName));
+                Assert.Equal(db.School.Id, extracted.Get<IApplicationServerDao>().GetDbOwnerId());
+                Assert.NotNull(extracted.Get<ISecurityKeyDao>().GetDbOwnerSecurityKey().PrivateKey);
+            }
+        }
+    }
+}
