@@ -1,0 +1,28 @@
+using System.Data;
+using System.Linq;
+using DB.Dao.Interfaces;
+using Xunit;
+
+namespace DB.Tests
+{
+    public class QueryDesignerTests : IClassFixture<SchoolDatabase>
+    {
+        private readonly SchoolDatabase db;
+
+        public QueryDesignerTests(SchoolDatabase db)
+        {
+            this.db = db;
+        }
+
+        [Fact]
+        public void RunsAQueryWrittenWithTheDesignersRussianNames()
+        {
+            DataTable table;
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+                table = db.Container.Get<IQueryDao>().StartQuery("select o.Название, o.KiasuoCode from ОУ o");
+
+            Assert.Equal(2, table.Columns.Count);
+            Assert.Equal(new object[] { "Средняя школа № 1", "001" }, table.Rows.Cast<DataRow>().Single().ItemArray);
+        }
+    }
+}
