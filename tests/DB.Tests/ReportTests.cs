@@ -4,7 +4,10 @@ using System.Linq;
 using DB.Dao.Interfaces;
 using DB.Objects;
 using Contracts.DTO.Dictionaries;
+using Contracts.DTO.Reports;
+using Contracts.DTO.Reports2009.Osh1;
 using DB.Reports;
+using DB.Reports2009.OSH1;
 using DB.Reports.ClassMaster;
 using DB.Reports.Ege;
 using DB.Reports.Movement;
@@ -77,6 +80,25 @@ namespace DB.Tests
                 Assert.NotNull(db.Container.Get<EgeReportGenerator>().Generate(ous, false));
                 foreach (var generator in db.Container.Get<ReportService>().Generators.OfType<IDateReportGenerator>())
                     Assert.NotNull(generator.Generate(ous, SchoolDatabase.Date));
+            }
+        }
+
+        [Fact]
+        public void SumAddsUpTheReportsOfSeveralSchools()
+        {
+            var context = db.Container.Get<ContextService>();
+            context.Now = SchoolDatabase.Date;
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var ous = new List<Ou> { db.Container.Get<IOuDao>().Get(db.Ou.Id) };
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+                var generator = db.Container.Get<OSH1Report2009Generator>();
+                var report = (DtoOSH1ReportSerializableData) generator.Generate(ous, year, SchoolDatabase.Date);
+                var sum = (DtoOSH1ReportSerializableData) generator.Sum(new List<DtoReport> { report, report });
+
+                Assert.Equal(2, report.T1Data.Sum(l => l.T1_10));
+                Assert.Equal(report.T1Data.Select(l => l.T1_10 * 2), sum.T1Data.Select(l => l.T1_10));
+                Assert.Equal(report.T1Data.Select(l => l.T1_1), sum.T1Data.Select(l => l.T1_1));
             }
         }
     }

@@ -37,7 +37,7 @@ namespace DB.Tests
 
                 var russian = new LanguageType { Text = "Русский", InnerId = 1 };
                 Container.SessionFactory.GetCurrentSession().Save(russian);
-                var passport = new OuPassport { OuClass = OuClass.СommonEducation, SettlementType = SettlementType.Town };
+                var passport = new OuPassport { OuClass = OuClass.СommonEducation, OuSubclass = OuSubclass.Complete, SettlementType = SettlementType.Town };
                 Ou = new Ou { OuName = "Средняя школа № 1", OuShortName = "СОШ 1", KiasuoCode = "001", IsActive = true,
                               ApplicationServer = School, Passport = passport };
                 Container.Get<IOuDao>().Save(Ou);
