@@ -16,6 +16,7 @@ using Contracts.DTO.WorkerCard;
 using DB.Dao.Interfaces;
 using DB.Objects;
 using DB.Objects.Orders;
+using DB.Reports2009.Rik83;
 using DB.Services.Interfaces;
 
 namespace DB.Services.Impl

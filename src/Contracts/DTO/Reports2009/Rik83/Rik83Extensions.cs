@@ -27,35 +27,6 @@ namespace Contracts.DTO.Reports2009.Rik83
         }
 
         /// <summary>
-        /// Folds detailed education types into the report columns. Unfinished higher pedagogical
-        /// counts as higher non-pedagogical, unfinished specialised secondary as specialised
-        /// non-pedagogical; null and unlisted types become Не_указано, which no column counts.
-        /// </summary>
-        public static EducationType ConvertEducation(this EducationType? education)
-        {
-            switch (education)
-            {
-                case EducationType.Высшее_непедагогическое:
-                case EducationType.Высшее_педагогическое:
-                case EducationType.Среднее_специальное_педагогическое:
-                case EducationType.Среднее_специальное_непедагогическое:
-                case EducationType.Среднее_общее:
-                case EducationType.Начальное_профессиональное:
-                    return education.Value;
-
-                case EducationType.Незаконченное_высшее_педагогическое:
-                    return EducationType.Высшее_непедагогическое;
-                case EducationType.Незаконченное_среднее_специальное:
-                    return EducationType.Среднее_специальное_непедагогическое;
-                case EducationType.Незаконченное_высшее_непедагогическое:
-                case EducationType.Среднее_общее_популярно:
-                case EducationType.Основное_общее:
-                    return EducationType.Среднее_общее;
-            }
-            return EducationType.Не_указано;
-        }
-
-        /// <summary>
         /// Учреждения для детей дошкольного и младшего школьного возраста (as Ou.IsYoung).
         /// </summary>
         public static bool IsYoung(this OuClass? ouClass)
