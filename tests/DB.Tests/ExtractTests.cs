@@ -1,4 +1,5 @@
 using System.IO;
+using Contracts.DTO;
 using System.Linq;
 using DB.Dao.Interfaces;
 using DB.Extract;
@@ -36,6 +37,25 @@ namespace DB.Tests
                 Assert.Equal(db.School.Id, extracted.Get<IApplicationServerDao>().GetDbOwnerId());
                 Assert.NotNull(extracted.Get<ISecurityKeyDao>().GetDbOwnerSecurityKey().PrivateKey);
             }
+        }
+
+        [Fact]
+        public void BacksTheDatabaseUpEncryptedAndRestoresIt()
+        {
+            var extractor = db.Container.Get<FbDatabaseExtractor>();
+            var result = new TaskAsyncResult { Progress = new EmptyProgress() };
+            extractor.PrepareDbBackupAsync(result);
+            var backupId = (string) result.FinalResult;
+            var backup = extractor.ReadInfo(backupId, -1);
+            Assert.Empty(extractor.ReadInfo(backupId, -1));
+
+            var info = extractor.PrepareDbFromBackup();
+            info.Stream.Write(backup, 0, backup.Length);
+            var restored = extractor.InnerMakeDbFromBackup(info);
+
+            using (var copy = new Container(restored))
+            using (copy.Get<IOuDao>().InitializeDbContext())
+                Assert.Equal(new[] { "СОШ 1" }, copy.Get<IOuDao>().GetAll().Select(o => o.OuShortName));
         }
     }
 }
