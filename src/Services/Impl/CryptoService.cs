@@ -21,10 +21,10 @@ namespace DB.Services.Impl
         /// <summary>
         /// Starts everything Encrypt produces, so IsCrypted can tell it from plain data.
         /// </summary>
-        private static readonly byte[] marker = Encoding.ASCII.GetBytes("KIASUO-RSA-AES");
+        private static readonly byte[] marker = Encoding.ASCII.GetBytes("DB-RSA-AES");
 
         private static readonly byte[] sharedKey = Rfc2898DeriveBytes.Pbkdf2(
-            "KIASUO shared key", Encoding.ASCII.GetBytes("KIASUO salt"), 10000, HashAlgorithmName.SHA256, 32);
+            "school data shared key", Encoding.ASCII.GetBytes("school data salt"), 10000, HashAlgorithmName.SHA256, 32);
 
         public ISecurityKeyDao SecurityKeyDao { private get; set; }
 
