@@ -1,4 +1,5 @@
 using System.Text;
+using Contracts.DTO.Dictionaries;
 
 namespace DB.Objects
 {
@@ -7,6 +8,13 @@ namespace DB.Objects
         public virtual string DtoReportTypeName { get; set; }
 
         public virtual byte[] Report { get; set; }
+
+        /// <summary>
+        /// The regional server, report type and study year the report was computed for.
+        /// </summary>
+        public virtual long AppServerId { get; set; }
+        public virtual ReportType ReportType { get; set; }
+        public virtual long StudyYearId { get; set; }
 
     }
 

@@ -18,6 +18,11 @@ namespace DB.Objects
 		public virtual DateTime? InspectionDate { get; set; }
 
 		/// <summary>
+		/// Ученик
+		/// </summary>
+		public virtual Student Student { get; set; }
+
+		/// <summary>
 		/// Рост
 		/// </summary>
 		[RussianNames("Рост (см)")]
