@@ -6,7 +6,10 @@ using DB.Objects;
 using Contracts.DTO.Dictionaries;
 using Contracts.DTO.Reports;
 using Contracts.DTO.Reports2009.Osh1;
+using Contracts.DTO.Reports.D4;
+using Contracts.DTO.Reports.Xsd;
 using DB.Reports;
+using DB.Reports.D4;
 using DB.Reports2009.OSH1;
 using DB.Reports.ClassMaster;
 using DB.Reports.Ege;
@@ -99,6 +102,24 @@ namespace DB.Tests
                 Assert.Equal(2, report.T1Data.Sum(l => l.T1_10));
                 Assert.Equal(report.T1Data.Select(l => l.T1_10 * 2), sum.T1Data.Select(l => l.T1_10));
                 Assert.Equal(report.T1Data.Select(l => l.T1_1), sum.T1Data.Select(l => l.T1_1));
+            }
+        }
+
+        [Fact]
+        public void SvOneTableEightHoldsTheMaterialBaseLinesOfEveningSchools()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var evening = new Ou { OuName = "Вечерняя школа", OuShortName = "ВСОШ", IsActive = true,
+                                       Passport = new OuPassport { OuClass = OuClass.EveningCommonEducation, OuSubclass = OuSubclass.Evening } };
+                db.Container.Get<IOuDao>().Save(evening);
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+
+                var sv1 = (SV1Data) db.Container.Get<DB.Reports.Sv1.Sv1ReportGenerator>().Generate(new List<Ou> { evening }, year);
+                var d4 = (D4ReportData) db.Container.Get<D4ReportGenerator>().Generate(new List<Ou> { evening }, year);
+
+                Assert.NotEmpty(sv1.Table8);
+                Assert.Equal(d4.Table.Select(l => l.Name), sv1.Table8.Select(l => l.Name));
             }
         }
     }
