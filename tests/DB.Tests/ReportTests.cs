@@ -52,7 +52,7 @@ namespace DB.Tests
                     }
                     catch (Exception e)
                     {
-                        failures.Add(generator.GetType().FullName + ": " + e.GetBaseException().Message + " @ " + string.Join(" < ", (e.GetBaseException().StackTrace ?? "").Split('\n').Where(l => l.Contains("DB.")).Take(4).Select(l => l.Trim())));
+                        failures.Add(generator.GetType().FullName + ": " + e.GetBaseException().Message);
                     }
                 }
             }
