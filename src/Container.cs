@@ -174,8 +174,8 @@ namespace DB
                     }
                     using (var command = connection.CreateCommand())
                     {
-                        command.CommandText = string.Format("create global temporary table {0}{1} ({2}) on commit delete rows",
-                                                            FirebirdDatabase.ExportPrefix, table, string.Join(", ", columns));
+                        command.CommandText = string.Format("create global temporary table {0} ({1}) on commit delete rows",
+                                                            ExtractLogic.ExportTableName(FirebirdDatabase.ExportPrefix, table), string.Join(", ", columns));
                         command.ExecuteNonQuery();
                     }
                 }

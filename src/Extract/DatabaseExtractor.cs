@@ -221,7 +221,7 @@ namespace DB.Extract
                                                                                           foreach (var tableName in ExtractLogic.DynamicTableNames)
                                                                                           {
                                                                                               result.Progress.Label("%dyn");
-                                                                                              CopyTable(mainDbTran, prefix + tableName,
+                                                                                              CopyTable(mainDbTran, ExtractLogic.ExportTableName(prefix, tableName),
                                                                                                         (FbTransaction)newDbTran, tableName);
                                                                                           }
 

@@ -7,7 +7,7 @@ namespace DB.Extract
 {
     /// <summary>
     /// Which tables a new database gets and how: the dictionaries (the STN names) are copied whole,
-    /// the dynamic tables are copied from their export tables (Prefix + table, with the same
+    /// the dynamic tables are copied from their export tables (ExportTableName, with the same
     /// columns), which ScriptExp fills with the rows of the given application servers. Tables that
     /// belong to no server stay out: the replication tables (MIGRATION_RECORD, MIGRATION_MESSAGE,
     /// GENERATED_UPDATE, RECEIVED_UPDATE, UPDATE_QUEUE_ITEM; the extractor writes the new
@@ -203,7 +203,17 @@ namespace DB.Extract
 
         public string ExportTableName(string table)
         {
-            return Prefix + table;
+            return ExportTableName(Prefix, table);
+        }
+
+        /// <summary>
+        /// Prefix + table, cut to the 31 characters a Firebird name may have; no two dynamic tables
+        /// share a cut name.
+        /// </summary>
+        public static string ExportTableName(string prefix, string table)
+        {
+            var name = prefix + table;
+            return name.Length > 31 ? name.Substring(0, 31) : name;
         }
     }
 }
