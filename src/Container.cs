@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Xml.Linq;
 using Contracts.Attributes;
 using Contracts.DTO.Dictionaries;
 using DB.Dao.Kladr;
@@ -123,11 +124,25 @@ namespace DB
         }
 
         /// <summary>
-        /// One row per enum value in each …Ex dictionary table: the value as key, the member's
-        /// Russian name as text where it has one, else its name.
+        /// One row per enum value in each …Ex dictionary table: the value as key, the text and other
+        /// columns its row in Dictionaries.xml gives (the row keyed by any of the value's member
+        /// names), else the member's Russian name as text where it has one, else its name; then the
+        /// fixed Job rows of that file, with the id generator started past them.
         /// </summary>
         private void FillEnumDictionaries()
         {
+            XElement data;
+            using (var stream = typeof (Container).Assembly.GetManifestResourceStream("DB.Dictionaries.xml"))
+                data = XElement.Load(stream);
+            void Set(object item, XElement row)
+            {
+                foreach (var attribute in row.Attributes().Where(a => a.Name != "Key" && a.Name != "Id"))
+                {
+                    var property = item.GetType().GetProperty(attribute.Name.LocalName);
+                    var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                    property.SetValue(item, type.IsEnum ? Enum.Parse(type, attribute.Value) : Convert.ChangeType(attribute.Value, type));
+                }
+            }
             using (var session = SessionFactory.OpenSession())
             using (var transaction = session.BeginTransaction())
             {
@@ -144,9 +159,21 @@ namespace DB
                         exType.GetProperty("Key").SetValue(item, key);
                         var names = field.GetCustomAttribute<RussianNamesAttribute>();
                         item.Text = names != null ? names.Name : field.Name;
+                        var row = data.Elements(exType.Name).FirstOrDefault(
+                            r => Enum.TryParse(enumType, (string) r.Attribute("Key"), out var value) && value.Equals(key));
+                        if (row != null)
+                            Set(item, row);
                         session.Save(item);
                     }
                 }
+                foreach (var row in data.Elements("Job"))
+                {
+                    var job = new Job();
+                    Set(job, row);
+                    session.Save(job, (long) row.Attribute("Id"));
+                }
+                session.CreateSQLQuery("select gen_id(HIBERNATE_SEQUENCE, :step) from RDB$DATABASE")
+                    .SetParameter("step", data.Elements("Job").Max(r => (long) r.Attribute("Id"))).UniqueResult();
                 transaction.Commit();
             }
         }

@@ -3,9 +3,11 @@ namespace Contracts.DTO.Dictionaries
 {
     /// <summary>
     /// Вид награды работника (WorkerAward.AwardType; по нему выбираются подвиды WorkerAwardSubType).
-    /// No member is named in code.
+    /// No kind is named in code, so one member holds every award.
     /// </summary>
     public enum WorkerAwardType
     {
+        /// <summary>Награда.</summary>
+        Award
     }
 }
