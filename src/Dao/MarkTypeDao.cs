@@ -28,9 +28,7 @@ namespace DB.Dao
             standarts.Add(StandardMarkType.ExaminationNotAcceptedMark);
             standarts.Add(StandardMarkType.ExaminationAbsenceMark);
 
-            // AND binds tighter than OR, so rows with a null StandardMark are returned for any
-            // lesson, not only this one.
-            var types = session.CreateQuery("from MarkType mt where mt.Lesson = ? and mt.StandardMark in (:standarts) or mt.StandardMark is null")
+            var types = session.CreateQuery("from MarkType mt where mt.Lesson = ? and (mt.StandardMark in (:standarts) or mt.StandardMark is null)")
                 .SetParameter(0, lesson).SetParameterList("standarts", standarts.ConvertAll(input => (byte) input)).List
                 <MarkType>();
 

@@ -12,11 +12,9 @@ namespace DB.Dao
 
         public IList<MuoPropertyWithType> GetForFolder(long passportId, MuoPropertyFolder folderType, long studyYearId)
         {
-            // The p.study_year_id condition in WHERE drops types with no property, so the left
-            // join acts like an inner join.
             var query =
-                "select {pt.*}, {p.*} from muo_property_type pt left join muo_property p on (pt.id = p.property_type_id   and p.muo_passport_id = :passportId)\r\n" +
-                "                            where pt.parent_folder_id = :folderId and p.study_year_id = :studyYearId";
+                "select {pt.*}, {p.*} from muo_property_type pt left join muo_property p on (pt.id = p.property_type_id   and p.muo_passport_id = :passportId and p.study_year_id = :studyYearId)\r\n" +
+                "                            where pt.parent_folder_id = :folderId";
 
             // Each row is an array of the aliases in the order they were added: pt at index 0, p
             // at index 1.

@@ -65,7 +65,7 @@ namespace DB.Dao
         {
 
             IEnumerable<int> usedOrderNumbers = GetUsedOrderNumbers(prefix, date, ouId);
-            foreach (var usedOrderNumber in usedOrderNumbers)
+            foreach (var usedOrderNumber in usedOrderNumbers.OrderBy(n => n))
             {
                 var freeOrderNumber = usedOrderNumber + 1;
                 // The used numbers are a deferred query, so each Contains and Max here runs it
@@ -83,7 +83,7 @@ namespace DB.Dao
 			var yearBegin = new DateTime(orderDate.Year, 1, 1);
 			var yearEnd = yearBegin.AddYears(1);
 
-		    return session.CreateQuery("select o.Id from OrderInfo o where o.Ou.Id in (:ouIds) and o.OrderDate between :begin and :end and o.Number = :number").SetParameterList(
+		    return session.CreateQuery("select o.Id from OrderInfo o where o.Ou.Id in (:ouIds) and o.OrderDate >= :begin and o.OrderDate < :end and o.Number = :number").SetParameterList(
                     "ouIds", GetGroupIds(ouId)).SetParameter("end", yearEnd).SetParameter("begin", yearBegin).SetParameter("number", orderNumber).List<long>().Any();
 		}
 
@@ -138,14 +138,14 @@ namespace DB.Dao
         {
             var relatedOus = GetGroupIds(ouId);
 
-            // Numbers restart each calendar year; the range runs from 1 January to the next 1
-            // January, both ends included.
+            // Numbers restart each calendar year; the range runs from 1 January up to, not
+            // including, the next 1 January.
             var yearBegin = new DateTime(now.Year, 1, 1);
             var yearEnd = yearBegin.AddYears(1);
 
             return session.CreateQuery(
                 @"select o.Number from OrderInfo o 
-                    where o.Ou.Id in (:ouIds) and o.IsAnnulated = :false and o.Number like :prefix and o.OrderDate between :beginTime and :endTime")
+                    where o.Ou.Id in (:ouIds) and o.IsAnnulated = :false and o.Number like :prefix and o.OrderDate >= :beginTime and o.OrderDate < :endTime")
                 .SetParameter("false", false).SetParameterList("ouIds", relatedOus).SetParameter("prefix", prefix + "%")
                 .SetParameter("beginTime", yearBegin).SetParameter("endTime", yearEnd).List<string>().Select(t =>
                 {

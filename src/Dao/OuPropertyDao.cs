@@ -18,8 +18,8 @@ namespace DB.Dao
         /// </summary>
         public virtual IList<OuPropertyWithType> GetForFolder(long ouId, OuPropertyFolder folder, long studyYearId)
         {
-            var sql = @"select {pt.*}, {p.*} from ou_property_type pt left join ou_property p on (pt.id = p.ou_property_type_id and p.ou_id = :ouId)
-                            where pt.parent_folder_id = :folderId and p.study_year_id = :studyYearId order by pt.orderby";
+            var sql = @"select {pt.*}, {p.*} from ou_property_type pt left join ou_property p on (pt.id = p.ou_property_type_id and p.ou_id = :ouId and p.study_year_id = :studyYearId)
+                            where pt.parent_folder_id = :folderId order by pt.orderby";
             // Both aliases are mapped as entities, so each row comes back as object[] with the
             // type at index 0 and the property at index 1.
             var list = session.CreateSQLQuery(sql)

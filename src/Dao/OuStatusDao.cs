@@ -17,10 +17,10 @@ namespace DB.Dao
 
         public string GetStatus(Ou ou, System.DateTime date)
         {
-             string status = linq.Where(status => status.Ou==ou && status.ChangeDate < date)
+             string status = linq.Where(status => status.Ou==ou && status.ChangeDate <= date)
 				.OrderByDescending(status => status.ChangeDate).Select(status=>status.Status).FirstOrDefault();
 
-	         // With no change strictly before the date, the default open status is returned.
+	         // With no change on or before the date, the default open status is returned.
 	         if (string.IsNullOrEmpty(status)) status = "Открыто";
 	         return status;	        
         }

@@ -24,9 +24,9 @@ namespace DB.Dao
 
         public bool HasOpenStavka(long workerId, DateTime now)
         {
-            // Counts positions that have not ended by now, including ones that start later.
+            // Counts positions in force at now, both period bounds inclusive.
             return session.CreateQuery(@"select count(st.Id) from Stavka as st 
-                where st.Worker.Id = :workerId and :now <= st.Period.EndDate")
+                where st.Worker.Id = :workerId and :now between st.Period.BeginDate and st.Period.EndDate")
                 .SetParameter("workerId", workerId)
                 .SetParameter("now", now)
                 .UniqueResult<long>() > 0;

@@ -10,13 +10,13 @@ namespace DB.Dao
     {
         public IList<Vacancy> GetAll(DateTime date, IList<Ou> ouList)
         {
-            // An open-ended vacancy, with a null end date, applies only strictly after its begin
-            // date, since "between" cannot match a null end.
+            // An open-ended vacancy, with a null end date, applies from its begin date on; it needs
+            // its own clause, since "between" cannot match a null end.
             return session.CreateQuery(
                         @"from Vacancy v 
 where v.Ou.Id in (:ouIds) 
 and (:date between v.Period.BeginDate and v.Period.EndDate 
-or :date > v.Period.BeginDate and v.Period.EndDate is null)")
+or :date >= v.Period.BeginDate and v.Period.EndDate is null)")
                         .SetParameter("date", date)
                         .SetParameterList("ouIds", ouList.Select(t => t.Id).ToArray())
                         .List<Vacancy>();

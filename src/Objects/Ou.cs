@@ -131,9 +131,9 @@ namespace DB.Objects
                     || (Passport.OuClass == OuClass.OrphanInstitution && (Passport.OuSubclass != OuSubclass.SpecializedEducationInstitutesPsyhoConvection
                     && Passport.OuSubclass != OuSubclass.SpecializedEducationInstitutesCare
                     && Passport.OuSubclass != OuSubclass.OrphanInstitution_Internat))
-                    || (Passport.OuClass == OuClass.HealthTreatmentAndRecoveryEducationalInstitution && (Passport.OuSubclass != OuSubclass.HealthTreatmentAndRecoveryEducationalInstitution_Correction
-                    || Passport.OuSubclass != OuSubclass.SatanoryForLongTimeDisease
-                    || Passport.OuSubclass != OuSubclass.HolidayCampAndOtherHolidayInstitution_Correction))
+                    || (Passport.OuClass == OuClass.HealthTreatmentAndRecoveryEducationalInstitution && (Passport.OuSubclass == OuSubclass.HealthTreatmentAndRecoveryEducationalInstitution_Correction
+                    || Passport.OuSubclass == OuSubclass.SatanoryForLongTimeDisease
+                    || Passport.OuSubclass == OuSubclass.HolidayCampAndOtherHolidayInstitution_Correction))
                     )
                 {
                     return true;

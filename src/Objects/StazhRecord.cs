@@ -70,7 +70,7 @@ namespace DB.Objects
             }
 
         /// <summary>
-        /// Copies the counts but not RecordDate, so the clone is always IsEmpty.
+        /// Copies the counts and RecordDate.
         /// </summary>
         public object Clone()
             {
@@ -78,7 +78,8 @@ namespace DB.Objects
                 {
                 days = days,
                 months = months,
-                years = years
+                years = years,
+                recordDate = recordDate
                 };
             }
 

@@ -281,13 +281,13 @@ namespace DB.Objects
         }
 
         /// <summary>
-        /// Returns null when the record is not tied to a class; the order columns carry fixed
-        /// placeholder text, not the order numbers.
+        /// Returns null when the record is not tied to a class; the order columns carry the order
+        /// numbers, null where there is no order.
         /// </summary>
         public virtual DtoStudentInClass ToDtoStudentInClass()
         {
             if (SchoolClass == null) return null;
-            return new DtoStudentInClass(Period, SchoolClass.Text, "OrderIn.Number", "OrderOut.Number");
+            return new DtoStudentInClass(Period, SchoolClass.Text, OrderIn?.OrderInfo.Number, OrderOut?.OrderInfo.Number);
         }
     }
 

@@ -47,14 +47,14 @@ namespace DB.Dao.Toolkit
         }
 
         /// <summary>
-        /// EndDate must fall strictly between midnight of January 1 of year and January 1 of the
-        /// next year. An EndDate exactly at the first midnight is excluded.
+        /// EndDate must fall from midnight of January 1 of year up to, not including, January 1 of
+        /// the next year.
         /// </summary>
         public static IQueryable<Test> OnYear(this IQueryable<Test> src, int year)
         {
             var start = new DateTime(year, 1, 1);
             var end = start.AddYears(1);
-            return src.Where(t => t.Period.EndDate > start && t.Period.EndDate < end);
+            return src.Where(t => t.Period.EndDate >= start && t.Period.EndDate < end);
         }
 
         /// <summary>

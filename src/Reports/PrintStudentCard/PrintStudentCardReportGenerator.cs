@@ -286,8 +286,8 @@ namespace DB.Reports.PrintStudentCard
         private OrderType GetOrderType(long studentId, int studyYear)
         {
 
-            // The results are ordered by order date, so Last() takes the most recent exit order of
-            // the year.
+            // The results are ordered by order date, so LastOrDefault() takes the most recent exit
+            // order of the year; a year without one gives the default type, which maps to no outcome.
             var orderType =
                 session.CreateQuery(@"
                     select sic.OrderOut.OrderInfo.OrderType
@@ -300,7 +300,7 @@ namespace DB.Reports.PrintStudentCard
                 .SetParameter("sy", studyYear)
                 .List<OrderType>();
 
-            return orderType.Last();
+            return orderType.LastOrDefault();
         }
 
         private IList<PrintStudentCardMarkHelper> GetMarks(long studentId)

@@ -145,7 +145,7 @@ namespace DB.Dao.Kladr.DbfReader
             {
                 currentRecord = ReadRecord();
             }
-            return hasNext;
+            return hasNext && currentRecord != null;
         }
 
         public void Close()
