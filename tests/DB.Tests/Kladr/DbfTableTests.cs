@@ -70,5 +70,18 @@ namespace DB.Tests.Kladr
             }
             File.Delete(path);
         }
+
+        [Fact]
+        public void NextIsFalseWhenTheLastRecordIsDeleted()
+        {
+            var path = WriteDbf(new[] { "NAME:10" }, new[] { "Москва" }, new[] { "*Удалена" });
+            using (var dbf = new DbfTable(path))
+            {
+                Assert.True(dbf.Next());
+                Assert.Equal("Москва", dbf.GetString(0).Trim());
+                Assert.False(dbf.Next());
+            }
+            File.Delete(path);
+        }
     }
 }

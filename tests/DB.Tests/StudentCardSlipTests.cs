@@ -1,0 +1,50 @@
+using System.Linq;
+using Contracts.DTO;
+using Contracts.DTO.Components;
+using Contracts.DTO.Dictionaries;
+using DB.Dao.Interfaces;
+using DB.Objects;
+using DB.Reports.PrintStudentCard;
+using DB.Services.Impl;
+using Xunit;
+
+namespace DB.Tests
+{
+    public class StudentCardSlipTests : IClassFixture<SchoolDatabase>
+    {
+        private readonly SchoolDatabase db;
+
+        public StudentCardSlipTests(SchoolDatabase db)
+        {
+            this.db = db;
+        }
+
+        [Fact]
+        public void CardOfAPupilWithMarksAndNoExitOrderPrints()
+        {
+            var context = db.Container.Get<ContextService>();
+            context.Now = SchoolDatabase.Date;
+            context.OuId = db.Ou.Id;
+            var student = new Student { OuId = db.Ou.Id, Person = new Person(new Fio("Козлов", "Олег", "Ильич")) };
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var session = db.Container.SessionFactory.GetCurrentSession();
+                db.Container.Get<IStudentDao>().Save(student);
+                var plan = new StudyPlanForClass { StudyPlan = db.Container.Get<IStudyPlanDao>().Get(db.SchoolClass.StudyPlan.Id), ClassType = ClassType._5 };
+                var subject = new Subject { Text = "Математика" };
+                var lesson = new Lesson { Subject = subject, SubjectHours = new SubjectHours { StudyPlan = plan } };
+                var markType = new MarkType { Lesson = lesson, StandardMark = StandardMarkType.Semester2 };
+                foreach (var o in new object[] { plan, lesson.SubjectHours, subject, lesson, markType })
+                    session.Save(o);
+                session.Save(new StudentMark { Student = student, MarkType = markType, Mark = MarkValue.Five, AbsenceSickness = 3, AbsenceWithReason = 2, AbsenceWithoutReason = 5 });
+            }
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var report = db.Container.Get<PrintStudentCardReportGenerator>().Generate(student.Id);
+                Assert.Equal(new[] { "10" }, report.Absence[0].Marks);
+                Assert.Equal(new[] { "" }, report.Absence[2].Marks);
+                Assert.Equal("5", report.Marks.Single(m => m.Subject == "Математика").Marks[0]);
+            }
+        }
+    }
+}
