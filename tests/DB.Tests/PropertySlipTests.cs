@@ -122,9 +122,8 @@ namespace DB.Tests
         [Fact]
         public void StazhRecordCloneKeepsTheRecordDate()
         {
-            var record = new StazhRecord { Years = 3, Months = 2, Days = 1, RecordDate = SchoolDatabase.Date };
-            Assert.Equal(record.ToString(), record.Clone().ToString());
-            Assert.NotEqual("не задан", record.Clone().ToString());
+            var clone = new StazhRecord { Years = 3, Months = 2, Days = 1, RecordDate = SchoolDatabase.Date }.Clone();
+            Assert.Equal(string.Format("{0} - 3, 2, 1", SchoolDatabase.Date), clone.ToString());
         }
     }
 }
