@@ -781,7 +781,7 @@ and sto.Student = :student")
         private IList<OuProperty> GetOsh1CharsInFolderByInnerId(Ou o, OuPropertyFolder folderType)
         {
             IList<OuPropertyWithType> props = OuPropertyDao.GetForFolder(o.Id, folderType, thisYear.Id);
-            return props.Select(prop => prop.Property).ToList();
+            return props.Where(prop => prop.Property != null).Select(prop => prop.Property).ToList();
         }
 
         /// <summary>

@@ -696,7 +696,7 @@ namespace DB.Reports2009.OSH1 {
 
     private IList<OuProperty> GetOsh1CharsInFolderByInnerId(Ou o, OuPropertyFolder folderType) {
       IList<OuPropertyWithType> prop = OuPropertyDao.GetForFolder(o.Id, folderType, thisYear.Id);
-      return prop.Select(prop1 => prop1.Property).ToList();
+      return prop.Where(prop1 => prop1.Property != null).Select(prop1 => prop1.Property).ToList();
     }
 
     private int GetCountOfStudentsInvalid(DtoStudyPlan sp, DateTime date) {
