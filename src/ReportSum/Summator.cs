@@ -212,10 +212,7 @@ namespace DB.ReportSum
                     //для bool выполняем логическое или
                     if (typeof (bool) == propertyType)
                     {
-                        // The bool OR runs once, with the first item only, and the result starts
-                        // false, so a bool field ends up equal to the first item's value. Later
-                        // items do not change it.
-                        actions.FirstActions.Add(boolAdder ?? (boolAdder = (r, a) => set(accessor(r),
+                        actions.SumActions.Add(boolAdder ?? (boolAdder = (r, a) => set(accessor(r),
                                                                             Convert.ToBoolean(get(accessor(r))) ||
                                                                             Convert.ToBoolean((get(accessor(a)))))));
                         continue;

@@ -53,8 +53,7 @@ namespace DB.Reports.ClassRuk
                     info.Fio = sc.ClassMaster.Person.Fio.LongFio;
                     info.RegNumber = sc.ClassMaster.RegistryNumber;
                     info.Classes = sc.Text;
-                    // The student count uses the context's current time, not the report date.
-                    info.QuantityOfStudent = SchoolClassDao.GetStudentCount(sc.Id, ContextService.Now);
+                    info.QuantityOfStudent = SchoolClassDao.GetStudentCount(sc.Id, date);
                     charReport.InfoList.Add(info);
                 }
                 // When grouping, later rows with the same full name are merged into this one:

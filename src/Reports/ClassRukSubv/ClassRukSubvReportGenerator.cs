@@ -229,12 +229,12 @@ namespace DB.Reports.ClassRukSubv
                 case OuClass.SPECIAL_OU:
                     return ColumnType.CorrectionCenter;
                 case OuClass.COMMON:
-                    // In common schools a correction-type class goes to Special12 when it has at
-                    // most 6 students, otherwise to Special6.
+                    // In common schools a correction-type class goes to Special6 when it has at
+                    // most 6 students, otherwise to Special12.
                     if (cl.CorrectionType != null)
                     {
                         var count = SchoolClassDao.GetStudentCount(cl.Id, date);                        
-                        return count <= 6 ? ColumnType.Special12 : ColumnType.Special6;
+                        return count > 6 ? ColumnType.Special12 : ColumnType.Special6;
                     }
                     return ColumnType.Common;
             }

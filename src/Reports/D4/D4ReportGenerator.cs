@@ -114,10 +114,8 @@ namespace DB.Reports.D4
             
             report.Table.Add(CalcHasPropertyD4Line("Число школ, имеющих библиотеки (книжный фонд) (ед)",
                                                    OuPropertyType.HasLibrary));
-            // Sums the numeric value stored under HasLibrary, divided by 1000. If that value is
-            // "да", each such school adds only 0.001.
             report.Table.Add(CalcSimpleD4Line("в них количество книг (включая школьные учебники), брошюр, журналов (тыс. ед.)",
-                                              OuPropertyType.HasLibrary, 1000));
+                                              OuPropertyType.LibraryBooksCount, 1000));
             report.Table.Add(CalcSimpleD4Line("в т. ч. школьных учебников (тыс. ед.)", OuPropertyType.SchoolBookCount,
                                               1000));
             report.Table.Add(CalcHasPropertyD4Line("Число школ (ед), требующих капитального ремонта",

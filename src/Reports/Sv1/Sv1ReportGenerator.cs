@@ -175,8 +175,6 @@ namespace DB.Reports.Sv1
 
             result.Table1.Part2.Add(calculator.Line16);
             result.Table1.Part2.Add(calculator.Line17);
-            // This is not a sum. Each school that lands in a Part1 line overwrites the value, so
-            // the last such school wins.
             result.Table1.TeachersForYouth = 0;
             foreach (var ou in ouList)
             {
@@ -212,7 +210,7 @@ namespace DB.Reports.Sv1
                 }
 
                 if (calculator.LineWasAdded)
-                    result.Table1.TeachersForYouth = GetPropertyAsInt(ou.Id, OuPropertyType.TeachersForYouthGroups, result.StudyYear.Id);
+                    result.Table1.TeachersForYouth += GetPropertyAsInt(ou.Id, OuPropertyType.TeachersForYouthGroups, result.StudyYear.Id);
             }
             // The total line is created after all schools are processed, so it sees the final
             // values of lines 16 and 17.

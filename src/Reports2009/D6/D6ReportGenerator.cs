@@ -121,7 +121,7 @@ namespace DB.Reports2009.D6
             result.InfoList = ouList
                 .Where(t => !t.IsCorrectionSchool && !t.IsEveningSchool)
                 .Select(t => CalculateInfo(t, result, date))
-                .Where(t => t.StudentCount > 0 && t.StudentCountInHighClasses > 0)
+                .Where(t => t.StudentCount > 0)
                 .OrderBy(t => t.OuKod)
                 .ToList();
 

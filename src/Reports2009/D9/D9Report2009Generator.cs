@@ -1340,13 +1340,14 @@ and :date between sic.Period.BeginDate and sic.Period.EndDate";
                                   result.Sum(t => t.blindInPartiallyBlindSchools),
                               partiallyBlindInBlindSchools =
                                   result.Sum(t => t.partiallyBlindInBlindSchools),
+                              OuMedicalHelp = first.OuMedicalHelp,
+                              ClassesMedicalHelp = first.ClassesMedicalHelp,
+                              StudentsMedicalHelp = first.StudentsMedicalHelp,
                               StudyYear = first.StudyYear,
                               ReporterName = first.ReporterName,
                               Tables = 
                                 new List<ReportTable>(first.Tables)
                           };
-            // The three medical-help totals start at their defaults and receive only the returns
-            // after the first.
             foreach (DtoD9Data dtoD9Data in result.Skip(1))
             {
                 for (int i = 0; i < dtoD9Data.Table1.Lines.Count; i++)
@@ -1361,9 +1362,6 @@ and :date between sic.Period.BeginDate and sic.Period.EndDate";
                     var tt = (DtoD9Table1ALine)dtoD9Data.Table1A.Lines[i];
                     t.AddLine(tt);
                 }
-                result0.partiallyBlindInBlindSchools += dtoD9Data.partiallyBlindInBlindSchools;
-                result0.blindInPartiallyBlindSchools += dtoD9Data.blindInPartiallyBlindSchools;
-
                 result0.OuMedicalHelp += dtoD9Data.OuMedicalHelp;
                 result0.ClassesMedicalHelp += dtoD9Data.ClassesMedicalHelp;
                 result0.StudentsMedicalHelp += dtoD9Data.StudentsMedicalHelp;

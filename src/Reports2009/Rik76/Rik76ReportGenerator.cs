@@ -294,8 +294,7 @@ namespace DB.Reports2009.Rik76
             var cityOus = ctx.CityOus.Union(ctx.CityFilials).Where(filter).ToList();
             var villageOus = ctx.VillageOus.Union(ctx.VillageFilials).Where(filter).ToList();
             var students = session.Linq<StudentInClass>().OnDate(date).NotCorrectionDayForm().Where(sio => sio.Student.Person.BirthDate >= yearBegin && sio.Student.Person.BirthDate <= yearEnd);
-            // students2 filters on Sex.Male but fills the CityGirls and VillageGirls fields.
-            var students2 = students.Where(sio => sio.Student.Person.Sex == Sex.Male);
+            var students2 = students.Where(sio => sio.Student.Person.Sex == Sex.Female);
             var report = new Rik76Razdel5Data
                                   {
                                       Years = years,
@@ -468,10 +467,9 @@ namespace DB.Reports2009.Rik76
             var ous = cityOus.Union(villageOus).ToList();
             if (ous.Count > 0)
             {
-                // The Girls field is filled from a count of Sex.Male.
                 report.Girls =
                     query2.
-                        InOus(ous).Count(sic => sic.Student.Person.Sex == Sex.Male);
+                        InOus(ous).Count(sic => sic.Student.Person.Sex == Sex.Female);
             }
             return report;
         }
@@ -891,20 +889,20 @@ namespace DB.Reports2009.Rik76
         {
             var report = new List<Rik76Table12Data>
                              {
-                                 GetTable3Row("в образовательных учреждениях для детей дошкольного и младшего школьного возраста", "02", t => t.IsYoung, ctx),
-                                 GetTable3Row("в общеобразовательных учреждениях и школах-интернатах", "03", IsCommonOrInternat, ctx),
-                                 GetTable3Row("в начальных", "04", t => IsCommonOrInternat(t) && t.IsBeginnerSchool(), ctx),
-                                 GetTable3Row("в основных", "05", t => IsCommonOrInternat(t) && t.IsBasicSchool(), ctx),
-                                 GetTable3Row("в средних", "06", t => IsCommonOrInternat(t) && t.IsFullSchool(), ctx),
+                                 GetTable3Row("в образовательных учреждениях для детей дошкольного и младшего школьного возраста", "02", t => t.IsYoung, ctx, year),
+                                 GetTable3Row("в общеобразовательных учреждениях и школах-интернатах", "03", IsCommonOrInternat, ctx, year),
+                                 GetTable3Row("в начальных", "04", t => IsCommonOrInternat(t) && t.IsBeginnerSchool(), ctx, year),
+                                 GetTable3Row("в основных", "05", t => IsCommonOrInternat(t) && t.IsBasicSchool(), ctx, year),
+                                 GetTable3Row("в средних", "06", t => IsCommonOrInternat(t) && t.IsFullSchool(), ctx, year),
                                  GetTable3Row("из них (из стр.06) в имеющих только 10-11(12) классы", "07",
                                               t => IsCommonOrInternat(t) && t.IsFullSchool() && HasOnlyHighClasses(t, year),
-                                              ctx),
-                                 GetTable3Row("в общеобразовательных учреждениях с углубленным изучением отдельных предметов", "08", t => IsCommonOrInternat(t) && t.IsDeepStudy, ctx),
-                                 GetTable3Row("в гимназиях", "09", t => IsCommonOrInternat(t) && t.IsGymnasy, ctx),
-                                 GetTable3Row("в лицеях", "10", t => IsCommonOrInternat(t) && t.IsLicey, ctx),
-                                 GetTable3Row("в кадетских учреждениях", "11", t => t.IsCadetSchool, ctx),
-                                 GetTable3Row("в общеобразовательных школах-интернатах с первоначальной летной подготовкой", "12", t => t.IsSummerInternat, ctx), GetTable3Row("в специальных (коррекционных) образовательных учреждениях и классах для обучающихся, воспитанников с ограниченными возможностями здоровья", "13", t => t.IsCorrectionLimitedHealth, ctx),
-                                 GetTable3Row("из них (из стр.13) в классах", "14", t => t.IsCorrectionLimitedHealth, ctx)
+                                              ctx, year),
+                                 GetTable3Row("в общеобразовательных учреждениях с углубленным изучением отдельных предметов", "08", t => IsCommonOrInternat(t) && t.IsDeepStudy, ctx, year),
+                                 GetTable3Row("в гимназиях", "09", t => IsCommonOrInternat(t) && t.IsGymnasy, ctx, year),
+                                 GetTable3Row("в лицеях", "10", t => IsCommonOrInternat(t) && t.IsLicey, ctx, year),
+                                 GetTable3Row("в кадетских учреждениях", "11", t => t.IsCadetSchool, ctx, year),
+                                 GetTable3Row("в общеобразовательных школах-интернатах с первоначальной летной подготовкой", "12", t => t.IsSummerInternat, ctx, year), GetTable3Row("в специальных (коррекционных) образовательных учреждениях и классах для обучающихся, воспитанников с ограниченными возможностями здоровья", "13", t => t.IsCorrectionLimitedHealth, ctx, year),
+                                 GetTable3Row("из них (из стр.13) в классах", "14", t => t.IsCorrectionLimitedHealth, ctx, year)
                              };
             // Row 01 is inserted at the front after the other rows are built, and it sums only the
             // top-level rows so nested subrows are not counted twice.
@@ -919,7 +917,7 @@ namespace DB.Reports2009.Rik76
         /// <param name="rowNum">Номер строки</param>
         /// <param name="ouFilter">Фильтр</param>
         /// <returns>Строка отчета 12-НД</returns>
-        private Rik76Table12Data GetTable3Row(string text, string rowNum, Func<Ou, bool> ouFilter, Rik76OuData ctx)
+        private Rik76Table12Data GetTable3Row(string text, string rowNum, Func<Ou, bool> ouFilter, Rik76OuData ctx, StudyYear year)
         {
             if (ouFilter == null)
             {
@@ -936,10 +934,7 @@ namespace DB.Reports2009.Rik76
             Func<IEnumerable<Ou>, int> rowFunc = ous =>
                                                      {
                                                          var query3 =
-                                                             session.Linq<OuProperty>().ByOus(ous);
-                                                         // Sums every Qualification property for the given
-                                                         // schools, for all study years, because this query
-                                                         // applies no study-year filter.
+                                                             session.Linq<OuProperty>().ByOus(ous).ByStudyYear(year);
                                                          return query3.Where(
                                                              p =>
                                                              new[]

@@ -244,10 +244,10 @@ namespace DB.Reports2009.Rik83
 
         protected IList<Rik83WorkerInfo> GetWorkersInfo(IList<Ou> ouList, StudyYear year, DateTime date)
         {
-            var worksInfos = session.CreateQuery(@"select st.Worker.Id, st.Worker.Person.Sex, st.Worker.Education, st.Qualification, st.Worker.Person.BirthDate,
-j, st.Rating, st.StavkaPercent, st.JobType,
+            var worksInfos = session.CreateQuery(@"select st.Worker.Id, st.Worker.Person.Sex, st.Worker.Education, q, st.Worker.Person.BirthDate,
+j, r, st.StavkaPercent, st.JobType,
 st.Worker.Person.Fio, st.Id, st.Worker.Ou.Id
-from Stavka st inner join st.Job j
+from Stavka st inner join st.Job j left join st.Qualification q left join st.Rating r
 where (:date between st.Period.BeginDate and st.Period.EndDate or :date > st.Period.BeginDate and st.Period.EndDate is null)
 and st.Worker.Ou.Id in (:ouIds)
 and not exists (select vc.Id from Vacation vc

@@ -572,7 +572,7 @@ sto.Order.OrderInfo.Ou.Id in (:ouIds) and
                             // Only the first class of a language not yet present creates its row,
                             // numbered after the eight fixed rows as 09, 10 and so on. Later
                             // classes of the same language add to that row.
-                            lines.Add(langInnerId, new DtoSv1Table5Line((++j).ToString(), lang.Text, studentsCount)); 
+                            lines.Add(langInnerId, new DtoSv1Table5Line((++j).ToString("00"), lang.Text, studentsCount)); 
                         }
                     }
                 }
