@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Contracts.DTO.Components;
+using Contracts.DTO.Dictionaries;
+using Contracts.DTO.Reports;
+using Contracts.DTO.Reports.ClassRukSubv;
+using Contracts.DTO.Reports.D4;
+using Contracts.DTO.Reports2009.D9;
+using Contracts.DTO.Reports2009.Rik83;
+using DB.Dao.Interfaces;
+using DB.Objects;
+using DB.Reports.ClassRuk;
+using DB.Reports.ClassRukSubv;
+using DB.Reports.D4;
+using DB.Reports2009.D9;
+using DB.Reports2009.Rik83;
+using DB.Services.Impl;
+using Xunit;
+
+namespace DB.Tests
+{
+    /// <summary>
+    /// The form generators give the figures their row texts mean. Each test seeds its own
+    /// schools, so the shared school's counts stay as they are.
+    /// </summary>
+    public class FormSlipTests : IClassFixture<SchoolDatabase>
+    {
+        private static readonly Period Year = new Period(new DateTime(2010, 9, 1), new DateTime(2011, 8, 31));
+        private readonly SchoolDatabase db;
+
+        public FormSlipTests(SchoolDatabase db)
+        {
+            this.db = db;
+        }
+
+        private Ou NewOu(OuClass ouClass, OuSubclass subclass)
+        {
+            var ou = new Ou { OuName = "Школа " + ouClass, OuShortName = ouClass.ToString(), IsActive = true, ApplicationServer = db.School,
+                              Passport = new OuPassport { OuClass = ouClass, OuSubclass = subclass, SettlementType = SettlementType.Town } };
+            db.Container.Get<IOuDao>().Save(ou);
+            return ou;
+        }
+
+        private SchoolClass NewClass(Ou ou, ClassType type, Worker master, params Sex[] pupils)
+        {
+            var plan = new StudyPlan { Ou = ou, StudyYear = db.StudyYear };
+            db.Container.Get<IStudyPlanDao>().Save(plan);
+            var schoolClass = new SchoolClass { StudyPlan = plan, Language = db.SchoolClass.Language, ClassType = type, Letter = "Б", Period = Year, ClassMaster = master };
+            db.Container.Get<ISchoolClassDao>().Save(schoolClass);
+            foreach (var sex in pupils)
+                AddPupil(schoolClass, sex, Year);
+            return schoolClass;
+        }
+
+        private void AddPupil(SchoolClass schoolClass, Sex sex, Period period)
+        {
+            var student = new Student { NativeLanguage = schoolClass.Language, OuId = schoolClass.StudyPlan.Ou.Id,
+                                        Person = new Person(new Fio("Сидоров", "Иван", "Ильич")) { Sex = sex, BirthDate = new DateTime(2002, 5, 1) } };
+            db.Container.Get<IStudentDao>().Save(student);
+            db.Container.Get<IStudentInOuDao>().Save(new StudentInOu { Student = student, Ou = schoolClass.StudyPlan.Ou, Period = period, FirstClass = schoolClass, LastClass = schoolClass });
+            db.Container.Get<IStudentInClassDao>().Save(new StudentInClass { Student = student, SchoolClass = schoolClass, Period = period, ClassType = schoolClass.ClassType });
+        }
+
+        private Worker NewWorker(Ou ou)
+        {
+            var worker = new Worker { Ou = ou, Person = new Person(new Fio("Учителева", "Мария", "Петровна")) { Sex = Sex.Female, BirthDate = new DateTime(1970, 1, 1) } };
+            db.Container.Get<IWorkerDao>().Save(worker);
+            return worker;
+        }
+
+        // Reports/ClassRuk, ClassRukSubv
+
+        [Fact]
+        public void ClassRukCountsThePupilsOnTheReportDate()
+        {
+            var context = db.Container.Get<ContextService>();
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var ou = NewOu(OuClass.СommonEducation, OuSubclass.Complete);
+                var schoolClass = NewClass(ou, ClassType._7, NewWorker(ou), Sex.Male);
+                AddPupil(schoolClass, Sex.Female, new Period(Year.BeginDate, new DateTime(2010, 12, 31)));
+                context.OuId = ou.Id;
+                context.Now = new DateTime(2011, 3, 1);
+
+                var report = db.Container.Get<ClassRukReportGenerator>().Generate(false, null, SchoolDatabase.Date);
+
+                Assert.Equal(2, report.InfoList.Single().QuantityOfStudent);
+            }
+        }
+
+        [Fact]
+        public void ClassRukSubvPutsASmallCorrectionClassInTheSixColumn()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var ou = NewOu(OuClass.COMMON, OuSubclass.Complete);
+                var schoolClass = NewClass(ou, ClassType._3, NewWorker(ou), Sex.Male, Sex.Male, Sex.Female);
+                schoolClass.CorrectionType = CorrectionClassType.MentallyRetarded;
+
+                var report = (ClassRukSubvReportData) db.Container.Get<ClassRukSubvReportGenerator>().Generate(new List<Ou> { ou }, SchoolDatabase.Date);
+
+                Assert.Equal("1", report.CityTable[3].SpecialOu6.NumberOfClassMasters);
+                Assert.Equal("1", report.CityTable[6].SpecialOu6.NumberOfClassMasters);
+                Assert.Equal("0", report.CityTable[12].SpecialOu12.NumberOfClassMasters);
+            }
+        }
+
+        // Reports/D4
+
+        [Fact]
+        public void OldD4BooksRowReadsTheBookCount()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var ou = NewOu(OuClass.СommonEducation, OuSubclass.СommonEducationInstitutions);
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+                db.Container.Get<IOuPropertyDao>().Save(new OuProperty(ou, OuPropertyType.HasLibrary) { OuData = "да", StudyYear = year });
+                db.Container.Get<IOuPropertyDao>().Save(new OuProperty(ou, OuPropertyType.LibraryBooksCount) { OuData = "12500", StudyYear = year });
+
+                var report = (D4ReportData) db.Container.Get<D4ReportGenerator>().Generate(new List<Ou> { ou }, year);
+
+                var books = report.Table.Single(l => l.Name.StartsWith("в них количество книг"));
+                Assert.Equal(12.5, books.CityAndVillage.FullSchools);
+            }
+        }
+
+        // Reports2009/D9
+
+        [Fact]
+        public void D9SumAddsTheMedicalHelpAndBlindTotalsOfEverySchool()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+                var generator = db.Container.Get<D9Report2009Generator>();
+                var ous = new List<Ou> { db.Container.Get<IOuDao>().Get(db.Ou.Id) };
+                var first = (DtoD9Data) generator.Generate(ous, year, SchoolDatabase.Date);
+                var second = (DtoD9Data) generator.Generate(ous, year, SchoolDatabase.Date);
+                first.OuMedicalHelp = 1;
+                first.StudentsMedicalHelp = 12;
+                second.OuMedicalHelp = 2;
+                second.blindInPartiallyBlindSchools = 3;
+
+                var sum = (DtoD9Data) generator.Sum(new List<DtoReport> { first, second });
+
+                Assert.Equal(3, sum.OuMedicalHelp);
+                Assert.Equal(12, sum.StudentsMedicalHelp);
+                Assert.Equal(3, sum.blindInPartiallyBlindSchools);
+            }
+        }
+
+        // Reports2009/Rik83, ReportSum
+
+        [Fact]
+        public void Rik83CountsAWorkerWithoutCategoryOrRating()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var ou = NewOu(OuClass.СommonEducation, OuSubclass.Complete);
+                var job = new Job { PositionName = "Директор", JobGroup = JobGroupType.Director };
+                db.Container.SessionFactory.GetCurrentSession().Save(job, 9001L);
+                db.Container.Get<IStavkaDao>().Save(new Stavka { Worker = NewWorker(ou), Job = job, JobType = JobType.Main, StavkaPercent = 1,
+                                                               Period = new Period(new DateTime(2005, 9, 1), null) });
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+
+                var report = (DtoRik83Report) db.Container.Get<Rik83ReportGenerator>().Generate(new List<Ou> { ou }, year, SchoolDatabase.Date);
+
+                Assert.Equal(1, report.TablePart1[2].Total);
+                Assert.Equal(1, report.TablePart1[2].QualificationNo);
+            }
+        }
+
+        [Fact]
+        public void SumOrsTheFlagsOfTheReports()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+                var generator = db.Container.Get<Rik83ReportGenerator>();
+                var ous = new List<Ou> { db.Container.Get<IOuDao>().Get(db.Ou.Id) };
+                var first = (DtoRik83Report) generator.Generate(ous, year, SchoolDatabase.Date);
+                var second = (DtoRik83Report) generator.Generate(ous, year, SchoolDatabase.Date);
+                first.ShowMedics = false;
+                first.Nurses = 1;
+                second.Nurses = 2;
+
+                var sum = (DtoRik83Report) generator.Sum(new List<DtoReport> { first, second });
+
+                Assert.True(sum.ShowMedics);
+                Assert.Equal(3, sum.Nurses);
+            }
+        }
+    }
+}
