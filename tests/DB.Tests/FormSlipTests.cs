@@ -6,14 +6,20 @@ using Contracts.DTO.Dictionaries;
 using Contracts.DTO.Reports;
 using Contracts.DTO.Reports.ClassRukSubv;
 using Contracts.DTO.Reports.D4;
+using Contracts.DTO.Reports.Xsd;
+using Contracts.DTO.Reports2009.D6;
 using Contracts.DTO.Reports2009.D9;
+using Contracts.DTO.Reports2009.Rik76;
 using Contracts.DTO.Reports2009.Rik83;
+using Contracts.DTO.Reports2009.Sv1;
 using DB.Dao.Interfaces;
 using DB.Objects;
 using DB.Reports.ClassRuk;
 using DB.Reports.ClassRukSubv;
 using DB.Reports.D4;
+using DB.Reports2009.D6;
 using DB.Reports2009.D9;
+using DB.Reports2009.Rik76;
 using DB.Reports2009.Rik83;
 using DB.Services.Impl;
 using Xunit;
@@ -37,7 +43,8 @@ namespace DB.Tests
         private Ou NewOu(OuClass ouClass, OuSubclass subclass)
         {
             var ou = new Ou { OuName = "Школа " + ouClass, OuShortName = ouClass.ToString(), IsActive = true, ApplicationServer = db.School,
-                              Passport = new OuPassport { OuClass = ouClass, OuSubclass = subclass, SettlementType = SettlementType.Town } };
+                              Passport = new OuPassport { OuClass = ouClass, OuSubclass = subclass, SettlementType = SettlementType.Town,
+                                                          ControlForms = new Dictionary<SelfGovernmentType, OuControlForm>() } };
             db.Container.Get<IOuDao>().Save(ou);
             return ou;
         }
@@ -125,7 +132,42 @@ namespace DB.Tests
             }
         }
 
-        // Reports2009/D9
+        // Reports/Sv1
+
+        [Fact]
+        public void OldSv1AddsTheTeachersForYouthOfEverySchool()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+                var ous = new List<Ou> { NewOu(OuClass.EveningCommonEducation, OuSubclass.Evening), NewOu(OuClass.EveningCommonEducation, OuSubclass.Evening) };
+                db.Container.Get<IOuPropertyDao>().Save(new OuProperty(ous[0], OuPropertyType.TeachersForYouthGroups) { OuData = "3", StudyYear = year });
+                db.Container.Get<IOuPropertyDao>().Save(new OuProperty(ous[1], OuPropertyType.TeachersForYouthGroups) { OuData = "4", StudyYear = year });
+
+                var report = (SV1Data) db.Container.Get<DB.Reports.Sv1.Sv1ReportGenerator>().Generate(ous, year);
+
+                Assert.Equal(7, report.Table1.TeachersForYouth);
+            }
+        }
+
+        // Reports2009/D6, D9, Rik76, Sv1
+
+        [Fact]
+        public void D6TakesThePrimarySchools()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var ou = NewOu(OuClass.СommonEducation, OuSubclass.СommonEducationInstitutions_PrimarySchool);
+                NewClass(ou, ClassType._3, null, Sex.Male, Sex.Female);
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+
+                var report = (DtoD6Report) db.Container.Get<D6ReportGenerator>().Generate(new List<Ou> { ou }, year, SchoolDatabase.Date);
+
+                Assert.Equal(1, report.Table31[0].Col3);
+                Assert.Equal(2, report.Table41[0].Col3);
+            }
+        }
+
 
         [Fact]
         public void D9SumAddsTheMedicalHelpAndBlindTotalsOfEverySchool()
@@ -147,6 +189,42 @@ namespace DB.Tests
                 Assert.Equal(3, sum.OuMedicalHelp);
                 Assert.Equal(12, sum.StudentsMedicalHelp);
                 Assert.Equal(3, sum.blindInPartiallyBlindSchools);
+            }
+        }
+
+        [Fact]
+        public void Rik76CountsTheGirlsAndTheQualificationsOfTheYear()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var ou = NewOu(OuClass.SpecializedEducation, OuSubclass.SpecializedEducationEducationalInstitutions_Mensch);
+                NewClass(ou, ClassType._3, null, Sex.Female, Sex.Female, Sex.Male);
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+                db.Container.Get<IOuPropertyDao>().Save(new OuProperty(ou, OuPropertyType.Qualification1q) { OuData = "5", StudyYear = year });
+                db.Container.Get<IOuPropertyDao>().Save(new OuProperty(ou, OuPropertyType.Qualification1q) { OuData = "7", StudyYear = db.Container.Get<IStudyYearDao>().GetYearForNumber(2009) });
+
+                var report = (DtoRik76Report) db.Container.Get<Rik76ReportGenerator>().Generate(new List<Ou> { ou }, year, SchoolDatabase.Date);
+
+                Assert.Equal(2, report.Razdel5.Single(r => r.Years == 8).CityGirls);
+                Assert.Equal(2, report.Razdel4.Single(r => r.RowNum == "08").Girls);
+                Assert.Equal(5, report.Table13.Single(r => r.RowNum == "03").OuCity);
+            }
+        }
+
+        [Fact]
+        public void Sv1NumbersTheExtraLanguageRowsWithTwoDigits()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var german = new LanguageType { Text = "Немецкий", InnerId = 30 };
+                db.Container.SessionFactory.GetCurrentSession().Save(german);
+                var ou = NewOu(OuClass.EveningCommonEducation, OuSubclass.Evening);
+                NewClass(ou, ClassType._10, null, Sex.Male).Language = german;
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+
+                var report = (DtoSv1Report) db.Container.Get<DB.Reports2009.Sv1.Sv1ReportGenerator>().Generate(new List<Ou> { ou }, year, SchoolDatabase.Date);
+
+                Assert.Equal("09", report.Table5.Single(l => l.Name == "Немецкий").LineNumber);
             }
         }
 
