@@ -28,9 +28,9 @@ namespace DB.Tests
                 var servers = Container.Get<IApplicationServerDao>();
                 var center = new CentralAppServer { Code = "C", Name = "Центр" };
                 servers.Save(center);
-                var region = new RegionAppServer { Code = "R", Name = "Район", Parent = center };
-                servers.Save(region);
-                School = new SchoolAppServer { Code = "S", Name = "Школа", Parent = region };
+                Region = new RegionAppServer { Code = "R", Name = "Район", Parent = center };
+                servers.Save(Region);
+                School = new SchoolAppServer { Code = "S", Name = "Школа", Parent = Region };
                 servers.Save(School);
                 Container.Get<IRoleDao>().Save(new Role { Name = DtoUser.AdminRoleName, IsDefault = true });
                 Container.Get<ISecurityKeyDao>().Save(new SecurityKey { AppServer = School, PublicKey = "pub", PrivateKey = "priv" });
@@ -41,7 +41,8 @@ namespace DB.Tests
                 Ou = new Ou { OuName = "Средняя школа № 1", OuShortName = "СОШ 1", KiasuoCode = "001", IsActive = true,
                               ApplicationServer = School, Passport = passport };
                 Container.Get<IOuDao>().Save(Ou);
-                Container.Get<IStudyYearDao>().Save(new StudyYear { YearNumber = 2009, Period = new Period(new DateTime(2009, 9, 1), new DateTime(2010, 8, 31)) });
+                PreviousYear = new StudyYear { YearNumber = 2009, Period = new Period(new DateTime(2009, 9, 1), new DateTime(2010, 8, 31)) };
+                Container.Get<IStudyYearDao>().Save(PreviousYear);
                 StudyYear = new StudyYear { YearNumber = 2010, Period = year };
                 Container.Get<IStudyYearDao>().Save(StudyYear);
                 var plan = new StudyPlan { Ou = Ou, StudyYear = StudyYear };
@@ -63,7 +64,9 @@ namespace DB.Tests
         }
 
         public Container Container { get; private set; }
+        public RegionAppServer Region { get; private set; }
         public SchoolAppServer School { get; private set; }
+        public StudyYear PreviousYear { get; private set; }
         public Ou Ou { get; private set; }
         public StudyYear StudyYear { get; private set; }
         public SchoolClass SchoolClass { get; private set; }
