@@ -55,7 +55,10 @@ namespace DB.Tests
 
             using (var copy = new Container(restored))
             using (copy.Get<IOuDao>().InitializeDbContext())
+            {
                 Assert.Equal(new[] { "СОШ 1" }, copy.Get<IOuDao>().GetAll().Select(o => o.OuShortName));
+                Assert.Equal(new[] { "Иванова", "Петров" }, copy.Get<IStudentDao>().GetByClass(db.SchoolClass.Id, SchoolDatabase.Date).Select(s => s.Person.Fio.Family));
+            }
         }
     }
 }
