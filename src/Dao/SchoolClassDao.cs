@@ -281,13 +281,13 @@ namespace DB.Dao
         public IList<DtoSchoolClassInfo> GetSchoolClassListInfo(long ouId, DateTime date)
         {
             // Classes without a current pupil produce no row, since rows come from enrolments.
-            var tuples = session.CreateQuery(@"select sic.SchoolClass.ClassType, sic.SchoolClass.Letter, count(distinct sic.Id), sic.SchoolClass.ClassMaster.Person.Fio.Family,  
-                    sic.SchoolClass.ClassMaster.Person.Fio.Name, sic.SchoolClass.ClassMaster.Person.Fio.Surname
-                                    from StudentInClass sic, StudyPlan sp 
+            var tuples = session.CreateQuery(@"select sic.SchoolClass.ClassType, sic.SchoolClass.Letter, count(distinct sic.Id), cm.Person.Fio.Family,  
+                    cm.Person.Fio.Name, cm.Person.Fio.Surname
+                                    from StudentInClass sic left join sic.SchoolClass.ClassMaster cm, StudyPlan sp 
                                     where sp.Ou.Id = :ouId and sic.SchoolClass.StudyPlan = sp 
                                     and :date between sic.Period.BeginDate and sic.Period.EndDate
-                                    group by sic.SchoolClass.ClassType, sic.SchoolClass.Letter, sic.SchoolClass.ClassMaster.Person.Fio.Family,  
-                                        sic.SchoolClass.ClassMaster.Person.Fio.Name, sic.SchoolClass.ClassMaster.Person.Fio.Surname
+                                    group by sic.SchoolClass.ClassType, sic.SchoolClass.Letter, cm.Person.Fio.Family,  
+                                        cm.Person.Fio.Name, cm.Person.Fio.Surname
                                     order by sic.SchoolClass.ClassType")
                 .SetParameter("ouId", ouId)
                 .SetParameter("date", date)

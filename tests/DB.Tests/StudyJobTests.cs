@@ -86,6 +86,8 @@ namespace DB.Tests
                 Assert.Equal(new[] { "5А:2", "6Б:2" }, dao.GetClassListForPad(plan, SchoolDatabase.Date).Where(c => c.SchoolClass.ClassType <= ClassType._6)
                     .Select(c => (int) c.SchoolClass.ClassType + c.SchoolClass.Letter + ":" + c.StudentCount));
                 Assert.Equal(new[] { "6Б" }, dao.GetClassesByClassMaster(schoolClass.ClassMaster.Id, plan).Select(c => c.Text));
+                Assert.Equal(new[] { "5А:2:", "6Б:2:Классная" }, dao.GetSchoolClassListInfo(db.Ou.Id, SchoolDatabase.Date).Where(c => c.Number == "5" || c.Number == "6")
+                    .Select(c => c.Number + c.Letter + ":" + c.StudentCount + ":" + c.ClassMasterFio.Family));
                 Assert.True(dao.IsWorkerClassMaster(schoolClass.Id, schoolClass.ClassMaster.Id));
                 Assert.False(dao.IsWorkerClassMaster(db.SchoolClass.Id, schoolClass.ClassMaster.Id));
             }
