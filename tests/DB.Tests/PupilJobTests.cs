@@ -59,7 +59,7 @@ namespace DB.Tests
             var dao = db.Container.Get<IStudentInClassDao>();
             using (dao.InitializeDbContext())
             {
-                var schoolClass = StudyJobTests.NewClass(db, ClassType._7, "Я");
+                var schoolClass = StudyJobTests.NewClass(db, ClassType.Class7, "Я");
                 var info = new Func<string, DateTime, OrderType, OrderInfo>((number, date, type) => new OrderInfo { Number = number, OrderDate = date, OrderType = type, Ou = db.Ou, StudyYear = db.StudyYear });
                 var enter = new EnterOldOrder { OrderInfo = info("2", new DateTime(2010, 9, 2), OrderType.EnterOldOrder) };
                 var leave = new LeaveOuOrder { OrderInfo = info("3", new DateTime(2010, 9, 20), OrderType.LeaveOuOrder), Reason = "переезд" };
@@ -69,7 +69,7 @@ namespace DB.Tests
                 db.Container.Get<IStudentDao>().Save(student);
                 var period = new Period(new DateTime(2010, 9, 2), new DateTime(2010, 9, 20));
                 db.Container.Get<IStudentInOuDao>().Save(new StudentInOu { OrderIn = enter, OrderOut = leave, Student = student, Ou = db.Ou, Period = period, FirstClass = schoolClass, LastClass = schoolClass });
-                dao.Save(new StudentInClass { OrderIn = enter, OrderOut = leave, Student = student, SchoolClass = schoolClass, Period = period, ClassType = ClassType._7 });
+                dao.Save(new StudentInClass { OrderIn = enter, OrderOut = leave, Student = student, SchoolClass = schoolClass, Period = period, ClassType = ClassType.Class7 });
                 db.Container.SessionFactory.GetCurrentSession().Flush();
 
                 Assert.Equal(student.Id, dao.GetOpenedBy(enter.Id).Single().Student.Id);

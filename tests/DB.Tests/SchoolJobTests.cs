@@ -108,7 +108,7 @@ namespace DB.Tests
                 Assert.Equal("УКП", db.Container.Get<IUkpDao>().GetUkps(ou.Id).Single().Name);
                 Assert.True(db.Container.Get<IUkpDao>().AllClassesUnboundOrFromUkp(classes, ukp.Id));
                 Assert.False(db.Container.Get<IUkpDao>().AllClassesUnboundOrFromUkp(classes, ukp.Id + 1000));
-                Assert.Single(db.Container.Get<IClassComplectDao>().Get(schoolClass.StudyPlan.Id, ClassType._1, ClassType._9));
+                Assert.Single(db.Container.Get<IClassComplectDao>().Get(schoolClass.StudyPlan.Id, ClassType.Class1, ClassType.Class9));
                 Assert.Empty(db.Container.Get<IClassComplectDao>().Get(schoolClass.StudyPlan.Id, ClassType.Class10, ClassType.Class11));
                 Assert.False(db.Container.Get<IClassComplectDao>().AllClassesUnboundOrFromComplect(classes, complect.Id + 1000));
             }

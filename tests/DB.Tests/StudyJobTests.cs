@@ -98,7 +98,7 @@ namespace DB.Tests
         {
             using (db.Container.Get<ILessonDao>().InitializeDbContext())
             {
-                var schoolClass = NewClass(db, ClassType._8, "Г", "Сидоров", "Орлов", "Зайцев");
+                var schoolClass = NewClass(db, ClassType.Class8, "Г", "Сидоров", "Орлов", "Зайцев");
                 var lesson = NewLesson(schoolClass);
                 var plan = lesson.SubjectHours.StudyPlan;
                 Flush();
@@ -133,7 +133,7 @@ namespace DB.Tests
         {
             using (db.Container.Get<IStudentMarkDao>().InitializeDbContext())
             {
-                var schoolClass = NewClass(db, ClassType._7, "Д", "Сидоров", "Орлов");
+                var schoolClass = NewClass(db, ClassType.Class7, "Д", "Сидоров", "Орлов");
                 var lesson = NewLesson(schoolClass);
                 var student = db.Container.Get<IStudentDao>().GetByClass(schoolClass.Id, SchoolDatabase.Date).Single();
                 var quarter = Save(new MarkType { StandardMark = StandardMarkType.FirstQuarter, Description = "1 четверть", Lesson = lesson });
