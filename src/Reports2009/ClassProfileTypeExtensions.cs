@@ -11,6 +11,8 @@ namespace DB.Reports2009
         {
             switch (profileType)
             {
+                case ClassProfileType.NoProfile:
+                    return "нет профиля";
                 case ClassProfileType.IT:
                     return "Информационно-технологический";
                 case ClassProfileType.AT:

@@ -432,7 +432,7 @@ where sic.SchoolClass=:sc and :now between sic.Period.BeginDate and sic.Period.E
                 enhData.T4_19 = 0;
             }
 
-            enhData.T4_21 = GetCountOfStudentsByStudyType(plan, ondate, StudyType.Normal);
+            enhData.T4_21 = GetCountOfStudentsByStudyType(plan, ondate, StudyType.Individual);
             enhData.T4_22 = GetCountOfStudentsIndividualStudyInvalid(plan, ondate);
             enhData.T4_24 = GetCountOfStudentsInvalidWithoutCorrection(plan, ondate);
             enhData.T4_25 = GetCountOfStudentsByStudyType(plan, ondate, StudyType.Advanced);
@@ -816,9 +816,7 @@ and sto.Student = :student")
                     sic.Student.Deviation.Invalid is not null and  
                     sic.Student.Deviation.Health.Text = :devType");
             query.SetParameter("planId", sp.Id);
-            // The parameter is named "individual" but is bound to StudyType.Normal. The filter
-            // therefore uses the normal study type together with the home-learning health type.
-            query.SetParameter<StudyType>("individual", StudyType.Normal);
+            query.SetParameter<StudyType>("individual", StudyType.Individual);
             query.SetParameter("date", date);
             query.SetParameter("devType", HealthDeviationType.HomeLearningInvalid);
             return (int)query.UniqueResult<long>();

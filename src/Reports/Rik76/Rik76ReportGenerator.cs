@@ -539,21 +539,21 @@ namespace DB.Reports.Rik76
             return (IsCommonOu(ou) || ou.IsInternatSchool) && (!ou.IsCorrectionSchool);
         }
         /// <summary>
-        /// Row 35 is true when the plan has day-form classes in SmenaType.One and none in
-        /// SmenaType.Two. An institution with no plan never counts.
+        /// Row 35 is true when the plan has day-form classes in SmenaType.Smena1 and none in
+        /// SmenaType.Smena2. An institution with no plan never counts.
         /// </summary>
         private bool IsTwoSmenaOu(Ou ou)
         {            
             var sp = StudyPlanService.Get(ou.Id, thisYear.Id);
             if (sp == null) return false;
-            return GetClassesCountBySmena(SmenaType.One, sp) > 0 && GetClassesCountBySmena(SmenaType.Two, sp) == 0;            
+            return GetClassesCountBySmena(SmenaType.Smena1, sp) > 0 && GetClassesCountBySmena(SmenaType.Smena2, sp) == 0;            
         }
         private bool IsThreeSmenaOu(Ou ou)
         {            
-            // Row 36 is any day-form class in SmenaType.Two.
+            // Row 36 is any day-form class in SmenaType.Smena2.
             var sp = StudyPlanService.Get(ou.Id, thisYear.Id);
             if (sp == null) return false;
-            return GetClassesCountBySmena(SmenaType.Two, sp) > 0;            
+            return GetClassesCountBySmena(SmenaType.Smena2, sp) > 0;            
         }
 
         
@@ -721,7 +721,7 @@ namespace DB.Reports.Rik76
                 if (t1_3Evaluators[7].Evaluator(o))
                 {
                     long studentInClasses = 0;
-                    var classes = GetClassesBySmena(sp, SmenaType.One);
+                    var classes = GetClassesBySmena(sp, SmenaType.Smena1);
                     foreach (var schoolClass in classes)
                     {
                         // Only day-form classes without a correction type add pupils to the shift
@@ -735,7 +735,7 @@ namespace DB.Reports.Rik76
                 if (t1_3Evaluators[8].Evaluator(o))
                 {
                     long studentInClasses = 0;
-                    var classes = GetClassesBySmena(sp, SmenaType.Two);
+                    var classes = GetClassesBySmena(sp, SmenaType.Smena2);
                     foreach (var schoolClass in classes)
                     {
                         if ((schoolClass.CorrectionType == null) && (schoolClass.EducationFormType == EducationFormType.OFO))
@@ -980,8 +980,8 @@ namespace DB.Reports.Rik76
                     var val = Convert.ToInt32(query.UniqueResult());
                     AddQStudents(info, o, val);
 
-                    // Arrivals are pupils of last year's plan whose departure order is
-                    // ArriveFromOtherOu and who are enrolled in an institution on the current
+                    // Repeaters are pupils of last year's plan whose departure order is
+                    // StudentOstavlenNaVtoroyGod and who are enrolled in an institution on the current
                     // year's start date. They go to the SecondStudents columns.
                     if (lastStudyPlan != null)
                     {
@@ -999,7 +999,7 @@ namespace DB.Reports.Rik76
                             .SetParameter("beginClass", evaluator.BeginClass)
                             .SetParameter("currentDate", thisYear.Period.BeginDate)
                             .SetParameter("endClass", evaluator.EndClass)
-                            .SetParameter("order", OrderType.ArriveFromOtherOu);
+                            .SetParameter("order", OrderType.StudentOstavlenNaVtoroyGod);
                         val = Convert.ToInt32(query.UniqueResult());
                         AddQSecondStudents(info, o, val);
                     }

@@ -47,6 +47,17 @@ namespace DB.Reports.Rik83
                 case EducationType.Kadet:
                 case EducationType.NachUgl:
                     return Rik83EduType.Other;
+                case EducationType.Высшее_педагогическое:
+                case EducationType.Высшее_непедагогическое:
+                    return Rik83EduType.Higher;
+                case EducationType.Незаконченное_высшее_педагогическое:
+                case EducationType.Незаконченное_высшее_непедагогическое:
+                    return Rik83EduType.UncompletedHigher;
+                case EducationType.Среднее_специальное_педагогическое:
+                case EducationType.Среднее_специальное_непедагогическое:
+                    return Rik83EduType.SecondaySpecial;
+                case EducationType.Среднее_общее:
+                    return Rik83EduType.SecondaryGeneral;
             }
 
             // Any value not listed, including ones added later, becomes Unknown rather than

@@ -24,7 +24,7 @@ sto.Order.OrderInfo.OrderType=:orderType and
 sto.Order.OrderInfo.CancelledBy is null and
 sto.Order.OrderInfo.OrderDate between :from and :to")
                 .SetParameterList("ouIds", ouIds.ToArray())
-                .SetParameter("orderType", OrderType.TrialMoveToNextClass)
+                .SetParameter("orderType", OrderType.StudentOstavlenNaVtoroyGod)
                 .SetParameter("from", result.PrevYear.BeginDate)
                 .SetParameter("to", result.PrevYear.EndDate)
                 .List<long>();

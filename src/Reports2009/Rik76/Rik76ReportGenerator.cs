@@ -421,7 +421,7 @@ namespace DB.Reports2009.Rik76
             var villageOus = ctx.VillageOus.Union(ctx.VillageFilials).Where(beginFilter).Where(ouFunc).ToList();
             var query = session.Linq<SchoolClass>().NotCorrectionDayForm().OnDate(date).ByClassType(classType);
             var query2 = session.Linq<StudentInClass>().NotCorrectionDayForm().OnDate(date).ByClassType(classType);
-            // Counts students moved between classes by a MoveClass order in the previous study
+            // Counts students kept for a repeat year by an order in the previous study
             // year who are still enrolled in one of the given schools on the report date. Both
             // class-range bounds are the same class type.
             var query3 = session.CreateQuery(@"select count(sic.Student.Id) from StudentInClass sic, StudentInOu sio
@@ -439,7 +439,7 @@ namespace DB.Reports2009.Rik76
                 SetParameter("beginClass", classType).
                 SetParameter("currentDate", date).
                 SetParameter("endClass", classType).
-                SetParameter("order", OrderType.MoveClass);
+                SetParameter("order", OrderType.StudentOstavlenNaVtoroyGod);
             var report = new Rik76Razdel4Data { Text = text, RowNum = rowNum };
             // Each group is queried only when it is non-empty, because an empty list passed to "in
             // (:ous)" makes the query fail. Empty groups keep the default of zero.
@@ -1059,8 +1059,8 @@ namespace DB.Reports2009.Rik76
             var sics = session.Linq<StudentInClass>().OnDate(date);
             var report = new List<Rik76OneValueData>
                              {
-                                 GetUnderTable2Row("Численность детей, обучающихся индивидуально на дому по специальным программам (из стр. 01)", "24", null, ctx, ous => sics.InOus(ous).Count(s => (int)s.StudyType == 0)),
-                                 GetUnderTable2Row("из них (из стр.24) численность детей - инвалидов", "25", null, ctx, ous => sics.InOus(ous).Where(sic => sic.Student.Deviation.Invalid != null).Count(s => (int)s.StudyType == 0)),
+                                 GetUnderTable2Row("Численность детей, обучающихся индивидуально на дому по специальным программам (из стр. 01)", "24", null, ctx, ous => sics.InOus(ous).Count(s => s.StudyType == StudyType.Individual)),
+                                 GetUnderTable2Row("из них (из стр.24) численность детей - инвалидов", "25", null, ctx, ous => sics.InOus(ous).Where(sic => sic.Student.Deviation.Invalid != null).Count(s => s.StudyType == StudyType.Individual)),
                                  GetUnderTable2Row("Численность детей-инвалидов (из строк 02, 03, 11, 12) (без обучающихся в специальных (коррекционных) образовательных учреждениях и классах для детей с ограниченными возможностями здоровья)", "26", ou => ou.IsYoung || IsCommonOrInternat(ou) || ou.IsCadetSchool || ou.IsSummerInternat, ctx,
                               ous =>
                               {

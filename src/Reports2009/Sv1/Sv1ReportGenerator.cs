@@ -375,12 +375,12 @@ sto.Order.OrderInfo.CancelledBy is null and
 sto.Order.OrderInfo.OrderDate between :from and :to";
 
             // A student counts as a repeater when the previous year holds an order of type
-            // TrialMoveToNextClass for them that has not been cancelled.
+            // StudentOstavlenNaVtoroyGod for them that has not been cancelled.
             return session.CreateQuery(hql)
                 .SetParameterList("ouIds", ouIds.ToArray())
                 .SetParameter("from", prevYear.BeginDate)
                 .SetParameter("to", prevYear.EndDate)
-                .SetParameter("orderType", OrderType.TrialMoveToNextClass)
+                .SetParameter("orderType", OrderType.StudentOstavlenNaVtoroyGod)
                 .List<long>();
         }
 

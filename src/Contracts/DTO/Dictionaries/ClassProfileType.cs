@@ -2,10 +2,14 @@
 namespace Contracts.DTO.Dictionaries
 {
     /// <summary>
-    /// Профиль обучения класса (SchoolClass.ClassProfileType); один член на строку раздела 6 отчёта Д-8.
+    /// Профиль обучения класса (SchoolClass.ClassProfileType); один член на строку раздела 6 отчёта Д-8,
+    /// кроме NoProfile (класс без профиля, значение по умолчанию).
     /// </summary>
     public enum ClassProfileType
     {
+        /// <summary>Нет профиля.</summary>
+        NoProfile,
+
         /// <summary>Информационно-технологический.</summary>
         IT,
 

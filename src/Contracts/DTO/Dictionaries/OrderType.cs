@@ -22,11 +22,8 @@ namespace Contracts.DTO.Dictionaries
         /// by these names.
         /// </summary>
         StudentOstavlenNaVtoroyGod,
-        ArriveFromOtherOu = StudentOstavlenNaVtoroyGod,
-        MoveClass = StudentOstavlenNaVtoroyGod,
         OrderStayAtAnotherYear = StudentOstavlenNaVtoroyGod,
         RepeatedCourse = StudentOstavlenNaVtoroyGod,
-        TrialMoveToNextClass = StudentOstavlenNaVtoroyGod,
 
         /// <summary>Перевод в следующий класс.</summary>
         StudentMovingNext,
@@ -95,6 +92,15 @@ namespace Contracts.DTO.Dictionaries
         JobGranted,
 
         /// <summary>Увольнение работника с должности.</summary>
-        JobCanceled
+        JobCanceled,
+
+        /// <summary>Перевод в другой класс.</summary>
+        MoveClass,
+
+        /// <summary>Условный перевод в следующий класс.</summary>
+        TrialMoveToNextClass,
+
+        /// <summary>Прибытие из другого ОУ.</summary>
+        ArriveFromOtherOu
     }
 }

@@ -4,13 +4,18 @@ namespace Contracts.DTO.Dictionaries
     /// <summary>
     /// Тип ОУ (OuPassport.OuClass). The old Rik76 report treats every type declared up to Lyceum
     /// as a general school (OuClass &lt;= Lyceum), so the general day schools come first and
-    /// nothing else may be declared before Lyceum. The D9 reports of both years test the same
-    /// types under different names; those names are aliases. The D4 2009 report switches over
-    /// its types, so they stay distinct.
+    /// nothing else may be declared before Lyceum; the general school (СommonEducation, which the
+    /// Ou rules test) is the first. The D9 and D4 reports test the same types under other names;
+    /// those names are aliases. The D4 2009 report switches over its types, so the types of its
+    /// cases stay distinct.
     /// </summary>
     public enum OuClass
     {
         // Общеобразовательные учреждения: declared first, see the summary.
+        /// <summary>Общеобразовательное учреждение.</summary>
+        СommonEducation,
+        CommonSchool = СommonEducation,
+
         MiddleSchool,
 
         Gymnasium,
@@ -21,8 +26,9 @@ namespace Contracts.DTO.Dictionaries
 
         // Типы, которые проверяют отчёты Д-9 (старый и 2009 года).
         /// <summary>Специальная (коррекционная) школа (школа-интернат).</summary>
-        СпециальнаяКоррекционнаяШкола,
-        Special = СпециальнаяКоррекционнаяШкола,
+        SpecialCorrectionEducation,
+        СпециальнаяКоррекционнаяШкола = SpecialCorrectionEducation,
+        Special = SpecialCorrectionEducation,
 
         /// <summary>Вечерняя специальная (коррекционная) школа.</summary>
         ВечерняяСКШ,
@@ -45,8 +51,6 @@ namespace Contracts.DTO.Dictionaries
         COMMON,
 
         CoeducationalBoardingSchool,
-
-        CommonSchool,
 
         CorrSchoolForHandicapped,
 
@@ -114,12 +118,8 @@ namespace Contracts.DTO.Dictionaries
 
         SochOI,
 
-        SpecialCorrectionEducation,
-
         SpecializedEducation,
 
-        VposNeiroComplex,
-
-        СommonEducation
+        VposNeiroComplex
     }
 }

@@ -7,6 +7,9 @@ namespace Contracts.DTO.Dictionaries
     public enum SettlementType
     {
         /// <summary>Город.</summary>
-        Town
+        Town,
+
+        /// <summary>Сельский населённый пункт.</summary>
+        Village
     }
 }
