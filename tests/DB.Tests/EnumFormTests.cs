@@ -52,7 +52,7 @@ namespace DB.Tests
                 LastYear = Container.Get<IStudyYearDao>().GetAll().Single(y => y.YearNumber == 2009);
                 Town = NewOu("СОШ 2", OuClass.СommonEducation, OuSubclass.Complete, SettlementType.Town);
                 Village = NewOu("СОШ 3", OuClass.СommonEducation, OuSubclass.Complete, SettlementType.Village);
-                Correction = NewOu("СКОШ", OuClass.SpecialCorrectionEducation, OuSubclass.Complete, SettlementType.Town);
+                Correction = NewOu("СКОШ", OuClass.СпециальнаяКоррекционнаяШкола, OuSubclass.Complete, SettlementType.Town);
                 Evening = NewOu("ВСОШ 2", OuClass.EveningCommonEducation, OuSubclass.Evening, SettlementType.Town);
 
                 var c5 = NewClass(Town, StudyYear, ClassType._5, c => c.Smena = SmenaType.First);
@@ -61,7 +61,7 @@ namespace DB.Tests
                 MovedPupil = Pupil(c5, Sex.Female, StudyType.Normal);
                 Pupil(NewClass(Town, StudyYear, ClassType._6, c => c.Smena = SmenaType.Second), Sex.Female, StudyType.Normal);
                 Pupil(NewClass(Town, StudyYear, ClassType._10, c => c.ClassProfileType = ClassProfileType.PhysicsMath), Sex.Male, StudyType.Normal);
-                Pupil(NewClass(Town, StudyYear, ClassType._10, c => c.ClassProfileType = ClassProfileType.NoProfile), Sex.Female, StudyType.Normal);
+                Pupil(NewClass(Town, StudyYear, ClassType._10, c => { }), Sex.Female, StudyType.Normal);
                 Pupil(NewClass(Village, StudyYear, ClassType._5, c => { }), Sex.Male, StudyType.Normal);
                 Pupil(NewClass(Correction, StudyYear, ClassType._5, c => c.CorrectionType = CorrectionClassType.Deaf), Sex.Female, StudyType.Normal);
                 Pupil(NewClass(Evening, StudyYear, ClassType._10, c => c.EducationFormType = EducationFormType.Evening), Sex.Male, StudyType.Normal);
