@@ -18,7 +18,13 @@ using Contracts.DTO.Reports2009.D4;
 using Contracts.DTO.Reports2009.D8;
 using Contracts.DTO.Reports2009.Rik76;
 using Contracts.DTO.Reports2009.Sv1;
+using Contracts.DTO.Reports.Rik83;
+using Contracts.DTO.Reports2009.D12;
+using Contracts.DTO.Reports2009.Osh1;
 using DB.Reports.D12;
+using DB.Reports2009.D12;
+using DB.Reports2009.OSH1;
+using DB.Reports.Rik83;
 using DB.Reports.D9;
 using DB.Reports.OSH1;
 using DB.Reports.StudentTabel;
@@ -32,7 +38,8 @@ namespace DB.Tests
     /// <summary>
     /// A region beside the shared school: a town general school (5Б first shift with two boys,
     /// one taught individually at home, and a girl; 6Б second shift; 10А physics-maths and 10Б
-    /// without a profile; a 7Б pupil of last year who left in May), a village general school, a
+    /// without a profile; a 7Б pupil of last year who left in May; two librarians, one with higher
+    /// and one with secondary special education), a village general school, a
     /// correction school with a correction class and an evening school with an evening class.
     /// </summary>
     public class EnumFormRegion : SchoolDatabase
@@ -66,6 +73,16 @@ namespace DB.Tests
                 Pupil(NewClass(Correction, StudyYear, ClassType._5, c => c.CorrectionType = CorrectionClassType.Deaf), Sex.Female, StudyType.Normal);
                 Pupil(NewClass(Evening, StudyYear, ClassType._10, c => c.EducationFormType = EducationFormType.Evening), Sex.Male, StudyType.Normal);
 
+                var librarian = new Job { PositionName = "Библиотекарь", JobGroup = JobGroupType.Uchitel };
+                Container.SessionFactory.GetCurrentSession().Save(librarian);
+                foreach (var education in new[] { EducationType.Высшее_педагогическое, EducationType.Среднее_специальное_педагогическое })
+                {
+                    var worker = new Worker { Ou = Town, Education = education,
+                                              Person = new Person(new Fio("Библиотекарь", education.ToString(), "")) { Sex = Sex.Female, BirthDate = new DateTime(1970, 1, 1) } };
+                    Container.Get<IWorkerDao>().Save(worker);
+                    Container.SessionFactory.GetCurrentSession().Save(new Stavka { Worker = worker, Job = librarian, Period = StudyYear.Period, StavkaPercent = 1 });
+                }
+
                 var move = new MoveToOtherClassOrder { OrderInfo = NewOrderInfo(Town, StudyYear, OrderType.MoveClass, Date) };
                 Container.Get<IOrderDao>().Save(move);
                 Container.Get<IStudentToOrderDao>().Save(new StudentToOrder { Order = move, Student = MovedPupil });
@@ -75,7 +92,7 @@ namespace DB.Tests
                                                ReasonToPlace = new ReasonToPlaceType { LeavingReasonTypeForOSH = LeavingReasonTypeForOSH.N2 } };
                 Container.SessionFactory.GetCurrentSession().Save(leave.ReasonToPlace);
                 Container.Get<IOrderDao>().Save(leave);
-                lastInOu.OrderOut = leave;
+                lastInClass.OrderOut = lastInOu.OrderOut = leave;
                 lastInClass.Period = lastInOu.Period = new Period(LastYear.Period.BeginDate, leave.OrderInfo.OrderDate);
             }
         }
@@ -203,12 +220,31 @@ namespace DB.Tests
         }
 
         [Fact]
+        public void OshOneCountsProfilesAndTheLeaver()
+        {
+            var osh1 = Run((ous, year) => (DtoOSH1ReportSerializableData) Gen<OSH1Report2009Generator>().Generate(new List<Ou> { ous[0] }, year, SchoolDatabase.Date));
+            Assert.Equal(0, osh1.T18Data.Single(r => r.T18_2 == "03").T18_3);
+            Assert.Equal(1, osh1.T18Data.Single(r => r.T18_2 == "01").T18_3);
+            Assert.Equal(1, osh1.T15Data.Single(r => r.T15_2 == "03").T15_4);
+        }
+
+        [Fact]
+        public void RikEightyThreeCountsWorkersWithHigherAndSecondaryEducation()
+        {
+            var rik83 = Run((ous, year) => (Rik83Data) Gen<Rik83ReportGenerator>().Generate(ous, year));
+            var librarians = rik83.T1.Single(r => r.Title.StartsWith("библиотекарей"));
+            Assert.Equal(1, librarians.Col6);
+            Assert.Equal(1, librarians.Col8);
+        }
+
+        [Fact]
         public void DTwelveCountsTheLeaverOnHisReasonRow()
         {
             var d12 = Run((ous, year) => (D12SerializableData) Gen<D12ReportGenerator>().Generate(ous, year));
+            var d12New = Run((ous, year) => (DtoD12SerializableData) Gen<D12Report2009Generator>().Generate(ous, year, SchoolDatabase.Date));
             Assert.Equal(15, d12.Table.Count);
             Assert.Equal(1, d12.Table.Single(r => r.D12_2 == "03").D12_4);
-            Assert.Equal(1, d12.Table.Single(r => r.D12_2 == "01").D12_4);
+            Assert.Equal(1, d12New.Table.Single(r => r.D12_2 == "03").D12_4);
         }
 
         private T Gen<T>()
