@@ -235,6 +235,7 @@ namespace DB.Tests
             var librarians = rik83.T1.Single(r => r.Title.StartsWith("библиотекарей"));
             Assert.Equal(1, librarians.Col6);
             Assert.Equal(1, librarians.Col8);
+            Assert.Equal(1, librarians.Col9);
         }
 
         [Fact]

@@ -54,6 +54,7 @@ namespace DB.Reports.Rik83
                 case EducationType.Незаконченное_высшее_непедагогическое:
                     return Rik83EduType.UncompletedHigher;
                 case EducationType.Среднее_специальное_педагогическое:
+                    return Rik83EduType.SecondaryCommon;
                 case EducationType.Среднее_специальное_непедагогическое:
                     return Rik83EduType.SecondaySpecial;
                 case EducationType.Среднее_общее:

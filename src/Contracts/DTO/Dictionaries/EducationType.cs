@@ -2,9 +2,9 @@
 namespace Contracts.DTO.Dictionaries
 {
     /// <summary>
-    /// Образование работника или родителя (Worker.Education, Parent.Education). The 2009 Rik83
-    /// report uses the Russian names, the old one the Latin names; each switch over them needs
-    /// its members distinct. NEUK ("не указано") is the same value as Не_указано.
+    /// Образование работника или родителя (Worker.Education, Parent.Education). The Rik83 reports
+    /// of both years group a worker's Russian-named values; the old one's helper also groups the
+    /// Latin names; each switch over them needs its members distinct. NEUK ("не указано") is the same value as Не_указано.
     /// </summary>
     public enum EducationType
     {
