@@ -45,7 +45,6 @@ namespace DB.Tests
     public class EnumFormRegion : SchoolDatabase
     {
         public readonly List<Ou> Ous = new List<Ou>();
-        public Ou Town, Village, Correction, Evening;
         public StudyYear LastYear;
         public Student HomePupil, MovedPupil;
         private readonly Dictionary<string, StudyPlan> plans = new Dictionary<string, StudyPlan>();
@@ -57,38 +56,38 @@ namespace DB.Tests
             using (Container.Get<IOuDao>().InitializeDbContext())
             {
                 LastYear = Container.Get<IStudyYearDao>().GetAll().Single(y => y.YearNumber == 2009);
-                Town = NewOu("СОШ 2", OuClass.СommonEducation, OuSubclass.Complete, SettlementType.Town);
-                Village = NewOu("СОШ 3", OuClass.СommonEducation, OuSubclass.Complete, SettlementType.Village);
-                Correction = NewOu("СКОШ", OuClass.СпециальнаяКоррекционнаяШкола, OuSubclass.Complete, SettlementType.Town);
-                Evening = NewOu("ВСОШ 2", OuClass.EveningCommonEducation, OuSubclass.Evening, SettlementType.Town);
+                var town = NewOu("СОШ 2", OuClass.СommonEducation, OuSubclass.Complete, SettlementType.Town);
+                var village = NewOu("СОШ 3", OuClass.СommonEducation, OuSubclass.Complete, SettlementType.Village);
+                var correction = NewOu("СКОШ", OuClass.СпециальнаяКоррекционнаяШкола, OuSubclass.Complete, SettlementType.Town);
+                var evening = NewOu("ВСОШ 2", OuClass.EveningCommonEducation, OuSubclass.Evening, SettlementType.Town);
 
-                var c5 = NewClass(Town, StudyYear, ClassType._5, c => c.Smena = SmenaType.First);
+                var c5 = NewClass(town, StudyYear, ClassType._5, c => c.Smena = SmenaType.First);
                 Pupil(c5, Sex.Male, StudyType.Normal);
                 HomePupil = Pupil(c5, Sex.Male, StudyType.Individual);
                 MovedPupil = Pupil(c5, Sex.Female, StudyType.Normal);
-                Pupil(NewClass(Town, StudyYear, ClassType._6, c => c.Smena = SmenaType.Second), Sex.Female, StudyType.Normal);
-                Pupil(NewClass(Town, StudyYear, ClassType._10, c => c.ClassProfileType = ClassProfileType.PhysicsMath), Sex.Male, StudyType.Normal);
-                Pupil(NewClass(Town, StudyYear, ClassType._10, c => { }), Sex.Female, StudyType.Normal);
-                Pupil(NewClass(Village, StudyYear, ClassType._5, c => { }), Sex.Male, StudyType.Normal);
-                Pupil(NewClass(Correction, StudyYear, ClassType._5, c => c.CorrectionType = CorrectionClassType.Deaf), Sex.Female, StudyType.Normal);
-                Pupil(NewClass(Evening, StudyYear, ClassType._10, c => c.EducationFormType = EducationFormType.Evening), Sex.Male, StudyType.Normal);
+                Pupil(NewClass(town, StudyYear, ClassType._6, c => c.Smena = SmenaType.Second), Sex.Female, StudyType.Normal);
+                Pupil(NewClass(town, StudyYear, ClassType._10, c => c.ClassProfileType = ClassProfileType.PhysicsMath), Sex.Male, StudyType.Normal);
+                Pupil(NewClass(town, StudyYear, ClassType._10, c => { }), Sex.Female, StudyType.Normal);
+                Pupil(NewClass(village, StudyYear, ClassType._5, c => { }), Sex.Male, StudyType.Normal);
+                Pupil(NewClass(correction, StudyYear, ClassType._5, c => c.CorrectionType = CorrectionClassType.Deaf), Sex.Female, StudyType.Normal);
+                Pupil(NewClass(evening, StudyYear, ClassType._10, c => c.EducationFormType = EducationFormType.Evening), Sex.Male, StudyType.Normal);
 
                 var librarian = new Job { PositionName = "Библиотекарь", JobGroup = JobGroupType.Uchitel };
                 Container.SessionFactory.GetCurrentSession().Save(librarian);
                 foreach (var education in new[] { EducationType.Высшее_педагогическое, EducationType.Среднее_специальное_педагогическое })
                 {
-                    var worker = new Worker { Ou = Town, Education = education,
+                    var worker = new Worker { Ou = town, Education = education,
                                               Person = new Person(new Fio("Библиотекарь", education.ToString(), "")) { Sex = Sex.Female, BirthDate = new DateTime(1970, 1, 1) } };
                     Container.Get<IWorkerDao>().Save(worker);
                     Container.SessionFactory.GetCurrentSession().Save(new Stavka { Worker = worker, Job = librarian, Period = StudyYear.Period, StavkaPercent = 1 });
                 }
 
-                var move = new MoveToOtherClassOrder { OrderInfo = NewOrderInfo(Town, StudyYear, OrderType.MoveClass, Date) };
+                var move = new MoveToOtherClassOrder { OrderInfo = NewOrderInfo(town, StudyYear, OrderType.MoveClass, Date) };
                 Container.Get<IOrderDao>().Save(move);
                 Container.Get<IStudentToOrderDao>().Save(new StudentToOrder { Order = move, Student = MovedPupil });
 
-                Pupil(NewClass(Town, LastYear, ClassType._7, c => { }), Sex.Male, StudyType.Normal);
-                var leave = new LeaveOuOrder { OrderInfo = NewOrderInfo(Town, LastYear, OrderType.LeaveOuOrder, new DateTime(2010, 5, 20)),
+                Pupil(NewClass(town, LastYear, ClassType._7, c => { }), Sex.Male, StudyType.Normal);
+                var leave = new LeaveOuOrder { OrderInfo = NewOrderInfo(town, LastYear, OrderType.LeaveOuOrder, new DateTime(2010, 5, 20)),
                                                ReasonToPlace = new ReasonToPlaceType { LeavingReasonTypeForOSH = LeavingReasonTypeForOSH.N2 } };
                 Container.SessionFactory.GetCurrentSession().Save(leave.ReasonToPlace);
                 Container.Get<IOrderDao>().Save(leave);
