@@ -87,7 +87,7 @@ namespace DB
         /// </summary>
         public T Get<T>()
         {
-            return components.OfType<T>().First();
+            return components.OfType<T>().OrderBy(c => c.GetType() != typeof (T)).First();
         }
 
         public void Dispose()

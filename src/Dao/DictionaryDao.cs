@@ -215,14 +215,8 @@ namespace DB.Dao
     private ICriteria CheckType(System.Type type)
     {
       ICriteria crit = null;
-      try
-      {
-        SessionFactory.GetClassMetadata(type);
-      }
-      catch (MappingException)
-      {
+      if (SessionFactory.GetClassMetadata(type) == null)
         throw new KiasuoException("Неизвестный справочник " + type.FullName);
-      }
       crit = this.session.CreateCriteria(type);
       return crit;
     }

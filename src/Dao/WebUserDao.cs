@@ -9,15 +9,15 @@ namespace DB.Dao
     public class WebUserDao : BaseDao<WebUser>, IWebUserDao
     {
         /// <summary>
-        /// With no matching user UniqueResult yields null, which is unboxed into a Guid and may
-        /// throw instead of returning Guid.Empty.
+        /// UserGuid is stored as text. With no matching user UniqueResult yields null, and new Guid
+        /// throws instead of returning Guid.Empty.
         /// </summary>
         public Guid GetGuid(string username)
         {
-            return
+            return new Guid(
                 session.CreateQuery(@"select wu.UserGuid from WebUser wu where wu.Name = :uname")
                     .SetParameter("uname", username)
-                    .UniqueResult<Guid>();
+                    .UniqueResult<string>());
         }
 
         public WebUser Get(string username)

@@ -96,16 +96,14 @@ where f.Worker = w and f.Period.BeginDate <= :yearAgo)", ouId, now)
         }
 
         /// <summary>
-        /// Workers of the school that no order includes yet, orders that were annulled not
-        /// counting; no date is involved.
+        /// Current workers whose first position began less than a year before now.
         /// </summary>
         public IList<DtoWorkerGridItem> GetNewWorkers(long ouId)
         {
-            return session.CreateQuery(@"from Worker w where w.Ou.Id = :ouId
-and not exists (select wto.Id from WorkerToOrder wto
-where wto.Worker = w and wto.Order.OrderInfo.IsAnnulated = :false)" + OrderByFio)
-                .SetParameter("ouId", ouId)
-                .SetParameter("false", false)
+            var now = DateTime.Now;
+            return WorkersWithStavka(@"and not exists (select f.Id from Stavka f
+where f.Worker = w and f.Period.BeginDate <= :yearAgo)", ouId, now)
+                .SetParameter("yearAgo", now.AddYears(-1))
                 .List<Worker>()
                 .Select(ToGridItem)
                 .ToList();

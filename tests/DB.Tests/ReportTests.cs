@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml.Serialization;
+using Contracts.DTO;
 using DB.Dao.Interfaces;
 using DB.Objects;
 using Contracts.DTO.Dictionaries;
 using Contracts.DTO.Reports;
 using Contracts.DTO.Reports2009.Osh1;
 using Contracts.DTO.Reports.D4;
+using Contracts.DTO.Reports.Rik76;
 using Contracts.DTO.Reports.Xsd;
 using DB.Reports;
 using DB.Reports.D4;
@@ -15,6 +19,7 @@ using DB.Reports.ClassMaster;
 using DB.Reports.Ege;
 using DB.Reports.Movement;
 using DB.Reports.PrintStudentCard;
+using DB.Reports.Rik76;
 using DB.Reports.StudentsInClass;
 using DB.Reports.StudentTabel;
 using DB.Reports.StudyPeriodResult;
@@ -120,6 +125,67 @@ namespace DB.Tests
 
                 Assert.NotEmpty(sv1.Table8);
                 Assert.Equal(d4.Table.Select(l => l.Name), sv1.Table8.Select(l => l.Name));
+            }
+        }
+    
+
+        [Fact]
+        public void ClassMasterReportShowsTheMarksOfBothPupils()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var session = db.Container.SessionFactory.GetCurrentSession();
+                var group = new StudentGroup { SchoolClass = db.SchoolClass, Text = "5А" };
+                var lesson = new Lesson { Subject = new Subject { Text = "Математика" } };
+                var markType = new MarkType { Lesson = lesson, StandardMark = StandardMarkType.Year };
+                foreach (var record in new object[] { group, lesson.Subject, lesson, markType, new LessonsInGroup { Lesson = lesson, Group = group } })
+                    session.Save(record);
+                foreach (var pupil in session.CreateQuery("from StudentInClass").List<StudentInClass>())
+                {
+                    session.Save(new StudentInClassGroup { StudentInClass = pupil, Group = group });
+                    var mark = pupil.Student.Person.Fio.Name == "Анна" ? MarkValue.Five : MarkValue.Three;
+                    session.Save(new StudentMark { MarkType = markType, Student = pupil.Student, Mark = mark });
+                }
+                session.Flush();
+
+                var report = db.Container.Get<ClassMasterReportGenerator>().Generate(db.SchoolClass.Id, StandardMarkType.Year, SchoolDatabase.Date);
+                Assert.Equal(new[] { "5", "3" }, report.Table.Select(r => r.Info.Info[0].Key));
+                Assert.Equal("4", report.Total.Info[0]);
+            }
+        }
+
+        [Fact]
+        public void AStoredReportReadsBack()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var ous = new List<Ou> { db.Container.Get<IOuDao>().Get(db.Ou.Id) };
+                var report = db.Container.Get<Rik76ReportGenerator>().Generate(ous, db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id));
+                var xml = new MemoryStream();
+                new XmlSerializer(report.GetType()).Serialize(xml, report);
+                var dao = db.Container.Get<ICalculatedReportDao>();
+                dao.Save(new CalculatedReport { DtoReportTypeName = report.GetType().FullName, Report = xml.ToArray(),
+                                                AppServerId = db.School.Parent.Id, ReportType = ReportType.Rik76, StudyYearId = db.StudyYear.Id });
+
+                var stored = (Rik76SerializableData) db.Container.Get<ConverterService>().ToDtoReport(dao.Get(db.School.Parent.Id, ReportType.Rik76, db.StudyYear.Id));
+                Assert.Equal(2, stored.Razdel6Itogo.QuantCityStudents);
+                Assert.Equal(2010, stored.ThisYear.YearNumber);
+            }
+        }
+
+        [Fact]
+        public void TheOldRikSeventySixComesThroughTheReportService()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var ous = new List<Ou> { db.Container.Get<IOuDao>().Get(db.Ou.Id) };
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+                var generator = db.Container.Get<ReportService>().GetReportGenerator<Rik76ReportGenerator>(ReportType.Rik76);
+                var report = (Rik76SerializableData) generator.Generate(ous, year);
+
+                Assert.Equal(ReportType.Rik76, report.ReportType);
+                Assert.Equal(2, report.Razdel6Itogo.QuantCityStudents);
+                Assert.Equal(1, report.Razdel6Itogo.QuantCityGirls);
             }
         }
     }

@@ -23,7 +23,7 @@ namespace DB.Services.Impl
         /// </summary>
         public T GetReportGenerator<T>(ReportType reportType)
         {
-            return Generators.OfType<T>().First();
+            return Generators.OfType<T>().OrderBy(g => g.GetType() != typeof (T)).First();
         }
     }
 }

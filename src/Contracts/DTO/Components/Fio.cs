@@ -66,6 +66,21 @@ namespace Contracts.DTO.Components
             }
         }
 
+        /// <summary>
+        ///     ФИО равны, когда равны фамилия, имя и отчество.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            var other = obj as Fio;
+            return other != null && Family == other.Family && Name == other.Name && Surname == other.Surname;
+        }
+
+        public override int GetHashCode()
+        {
+            return (Family ?? string.Empty).GetHashCode() ^ (Name ?? string.Empty).GetHashCode() ^
+                   (Surname ?? string.Empty).GetHashCode();
+        }
+
         private static void AddPart(List<string> parts, string part)
         {
             if (!string.IsNullOrWhiteSpace(part))

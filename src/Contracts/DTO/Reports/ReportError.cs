@@ -10,6 +10,10 @@ namespace Contracts.DTO.Reports
     [Serializable]
     public class ReportError
     {
+        public ReportError()
+        {
+        }
+
         public ReportError(ReportErrorType errorType, string message, object entity, DbErrorType dbErrorType)
             : this(errorType, message, entity, dbErrorType, null)
         {
