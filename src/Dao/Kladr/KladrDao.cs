@@ -33,13 +33,14 @@ namespace DB.Dao.Kladr
 		public string DbPath
 		{
 			// Write-only; setting the path also rebuilds the connection string that every read and
-			// the rebuild's schema backup use.
+			// the rebuild's schema backup use. It is not pooled: a pooled connection would keep the
+			// file a rebuild replaces.
 			set
 			{
 				dbPath = value;
 				connectionString =
 					string.Format(
-						"ServerType=1;Dialect=3;Database={0}; User=SYSDBA;Password=masterkey;CHARSET=WIN1251;", value);
+						"ServerType=1;Dialect=3;Database={0}; User=SYSDBA;Password=masterkey;CHARSET=WIN1251;Pooling=false;", value);
 			}
 		}
 

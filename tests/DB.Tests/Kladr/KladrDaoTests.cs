@@ -31,5 +31,22 @@ namespace DB.Tests.Kladr
                 Assert.Equal("662170", street.PostIndex);
             }
         }
+
+        [Fact]
+        public void ALookupAfterAReimportReadsTheNewData()
+        {
+            using (var container = new Container(ContainerTests.NewDatabaseFile()))
+            {
+                var dao = container.Get<IKladrDao>();
+                foreach (var region in new[] { "Красноярский", "Енисейский" })
+                {
+                    var kladr = DbfTableTests.WriteDbf(new[] { "CODE:13", "NAME:40", "SOCR:10" }, new[] { "2400000000000", region, "край" });
+                    var streets = DbfTableTests.WriteDbf(new[] { "CODE:17", "NAME:40", "SOCR:10", "INDEX:6" });
+                    dao.UpdateKladr(kladr, streets);
+
+                    Assert.Equal(new[] { region }, dao.GetRegions().Select(r => r.Text));
+                }
+            }
+        }
     }
 }
