@@ -3,6 +3,7 @@ using Contracts.DTO;
 using System.Linq;
 using DB.Dao.Interfaces;
 using DB.Extract;
+using DB.Objects;
 using NHibernate;
 using Xunit;
 
@@ -20,12 +21,6 @@ namespace DB.Tests
         [Fact]
         public void ExtractsTheSchoolServerIntoADatabaseOfItsOwn()
         {
-            using (var session = db.Container.SessionFactory.OpenSession())
-            {
-                // New ids in the extracted database continue from the server's CURRENT_ID.
-                session.CreateSQLQuery("update APPLICATION_SERVER set CURRENT_ID = 1000000 where ID = :id")
-                    .SetParameter("id", db.School.Id).ExecuteUpdate();
-            }
             var file = new FileInfo(Path.Combine(Path.GetDirectoryName(ContainerTests.NewDatabaseFile()), "extract.fdb"));
 
             db.Container.Get<IDatabaseExtractor>().ExtractToFile(db.School.Id, file, false);
@@ -36,6 +31,9 @@ namespace DB.Tests
                 Assert.Equal(new[] { "СОШ 1" }, extracted.Get<IOuDao>().GetAll().Select(o => o.OuShortName));
                 Assert.Equal(db.School.Id, extracted.Get<IApplicationServerDao>().GetDbOwnerId());
                 Assert.NotNull(extracted.Get<ISecurityKeyDao>().GetDbOwnerSecurityKey().PrivateKey);
+                var year = new StudyYear { YearNumber = 2011 };
+                extracted.Get<IStudyYearDao>().Save(year);
+                Assert.Equal(db.School.Id * 1000000000 + 1, year.Id);
             }
         }
 
