@@ -275,10 +275,6 @@ namespace DB.Extract
                                                                                           GenerateMigrationCycle(mainDbComm, newDbComm, appServerId);
                                                                                           newDbTran.Commit();
                                                                                       });
-                                                         // The pooled connection is released so that the file
-                                                         // is not held open when it is read and deleted
-                                                         // below.
-                                                         FbConnection.ClearPool(newDbConnection);
                                                      }
                                                      mainDbTran.Commit();
                                                  });
@@ -314,8 +310,11 @@ namespace DB.Extract
 
         protected abstract string GetConnectionStringToFbDatabaseExample();
 
+        /// <summary>
+        /// Not pooled, so that no connection holds the new file when it is read and deleted.
+        /// </summary>
         public const string ConnectionTemplate =
-            "ServerType=1;Dialect=3;Database={0}; User=SYSDBA;Password=masterkey;CHARSET=WIN1251;";
+            "ServerType=1;Dialect=3;Database={0}; User=SYSDBA;Password=masterkey;CHARSET=WIN1251;Pooling=false;";
 
         /// <summary>
         /// The transaction is disposed when func returns. Work is kept only if func commits;

@@ -38,6 +38,21 @@ namespace DB.Tests
         }
 
         [Fact]
+        public void ExtractsTheSchoolServerAsTheBytesOfItsDatabase()
+        {
+            var file = new FileInfo(Path.Combine(Path.GetDirectoryName(ContainerTests.NewDatabaseFile()), "extract.fdb"));
+            var result = new TaskAsyncResult { Progress = new EmptyProgress() };
+
+            db.Container.Get<IDatabaseExtractor>().ExtractToFileAsync(db.School.Id, file, result, true);
+
+            Assert.False(file.Exists);
+            File.WriteAllBytes(file.FullName, (byte[]) result.FinalResult);
+            using (var extracted = new Container(file.FullName))
+            using (extracted.Get<IOuDao>().InitializeDbContext())
+                Assert.Equal(new[] { "СОШ 1" }, extracted.Get<IOuDao>().GetAll().Select(o => o.OuShortName));
+        }
+
+        [Fact]
         public void BacksTheDatabaseUpEncryptedAndRestoresIt()
         {
             var extractor = db.Container.Get<FbDatabaseExtractor>();
