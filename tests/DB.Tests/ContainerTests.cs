@@ -34,6 +34,7 @@ namespace DB.Tests
                 var students = db.Container.Get<IStudentDao>().GetByClass(db.SchoolClass.Id, SchoolDatabase.Date);
                 Assert.Equal(new[] { "Иванова Анна Ивановна", "Петров Пётр Петрович" }, students.Select(s => s.Person.LongFio));
                 Assert.Equal("5А", db.Container.Get<ISchoolClassDao>().Get(db.SchoolClass.Id).Text);
+                Assert.IsType<DB.Reports.Rik76.Rik76ReportGenerator>(db.Container.Get<DB.Reports.Rik76.Rik76ReportGenerator>());
             }
         }
     }

@@ -3,8 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Contracts.DTO;
+using Contracts.DTO.Components;
 using Contracts.DTO.Dictionaries;
+using Contracts.Exceptions;
 using DB.Dao;
+using DB.Dao.Interfaces;
 using NHibernate;
 using NHibernate.Exceptions;
 using Xunit;
@@ -24,6 +28,15 @@ namespace DB.Tests
 
                 var classTypes = session.CreateCriteria(typeof (ClassTypeEx)).List<ClassTypeEx>();
                 Assert.Equal("10", classTypes.Single(c => c.Key == ClassType.Class10).Text);
+
+                var queue = container.Get<IUpdateQueueItemDao>();
+                using (queue.InitializeDbContext())
+                    queue.Save(new UpdateQueueItem { Sender = "001", EnqueueTime = new DateTime(2010, 10, 1) });
+                using (queue.InitializeDbContext())
+                {
+                    Assert.Equal("001", queue.GetQueued().Single().Sender);
+                    Assert.Throws<KiasuoException>(() => container.Get<IDictionaryDao>().GetAll(typeof (Fio)));
+                }
             }
         }
 
