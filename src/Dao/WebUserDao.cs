@@ -9,15 +9,15 @@ namespace DB.Dao
     public class WebUserDao : BaseDao<WebUser>, IWebUserDao
     {
         /// <summary>
-        /// UserGuid is stored as text. With no matching user UniqueResult yields null, and new Guid
-        /// throws instead of returning Guid.Empty.
+        /// UserGuid is stored as text; with no matching user the result is Guid.Empty.
         /// </summary>
         public Guid GetGuid(string username)
         {
-            return new Guid(
+            var guid =
                 session.CreateQuery(@"select wu.UserGuid from WebUser wu where wu.Name = :uname")
                     .SetParameter("uname", username)
-                    .UniqueResult<string>());
+                    .UniqueResult<string>();
+            return guid == null ? Guid.Empty : new Guid(guid);
         }
 
         public WebUser Get(string username)

@@ -127,7 +127,6 @@ namespace DB.Tests
                 Assert.Equal(d4.Table.Select(l => l.Name), sv1.Table8.Select(l => l.Name));
             }
         }
-    
 
         [Fact]
         public void ClassMasterReportShowsTheMarksOfBothPupils()
