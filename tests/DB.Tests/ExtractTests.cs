@@ -25,12 +25,6 @@ namespace DB.Tests
         [Fact]
         public void ExtractsTheSchoolServerIntoADatabaseOfItsOwn()
         {
-            using (var session = db.Container.SessionFactory.OpenSession())
-            {
-                // New ids in the extracted database continue from the server's CURRENT_ID.
-                session.CreateSQLQuery("update APPLICATION_SERVER set CURRENT_ID = 1000000 where ID = :id")
-                    .SetParameter("id", db.School.Id).ExecuteUpdate();
-            }
             var seeded = SeedASecondSchoolAndAMark();
             var file = new FileInfo(Path.Combine(Path.GetDirectoryName(ContainerTests.NewDatabaseFile()), "extract.fdb"));
 
@@ -49,6 +43,9 @@ namespace DB.Tests
                 var session = extracted.SessionFactory.GetCurrentSession();
                 Assert.Equal(new[] { 1L, 2, 2, 1, 1, 1 }, new[] { "SCHOOL_CLASS", "STUDENT_IN_OU", "STUDENT_IN_CLASS", "ENTER_NEW_ORDER", "LESSON", "STUDENT_MARK" }
                     .Select(table => session.CreateSQLQuery("select count(*) from " + table).UniqueResult<long>()));
+                var year = new StudyYear { YearNumber = 2011 };
+                extracted.Get<IStudyYearDao>().Save(year);
+                Assert.Equal(db.School.Id * 1000000000 + 1, year.Id);
             }
         }
 
@@ -79,6 +76,21 @@ namespace DB.Tests
                 more.ForEach(row => session.Save(row));
                 return rows.Concat(more).ToList();
             }
+        }
+
+        [Fact]
+        public void ExtractsTheSchoolServerAsTheBytesOfItsDatabase()
+        {
+            var file = new FileInfo(Path.Combine(Path.GetDirectoryName(ContainerTests.NewDatabaseFile()), "extract.fdb"));
+            var result = new TaskAsyncResult { Progress = new EmptyProgress() };
+
+            db.Container.Get<IDatabaseExtractor>().ExtractToFileAsync(db.School.Id, file, result, true);
+
+            Assert.False(file.Exists);
+            File.WriteAllBytes(file.FullName, (byte[]) result.FinalResult);
+            using (var extracted = new Container(file.FullName))
+            using (extracted.Get<IOuDao>().InitializeDbContext())
+                Assert.Equal(new[] { "СОШ 1" }, extracted.Get<IOuDao>().GetAll().Select(o => o.OuShortName));
         }
 
         [Fact]
