@@ -70,14 +70,16 @@ namespace DB.Tests
                 db.Container.Get<IMuoPassportDao>().Save(passport);
                 var webUsers = db.Container.Get<IWebUserDao>();
                 webUsers.Save(new WebUser { Name = "район", UserGuid = "g-r", ApplicationServer = db.Region });
-                webUsers.Save(new WebUser { Name = "школа", UserGuid = "g-s", ApplicationServer = db.School });
+                var guid = Guid.NewGuid();
+                webUsers.Save(new WebUser { Name = "школа", UserGuid = guid.ToString(), ApplicationServer = db.School });
                 db.Container.SessionFactory.GetCurrentSession().Flush();
 
                 Assert.Equal(new[] { DtoUser.AdminRoleName, "Учитель" }, db.Container.Get<IRoleDao>().GetAll(server).Select(r => r.Name).OrderBy(n => n));
                 Assert.Null(db.Container.Get<IRoleDao>().GetByName(server, "Завуч"));
                 Assert.Equal(new[] { "школа" }, webUsers.GetWebUserList(passport.Id).Select(u => u.Name));
                 Assert.Equal(passport.Id, webUsers.GetWebUserMuoId("район"));
-                Assert.Equal("школа", webUsers.GetByGuid("g-s").Name);
+                Assert.Equal("школа", webUsers.GetByGuid(guid.ToString()).Name);
+                Assert.Equal(guid, webUsers.GetGuid("школа"));
             }
         }
 

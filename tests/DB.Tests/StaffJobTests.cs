@@ -74,6 +74,22 @@ namespace DB.Tests
         }
 
         [Fact]
+        public void NewWorkersAreTheCurrentOnesWhoBeganLessThanAYearAgo()
+        {
+            var dao = db.Container.Get<IWorkerDao>();
+            using (dao.InitializeDbContext())
+            {
+                var ou = NewSchool();
+                var job = NewJob("Учитель");
+                foreach (var months in new[] { 2, 30 })
+                    NewWorker(ou, months + " мес.", job, new Period(DateTime.Today.AddMonths(-months), DateTime.Today.AddYears(5)));
+                Flush();
+
+                Assert.Equal(new[] { "2 мес." }, dao.GetNewWorkers(ou.Id).Select(w => w.Fio.Family));
+            }
+        }
+
+        [Fact]
         public void StavkaByJobAndItsErrorWhenAWorkerHoldsOneJobTwice()
         {
             var dao = db.Container.Get<IStavkaDao>();
