@@ -63,15 +63,17 @@ namespace DB.Tests
             {
                 var ou = NewSchool();
                 Save(new EnterOldOrder(), ou, "П-7", new DateTime(2009, 12, 30), OrderType.EnterOldOrder);
-                foreach (var n in new[] { 1, 2, 5 })
+                foreach (var n in new[] { 5, 1, 2 })
                     Save(new EnterOldOrder(), ou, "П-" + n, new DateTime(2010, 2 * n, 1), OrderType.EnterOldOrder);
                 Save(new EnterOldOrder(), ou, "П-9", new DateTime(2010, 11, 1), OrderType.EnterOldOrder, true);
+                Save(new EnterOldOrder(), ou, "П-3", new DateTime(2011, 1, 1), OrderType.EnterOldOrder);
                 db.Container.SessionFactory.GetCurrentSession().Flush();
 
                 Assert.Equal("П-6", dao.GetNextOrderNumber("П-", SchoolDatabase.Date, ou.Id));
                 Assert.Equal(3, dao.GetFirstFreeOrderNumber("П-", SchoolDatabase.Date, ou.Id));
                 Assert.True(dao.IsOrderNumberExist("П-5", new DateTime(2010, 12, 1), ou.Id));
                 Assert.False(dao.IsOrderNumberExist("П-7", SchoolDatabase.Date, ou.Id));
+                Assert.False(dao.IsOrderNumberExist("П-3", SchoolDatabase.Date, ou.Id));
             }
         }
 

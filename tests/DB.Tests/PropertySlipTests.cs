@@ -66,21 +66,6 @@ namespace DB.Tests
         }
 
         [Fact]
-        public void StatusChangedOnTheDateIsInForceOnIt()
-        {
-            var dao = db.Container.Get<IOuStatusDao>();
-            using (dao.InitializeDbContext())
-            {
-                var ou = NewOu("Закрытая школа");
-                dao.Save(new OuStatus { Ou = ou, ChangeDate = SchoolDatabase.Date, Status = "Закрыто" });
-                db.Container.SessionFactory.GetCurrentSession().Flush();
-
-                Assert.Equal("Закрыто", dao.GetStatus(ou, SchoolDatabase.Date));
-                Assert.Equal("Открыто", dao.GetStatus(ou, SchoolDatabase.Date.AddDays(-1)));
-            }
-        }
-
-        [Fact]
         public void OpenEndedVacancyIsFoundOnItsBeginDate()
         {
             var dao = db.Container.Get<IVacancyDao>();
@@ -92,22 +77,6 @@ namespace DB.Tests
 
                 Assert.Single(dao.GetAll(SchoolDatabase.Date, new List<Ou> { ou }));
                 Assert.Empty(dao.GetAll(SchoolDatabase.Date.AddDays(-1), new List<Ou> { ou }));
-            }
-        }
-
-        [Fact]
-        public void StavkaStartingLaterIsNotOpen()
-        {
-            var dao = db.Container.Get<IStavkaDao>();
-            using (dao.InitializeDbContext())
-            {
-                var worker = new Worker { Person = new Person(new Fio("Сидоров", "Иван", "Петрович")) };
-                db.Container.Get<IWorkerDao>().Save(worker);
-                dao.Save(new Stavka { Worker = worker, Period = new Period(SchoolDatabase.Date, new DateTime(2011, 8, 31)) });
-                db.Container.SessionFactory.GetCurrentSession().Flush();
-
-                Assert.False(dao.HasOpenStavka(worker.Id, SchoolDatabase.Date.AddDays(-1)));
-                Assert.True(dao.HasOpenStavka(worker.Id, SchoolDatabase.Date));
             }
         }
 

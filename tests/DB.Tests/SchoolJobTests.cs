@@ -73,7 +73,7 @@ namespace DB.Tests
             using (db.Container.Get<IOuDao>().InitializeDbContext())
             {
                 var ou = db.Container.Get<IOuDao>().Get(db.Ou.Id);
-                db.Container.Get<IOuStatusDao>().Save(new OuStatus { Ou = ou, ChangeDate = new DateTime(2010, 9, 15), Status = "Закрыто" });
+                db.Container.Get<IOuStatusDao>().Save(new OuStatus { Ou = ou, ChangeDate = SchoolDatabase.Date, Status = "Закрыто" });
                 Assert.Equal("Открыто", db.Container.Get<IOuStatusDao>().GetStatus(ou, new DateTime(2010, 9, 10)));
                 Assert.Equal("Закрыто", db.Container.Get<IOuStatusDao>().GetStatus(ou, SchoolDatabase.Date));
 

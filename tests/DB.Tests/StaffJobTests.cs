@@ -105,6 +105,7 @@ namespace DB.Tests
                 Assert.Null(dao.GetStavkaByJob(one.Id, "Библиотекарь", SchoolDatabase.Date));
                 Assert.Equal(2, dao.Get(one.Id, new DateTime(2010, 9, 30)).Count);
                 Assert.False(dao.HasOpenStavka(one.Id, new DateTime(2011, 9, 1)));
+                Assert.False(dao.HasOpenStavka(one.Id, new DateTime(2010, 8, 31)));
                 var error = Assert.Throws<KiasuoValidationException>(() => dao.GetStavkaByJob(twice.Id, "Учитель", SchoolDatabase.Date));
                 Assert.Equal("У одного работника найдено '2' ставок 'Учитель'", error.Message);
             }

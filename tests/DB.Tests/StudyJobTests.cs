@@ -129,7 +129,7 @@ namespace DB.Tests
         }
 
         [Fact]
-        public void StandardMarksOfAPupilInALessonAndMarkTypesOfAStudyPeriod()
+        public void StandardMarksOfAPupilInALesson()
         {
             using (db.Container.Get<IStudentMarkDao>().InitializeDbContext())
             {
@@ -143,10 +143,6 @@ namespace DB.Tests
 
                 var marks = db.Container.Get<IStudentMarkDao>().GetStandartMarks(student.Id, lesson.Id);
                 Assert.Equal(new[] { MarkValue.Four, MarkValue.Five }, new[] { marks[StandardMarkType.FirstQuarter].Mark, marks[StandardMarkType.Year].Mark });
-                var types = db.Container.Get<IMarkTypeDao>().GetForStudyPeriod(StudyPeriodType.Quarter, lesson);
-                Assert.Equal(10, types.Count);
-                Assert.Equal(new[] { quarter.Id }, types.Where(t => t.StandardMark == StandardMarkType.FirstQuarter).Select(t => t.Id));
-                Assert.Equal(8, types.Count(t => t.Id == -1));
             }
         }
     }

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Contracts.DTO;
+using Contracts.DTO.Components;
+using Contracts.DTO.Dictionaries;
+using DB.Dao.Interfaces;
+using DB.Objects;
+using DB.Objects.Orders;
+using DB.Objects.Orders.StudentOrders;
+
+namespace DB.Tests
+{
+    /// <summary>
+    /// A region beside the shared school: a town general school (5Б first shift with two boys,
+    /// one taught individually at home, and a girl; 6Б second shift; 10А physics-maths and 10Б
+    /// without a profile; a 7Б pupil of last year who left in May; two librarians, one with higher
+    /// and one with secondary special education), a village general school, a
+    /// correction school with a correction class and an evening school with an evening class.
+    /// </summary>
+    public class EnumFormRegion : SchoolDatabase
+    {
+        public readonly List<Ou> Ous = new List<Ou>();
+        public StudyYear LastYear;
+        public Student HomePupil, MovedPupil;
+        private readonly Dictionary<string, StudyPlan> plans = new Dictionary<string, StudyPlan>();
+        private StudentInOu lastInOu;
+        private StudentInClass lastInClass;
+
+        public EnumFormRegion()
+        {
+            using (Container.Get<IOuDao>().InitializeDbContext())
+            {
+                LastYear = Container.Get<IStudyYearDao>().GetAll().Single(y => y.YearNumber == 2009);
+                var town = NewOu("СОШ 2", OuClass.СommonEducation, OuSubclass.Complete, SettlementType.Town);
+                var village = NewOu("СОШ 3", OuClass.СommonEducation, OuSubclass.Complete, SettlementType.Village);
+                var correction = NewOu("СКОШ", OuClass.СпециальнаяКоррекционнаяШкола, OuSubclass.Complete, SettlementType.Town);
+                var evening = NewOu("ВСОШ 2", OuClass.EveningCommonEducation, OuSubclass.Evening, SettlementType.Town);
+
+                var c5 = NewClass(town, StudyYear, ClassType._5, c => c.Smena = SmenaType.First);
+                Pupil(c5, Sex.Male, StudyType.Normal);
+                HomePupil = Pupil(c5, Sex.Male, StudyType.Individual);
+                MovedPupil = Pupil(c5, Sex.Female, StudyType.Normal);
+                Pupil(NewClass(town, StudyYear, ClassType._6, c => c.Smena = SmenaType.Second), Sex.Female, StudyType.Normal);
+                Pupil(NewClass(town, StudyYear, ClassType._10, c => c.ClassProfileType = ClassProfileType.PhysicsMath), Sex.Male, StudyType.Normal);
+                Pupil(NewClass(town, StudyYear, ClassType._10, c => { }), Sex.Female, StudyType.Normal);
+                Pupil(NewClass(village, StudyYear, ClassType._5, c => { }), Sex.Male, StudyType.Normal);
+                Pupil(NewClass(correction, StudyYear, ClassType._5, c => c.CorrectionType = CorrectionClassType.Deaf), Sex.Female, StudyType.Normal);
+                Pupil(NewClass(evening, StudyYear, ClassType._10, c => c.EducationFormType = EducationFormType.Evening), Sex.Male, StudyType.Normal);
+
+                var librarian = new Job { PositionName = "Библиотекарь", JobGroup = JobGroupType.Uchitel };
+                Container.SessionFactory.GetCurrentSession().Save(librarian);
+                foreach (var education in new[] { EducationType.Высшее_педагогическое, EducationType.Среднее_специальное_педагогическое })
+                {
+                    var worker = new Worker { Ou = town, Education = education,
+                                              Person = new Person(new Fio("Библиотекарь", education.ToString(), "")) { Sex = Sex.Female, BirthDate = new DateTime(1970, 1, 1) } };
+                    Container.Get<IWorkerDao>().Save(worker);
+                    Container.SessionFactory.GetCurrentSession().Save(new Stavka { Worker = worker, Job = librarian, Period = StudyYear.Period, StavkaPercent = 1 });
+                }
+
+                var move = new MoveToOtherClassOrder { OrderInfo = NewOrderInfo(town, StudyYear, OrderType.MoveClass, Date) };
+                Container.Get<IOrderDao>().Save(move);
+                Container.Get<IStudentToOrderDao>().Save(new StudentToOrder { Order = move, Student = MovedPupil });
+
+                Pupil(NewClass(town, LastYear, ClassType._7, c => { }), Sex.Male, StudyType.Normal);
+                var leave = new LeaveOuOrder { OrderInfo = NewOrderInfo(town, LastYear, OrderType.LeaveOuOrder, new DateTime(2010, 5, 20)),
+                                               ReasonToPlace = new ReasonToPlaceType { LeavingReasonTypeForOSH = LeavingReasonTypeForOSH.N2 } };
+                Container.SessionFactory.GetCurrentSession().Save(leave.ReasonToPlace);
+                Container.Get<IOrderDao>().Save(leave);
+                lastInClass.OrderOut = lastInOu.OrderOut = leave;
+                lastInClass.Period = lastInOu.Period = new Period(LastYear.Period.BeginDate, leave.OrderInfo.OrderDate);
+            }
+        }
+
+        private Ou NewOu(string name, OuClass ouClass, OuSubclass subclass, SettlementType settlement)
+        {
+            var ou = new Ou { OuName = name, OuShortName = name, KiasuoCode = name, IsActive = true, ApplicationServer = School,
+                              Passport = new OuPassport { OuClass = ouClass, OuSubclass = subclass, SettlementType = settlement } };
+            Container.Get<IOuDao>().Save(ou);
+            Ous.Add(ou);
+            return ou;
+        }
+
+        private SchoolClass NewClass(Ou ou, StudyYear year, ClassType type, Action<SchoolClass> set)
+        {
+            StudyPlan plan;
+            if (!plans.TryGetValue(ou.OuName + year.YearNumber, out plan))
+                Container.Get<IStudyPlanDao>().Save(plans[ou.OuName + year.YearNumber] = plan = new StudyPlan { Ou = ou, StudyYear = year });
+            var schoolClass = new SchoolClass { StudyPlan = plan, Language = SchoolClass.Language, ClassType = type, Letter = "Б", Period = year.Period };
+            set(schoolClass);
+            Container.Get<ISchoolClassDao>().Save(schoolClass);
+            return schoolClass;
+        }
+
+        private OrderInfo NewOrderInfo(Ou ou, StudyYear year, OrderType type, DateTime date)
+        {
+            return new OrderInfo { Number = type.ToString(), OrderDate = date, OrderType = type, Ou = ou, StudyYear = year };
+        }
+
+        private Student Pupil(SchoolClass schoolClass, Sex sex, StudyType studyType)
+        {
+            var ou = schoolClass.StudyPlan.Ou;
+            var period = schoolClass.StudyPlan.StudyYear.Period;
+            var enter = new EnterNewOrder { OrderInfo = NewOrderInfo(ou, schoolClass.StudyPlan.StudyYear, OrderType.EnterOldOrder, period.BeginDate.Value) };
+            Container.Get<IOrderDao>().Save(enter);
+            var student = new Student { NativeLanguage = SchoolClass.Language, OuId = ou.Id,
+                                        Person = new Person(new Fio("Ученик", sex.ToString(), studyType.ToString())) { Sex = sex, BirthDate = new DateTime(1998, 1, 1) } };
+            Container.Get<IStudentDao>().Save(student);
+            Container.Get<IStudentToOrderDao>().Save(new StudentToOrder { Order = enter, Student = student });
+            Container.Get<IStudentInOuDao>().Save(lastInOu = new StudentInOu { OrderIn = enter, Student = student, Ou = ou, Period = period, FirstClass = schoolClass, LastClass = schoolClass });
+            Container.Get<IStudentInClassDao>().Save(lastInClass = new StudentInClass
+                { OrderIn = enter, Student = student, SchoolClass = schoolClass, Period = period, ClassType = schoolClass.ClassType, StudyType = studyType });
+            return student;
+        }
+    }
+}
