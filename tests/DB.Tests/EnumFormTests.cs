@@ -58,8 +58,8 @@ namespace DB.Tests
         [Fact]
         public void SvOneCountsOnlyHomeStudyAsIndividual()
         {
-            var old = Run((ous, year) => (SV1Data) Gen<DB.Reports.Sv1.Sv1ReportGenerator>().Generate(ous, year));
-            var sv1 = Run((ous, year) => (DtoSv1Report) Gen<DB.Reports2009.Sv1.Sv1ReportGenerator>().Generate(ous, year, SchoolDatabase.Date));
+            var old = Run((ous, year) => (SV1Data) db.Container.Get<DB.Reports.Sv1.Sv1ReportGenerator>().Generate(ous, year));
+            var sv1 = Run((ous, year) => (DtoSv1Report) db.Container.Get<DB.Reports2009.Sv1.Sv1ReportGenerator>().Generate(ous, year, SchoolDatabase.Date));
             Assert.Equal(0, old.Table3.Lines.Sum(l => l.IndividualStudents));
             Assert.Equal(0, sv1.Table3.Lines.Sum(l => l.IndividualStudents));
         }
@@ -67,14 +67,14 @@ namespace DB.Tests
         [Fact]
         public void OshOneOldCountsTheHomePupilOnRowTwentyOne()
         {
-            var osh1 = Run((ous, year) => (OSH1ReportSerializableData) Gen<OSH1ReportGenerator>().Generate(new List<Ou> { ous[0] }, year));
+            var osh1 = Run((ous, year) => (OSH1ReportSerializableData) db.Container.Get<OSH1ReportGenerator>().Generate(new List<Ou> { ous[0] }, year));
             Assert.Equal(1, osh1.T4EnhData.T4_21);
         }
 
         [Fact]
         public void RikSeventySixOldCountsShiftsAndHomeStudy()
         {
-            var rik76 = Run((ous, year) => (Rik76SerializableData) Gen<DB.Reports.Rik76.Rik76ReportGenerator>().Generate(ous, year));
+            var rik76 = Run((ous, year) => (Rik76SerializableData) db.Container.Get<DB.Reports.Rik76.Rik76ReportGenerator>().Generate(ous, year));
             var rows = rik76.Table1.Concat(rik76.Table1_4).ToDictionary(r => r.NumberOfRow.Trim());
             Assert.Equal(1, rows["35"].QuantityOfCityOu + rows["35"].QuantityOfvillageOu);
             Assert.Equal(1, rows["37"].QuantityOfCityOu);
@@ -84,7 +84,7 @@ namespace DB.Tests
         [Fact]
         public void RikSeventySixCountsHomeStudyAndVillageSchools()
         {
-            var rik76 = Run((ous, year) => (DtoRik76Report) Gen<DB.Reports2009.Rik76.Rik76ReportGenerator>().Generate(ous, year, SchoolDatabase.Date));
+            var rik76 = Run((ous, year) => (DtoRik76Report) db.Container.Get<DB.Reports2009.Rik76.Rik76ReportGenerator>().Generate(ous, year, SchoolDatabase.Date));
             Assert.Equal(1, rik76.Table12Bottom.Single(r => r.RowNum == "24").Itogo);
             Assert.Equal(1, rik76.Table11.Single(r => r.RowNum == "19").OuCity);
             Assert.Equal(0, rik76.Table11.Single(r => r.RowNum == "19").OuVillage);
@@ -93,7 +93,7 @@ namespace DB.Tests
         [Fact]
         public void DFourCountsGeneralSchoolsInTheirColumn()
         {
-            var d4 = Run((ous, year) => (DtoD4ReportData) Gen<D4Report2009Generator>().Generate(ous, year, SchoolDatabase.Date));
+            var d4 = Run((ous, year) => (DtoD4ReportData) db.Container.Get<D4Report2009Generator>().Generate(ous, year, SchoolDatabase.Date));
             Assert.Equal(1, d4.Tables[0].Lines[0].CommonSchool);
             Assert.Equal(1, d4.Tables[1].Lines[0].CommonSchool);
         }
@@ -101,7 +101,7 @@ namespace DB.Tests
         [Fact]
         public void DNineLeavesTheCorrectionSchoolOutOfTheDaySchoolClasses()
         {
-            var d9 = Run((ous, year) => (D9Data) Gen<D9ReportGenerator>().Generate(ous, year));
+            var d9 = Run((ous, year) => (D9Data) db.Container.Get<D9ReportGenerator>().Generate(ous, year));
             var line40 = d9.Tables[1].Lines.Cast<D9Table1ALine>().Single(l => l.LineNumber == "40");
             Assert.Equal(0, line40.Class.Sum());
         }
@@ -109,7 +109,7 @@ namespace DB.Tests
         [Fact]
         public void DEightLeavesTheClassWithoutAProfileOut()
         {
-            var d8 = Run((ous, year) => (DtoD8Report) Gen<D8ReportGenerator>().Generate(ous, year, SchoolDatabase.Date));
+            var d8 = Run((ous, year) => (DtoD8Report) db.Container.Get<D8ReportGenerator>().Generate(ous, year, SchoolDatabase.Date));
             Assert.Equal(0, d8.Table6.Single(r => r.RowNum == "03").StudentsCount);
             Assert.Equal(1, d8.Table6.Single(r => r.RowNum == "07").StudentsCount);
             Assert.Equal(1, d8.Table6.Single(r => r.RowNum == "01").StudentsCount);
@@ -118,7 +118,7 @@ namespace DB.Tests
         [Fact]
         public void OshOneCountsProfilesAndTheLeaver()
         {
-            var osh1 = Run((ous, year) => (DtoOSH1ReportSerializableData) Gen<OSH1Report2009Generator>().Generate(new List<Ou> { ous[0] }, year, SchoolDatabase.Date));
+            var osh1 = Run((ous, year) => (DtoOSH1ReportSerializableData) db.Container.Get<OSH1Report2009Generator>().Generate(new List<Ou> { ous[0] }, year, SchoolDatabase.Date));
             Assert.Equal(0, osh1.T18Data.Single(r => r.T18_2 == "03").T18_3);
             Assert.Equal(1, osh1.T18Data.Single(r => r.T18_2 == "01").T18_3);
             Assert.Equal(1, osh1.T15Data.Single(r => r.T15_2 == "03").T15_4);
@@ -127,7 +127,7 @@ namespace DB.Tests
         [Fact]
         public void RikEightyThreeCountsWorkersWithHigherAndSecondaryEducation()
         {
-            var rik83 = Run((ous, year) => (Rik83Data) Gen<Rik83ReportGenerator>().Generate(ous, year));
+            var rik83 = Run((ous, year) => (Rik83Data) db.Container.Get<Rik83ReportGenerator>().Generate(ous, year));
             var librarians = rik83.T1.Single(r => r.Title.StartsWith("библиотекарей"));
             Assert.Equal(1, librarians.Col6);
             Assert.Equal(1, librarians.Col8);
@@ -137,16 +137,11 @@ namespace DB.Tests
         [Fact]
         public void DTwelveCountsTheLeaverOnHisReasonRow()
         {
-            var d12 = Run((ous, year) => (D12SerializableData) Gen<D12ReportGenerator>().Generate(ous, year));
-            var d12New = Run((ous, year) => (DtoD12SerializableData) Gen<D12Report2009Generator>().Generate(ous, year, SchoolDatabase.Date));
+            var d12 = Run((ous, year) => (D12SerializableData) db.Container.Get<D12ReportGenerator>().Generate(ous, year));
+            var d12New = Run((ous, year) => (DtoD12SerializableData) db.Container.Get<D12Report2009Generator>().Generate(ous, year, SchoolDatabase.Date));
             Assert.Equal(15, d12.Table.Count);
             Assert.Equal(1, d12.Table.Single(r => r.D12_2 == "03").D12_4);
             Assert.Equal(1, d12New.Table.Single(r => r.D12_2 == "03").D12_4);
-        }
-
-        private T Gen<T>()
-        {
-            return (T) db.Container.Get<ReportService>().Generators.Single(g => g.GetType() == typeof(T));
         }
 
         private T Run<T>(Func<IList<Ou>, StudyYear, T> generate)
