@@ -9,5 +9,7 @@ namespace Contracts.DTO
     [Serializable]
     public class DtoStudyPlan : DtoIdentified
     {
+        public long? OuId { get; set; }
+        public long? StudyYearId { get; set; }
     }
 }

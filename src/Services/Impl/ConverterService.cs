@@ -22,18 +22,31 @@ using DB.Services.Interfaces;
 namespace DB.Services.Impl
 {
     /// <summary>
-    /// Entity to DTO conversions. DTOs that carry no fields (DtoJob, DtoOrderInfo, DtoMuo, ...)
-    /// come back as new empty objects.
+    /// Entity to DTO conversions. A referenced entity goes over as its Id, a collection as a list
+    /// of such DTOs.
     /// </summary>
     public class ConverterService : IConverterService
     {
         public IDictionaryDao DictionaryDao { private get; set; }
         public IStavkaDao StavkaDao { private get; set; }
         public IStazhDao StazhDao { private get; set; }
+        public IStudentInClassDao StudentInClassDao { private get; set; }
+        public IApplicationServerDao ApplicationServerDao { private get; set; }
+        public IEgeSubjectDao EgeSubjectDao { private get; set; }
 
+        /// <summary>
+        /// The class is the one the pupil is in on the order date; none when he is in no class then.
+        /// </summary>
         public DtoOrderStudent ToDtoOrderStudent(Student student, DateTime orderDate)
         {
-            return new DtoOrderStudent();
+            var sic = StudentInClassDao.GetForStudent(student.Id, orderDate);
+            return new DtoOrderStudent
+                       {
+                           Id = student.Id,
+                           Fio = student.Person.Fio,
+                           SchoolClassId = sic != null && sic.SchoolClass != null ? sic.SchoolClass.Id : (long?) null,
+                           SchoolClass = sic.GetClassText()
+                       };
         }
 
         public DtoOu ToDto(Ou ou)
@@ -92,22 +105,37 @@ namespace DB.Services.Impl
 
         public DtoJob ToDto(Job job)
         {
-            return new DtoJob();
+            return new DtoJob { Id = job.Id, PositionName = job.PositionName, JobGroup = job.JobGroup, JobPost = job.JobPost };
         }
 
         public DtoCouncilDecision ToDto(TeacherCouncilDecision decision)
         {
-            return new DtoCouncilDecision();
+            return new DtoCouncilDecision { Number = decision.Number, Date = decision.Date };
         }
 
+        /// <summary>
+        /// Every pupil the group has held, on no particular date.
+        /// </summary>
         public DtoStudentGroupWithStudents ToDtoStudentGroupWithStudents(StudentGroup group)
         {
-            return new DtoStudentGroupWithStudents();
+            return new DtoStudentGroupWithStudents
+                       {
+                           Id = group.Id,
+                           Text = group.Text,
+                           IsDefault = group.IsDefault,
+                           SchoolClassId = group.SchoolClass != null ? group.SchoolClass.Id : (long?) null,
+                           StudentInClasses = group.StudentInClasses.Select(ToDtoStudentInLesson).ToList()
+                       };
         }
 
         public IList<DtoStudentInLesson> ToDtoStudentInLesson(StudentGroup group, DateTime now)
         {
-            return group.StudentInClasses.OnDate(now).Select(sic => new DtoStudentInLesson()).ToList();
+            return group.StudentInClasses.OnDate(now).Select(ToDtoStudentInLesson).ToList();
+        }
+
+        private static DtoStudentInLesson ToDtoStudentInLesson(StudentInClass sic)
+        {
+            return new DtoStudentInLesson { Id = sic.Student.Id, Fio = sic.Student.Person.Fio };
         }
 
         public DtoDocument ToDtoDocument(StudentDocument studentDocument)
@@ -138,7 +166,12 @@ namespace DB.Services.Impl
 
         public DtoStudyPlan ToDtoStudyPlan(StudyPlan plan)
         {
-            return new DtoStudyPlan { Id = plan.Id };
+            return new DtoStudyPlan
+                       {
+                           Id = plan.Id,
+                           OuId = plan.Ou != null ? plan.Ou.Id : (long?) null,
+                           StudyYearId = plan.StudyYear != null ? plan.StudyYear.Id : (long?) null
+                       };
         }
 
         public DtoNewSchoolClass ToDtoNewSchoolClass(SchoolClass schoolClass)
@@ -173,34 +206,91 @@ namespace DB.Services.Impl
 
         public DtoMigrationMessage ToDtoMigrationMessage(MigrationMessage message)
         {
-            return new DtoMigrationMessage();
+            var result = Fill(new DtoMigrationMessage(), message);
+            result.Body = message.Body;
+            return result;
         }
 
+        /// <summary>
+        /// The message without its body.
+        /// </summary>
         public DtoMigrationMessageLight ToDtoMigrationMessageLight(MigrationMessage message)
         {
-            return new DtoMigrationMessageLight();
+            return Fill(new DtoMigrationMessageLight(), message);
+        }
+
+        private static T Fill<T>(T dto, MigrationMessage message) where T : DtoMigrationMessageLight
+        {
+            dto.Id = message.Id;
+            dto.SenderId = message.Sender != null ? message.Sender.Id : (long?) null;
+            dto.ReceiverId = message.Receiver != null ? message.Receiver.Id : (long?) null;
+            dto.ReceiverText = message.ReceiverText;
+            dto.Type = message.Type;
+            dto.Delivered = message.Delivered;
+            return dto;
         }
 
         public DtoEgeSubject ToDto(EgeSubject egeSubject)
         {
-            return new DtoEgeSubject();
+            return new DtoEgeSubject
+                       {
+                           Id = egeSubject.Id,
+                           Text = egeSubject.Text,
+                           ShortText = egeSubject.ShortText,
+                           InnerId = egeSubject.InnerId,
+                           SubjectId = egeSubject.Subject != null ? egeSubject.Subject.Id : (long?) null,
+                           Subject = egeSubject.Subject != null ? egeSubject.Subject.Text : null,
+                           EgeNumber = egeSubject.EgeNumber,
+                           YearId = egeSubject.Year != null ? egeSubject.Year.Id : (long?) null
+                       };
         }
 
         public DtoTest ToDto(Test test)
         {
-            return new DtoTest();
+            return new DtoTest
+                       {
+                           Id = test.Id,
+                           Code = test.Code,
+                           Text = test.Text,
+                           ShortText = test.ShortText,
+                           ParticipantsType = test.ParticipantsType,
+                           OrganizerId = test.Organizer != null ? test.Organizer.Id : (long?) null,
+                           Period = test.Period != null ? new Period(test.Period.BeginDate, test.Period.EndDate) : null,
+                           Subjects = test.Subjects.Select(ToDto).ToList()
+                       };
         }
 
         /// <summary>
-        /// DtoTest carries no fields, so nothing is copied.
+        /// Copies back what ToDto(Test) gives, all but the Id; the organizer and subjects are
+        /// found by their Ids.
         /// </summary>
         public void UpdateFromDto(Test test, DtoTest dtoTest)
         {
+            test.Code = dtoTest.Code;
+            test.Text = dtoTest.Text;
+            test.ShortText = dtoTest.ShortText;
+            test.ParticipantsType = dtoTest.ParticipantsType;
+            test.Organizer = dtoTest.OrganizerId.HasValue ? ApplicationServerDao.Get(dtoTest.OrganizerId.Value) : null;
+            test.Period = dtoTest.Period != null ? new Period(dtoTest.Period.BeginDate, dtoTest.Period.EndDate) : null;
+            test.Subjects.Clear();
+            foreach (var subject in dtoTest.Subjects)
+                test.Subjects.Add(EgeSubjectDao.Get(subject.Id));
         }
 
         public DtoOrderInfo ToDtoOrderInfo(OrderInfo orderInfo)
         {
-            return new DtoOrderInfo();
+            return new DtoOrderInfo
+                       {
+                           Id = orderInfo.Id,
+                           Number = orderInfo.Number,
+                           OrderDate = orderInfo.OrderDate,
+                           OrderType = orderInfo.OrderType,
+                           Boss = orderInfo.Boss != null ? ToDtoSigner(orderInfo.Boss) : null,
+                           OuId = orderInfo.Ou != null ? orderInfo.Ou.Id : (long?) null,
+                           StudyYearId = orderInfo.StudyYear != null ? orderInfo.StudyYear.Id : (long?) null,
+                           CancelledById = orderInfo.CancelledBy != null ? orderInfo.CancelledBy.Id : (long?) null,
+                           IsAnnulated = orderInfo.IsAnnulated
+                       };
         }
 
         /// <summary>
@@ -236,7 +326,17 @@ namespace DB.Services.Impl
 
         public DtoStudyPlanForClassPad ToDtoStudyPlanForClassPad(StudyPlanForClass studyPlanForClass)
         {
-            return new DtoStudyPlanForClassPad();
+            return new DtoStudyPlanForClassPad
+                       {
+                           Id = studyPlanForClass.Id,
+                           Text = studyPlanForClass.Text,
+                           ShortText = studyPlanForClass.ShortText,
+                           ClassType = studyPlanForClass.ClassType,
+                           IsFiveDaysWeek = studyPlanForClass.IsFiveDaysWeek,
+                           ClassTypeInFederalPlanId = studyPlanForClass.ClassTypeInFederalPlan != null ? studyPlanForClass.ClassTypeInFederalPlan.Id : (long?) null,
+                           StudyPlanId = studyPlanForClass.StudyPlan != null ? studyPlanForClass.StudyPlan.Id : (long?) null,
+                           SubjectHourses = studyPlanForClass.SubjectHourses.Select(t => t.ToDtoSubjectHours()).ToList()
+                       };
         }
 
         /// <summary>
@@ -262,7 +362,26 @@ namespace DB.Services.Impl
 
         public DtoMuo ToDto(MuoPassport muoPassport)
         {
-            return new DtoMuo();
+            return new DtoMuo
+                       {
+                           Id = muoPassport.Id,
+                           MuoName = muoPassport.MuoName,
+                           Address = muoPassport.Address != null ? muoPassport.Address.ToDtoAddress() : null,
+                           OKPO = muoPassport.OKPO,
+                           OKATO = muoPassport.OKATO,
+                           OKOGU = muoPassport.OKOGU,
+                           OKFS = muoPassport.OKFS,
+                           Director = muoPassport.Director,
+                           ReportCreator = muoPassport.ReportCreator,
+                           DirectorJob = muoPassport.DirectorJob,
+                           DirectorPhone = muoPassport.DirectorPhone,
+                           DirectorEmail = muoPassport.DirectorEmail,
+                           Substitute = muoPassport.Substitute,
+                           SubstituteJob = muoPassport.SubstituteJob,
+                           SubstitutePhone = muoPassport.SubstitutePhone,
+                           KiasuoCuratorFio = muoPassport.KiasuoCuratorFio,
+                           ApplicationServerId = muoPassport.ApplicationServer != null ? muoPassport.ApplicationServer.Id : (long?) null
+                       };
         }
     }
 }

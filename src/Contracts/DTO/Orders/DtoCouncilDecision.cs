@@ -9,5 +9,10 @@ namespace Contracts.DTO.Orders
     [Serializable]
     public class DtoCouncilDecision
     {
+        /// <summary>
+        ///     Номер протокола
+        /// </summary>
+        public string Number { get; set; }
+        public DateTime? Date { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Contracts.DTO.Dictionaries;
 
 // ReSharper disable once CheckNamespace
 namespace Contracts.DTO.Orders
@@ -7,7 +8,10 @@ namespace Contracts.DTO.Orders
     ///     Должность.
     /// </summary>
     [Serializable]
-    public class DtoJob
+    public class DtoJob : DtoIdentified
     {
+        public string PositionName { get; set; }
+        public JobGroupType JobGroup { get; set; }
+        public JobPost JobPost { get; set; }
     }
 }

@@ -7,7 +7,11 @@ namespace Contracts.DTO.Orders
     ///     Сообщение о миграции ученика.
     /// </summary>
     [Serializable]
-    public class DtoMigrationMessage
+    public class DtoMigrationMessage : DtoMigrationMessageLight
     {
+        /// <summary>
+        ///     Тело сообщения
+        /// </summary>
+        public byte[] Body { get; set; }
     }
 }

@@ -7,7 +7,15 @@ namespace Contracts.DTO.Orders
     ///     Сообщение о миграции ученика, сокращённый вид.
     /// </summary>
     [Serializable]
-    public class DtoMigrationMessageLight
+    public class DtoMigrationMessageLight : DtoIdentified
     {
+        public long? SenderId { get; set; }
+        public long? ReceiverId { get; set; }
+        public string ReceiverText { get; set; }
+        /// <summary>
+        ///     Тема
+        /// </summary>
+        public string Type { get; set; }
+        public bool Delivered { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Contracts.DTO.Components;
 
 // ReSharper disable once CheckNamespace
 namespace Contracts.DTO.Orders
@@ -7,7 +8,13 @@ namespace Contracts.DTO.Orders
     ///     Ученик в приказе, на дату приказа.
     /// </summary>
     [Serializable]
-    public class DtoOrderStudent
+    public class DtoOrderStudent : DtoIdentified
     {
+        public Fio Fio { get; set; }
+        public long? SchoolClassId { get; set; }
+        /// <summary>
+        ///     Класс ученика на дату приказа
+        /// </summary>
+        public string SchoolClass { get; set; }
     }
 }

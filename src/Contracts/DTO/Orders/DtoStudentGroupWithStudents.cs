@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 // ReSharper disable once CheckNamespace
 namespace Contracts.DTO.Orders
@@ -7,7 +8,14 @@ namespace Contracts.DTO.Orders
     ///     Группа учеников вместе с учениками.
     /// </summary>
     [Serializable]
-    public class DtoStudentGroupWithStudents
+    public class DtoStudentGroupWithStudents : DtoIdentified
     {
+        public string Text { get; set; }
+        public bool IsDefault { get; set; }
+        public long? SchoolClassId { get; set; }
+        /// <summary>
+        ///     Ученики группы: Id ученика и ФИО
+        /// </summary>
+        public List<DtoStudentInLesson> StudentInClasses { get; set; }
     }
 }

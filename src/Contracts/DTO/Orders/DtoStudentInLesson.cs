@@ -1,4 +1,5 @@
 using System;
+using Contracts.DTO.Components;
 
 // ReSharper disable once CheckNamespace
 namespace Contracts.DTO.Orders
@@ -7,7 +8,8 @@ namespace Contracts.DTO.Orders
     ///     Ученик группы на занятии.
     /// </summary>
     [Serializable]
-    public class DtoStudentInLesson
+    public class DtoStudentInLesson : DtoIdentified
     {
+        public Fio Fio { get; set; }
     }
 }
