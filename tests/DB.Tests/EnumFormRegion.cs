@@ -13,9 +13,10 @@ namespace DB.Tests
 {
     /// <summary>
     /// A region beside the shared school: a town general school (5Б first shift with two boys,
-    /// one taught individually at home, and a girl; 6Б second shift; 10А physics-maths and 10Б
-    /// without a profile; a 7Б pupil of last year who left in May; two librarians, one with higher
-    /// and one with secondary special education), a village general school, a
+    /// an invalid taught in the class and one taught individually at home, and a girl; 6Б second
+    /// shift; 10А physics-maths and 10Б without a profile; a 7Б pupil of last year who left in
+    /// May; two librarians, one with higher and one with secondary special education; a director
+    /// and a deputy, fixed jobs 1 and 80, with teaching experience), a village general school, a
     /// correction school with a correction class and an evening school with an evening class.
     /// </summary>
     public class EnumFormRegion : SchoolDatabase
@@ -38,7 +39,9 @@ namespace DB.Tests
                 var evening = NewOu("ВСОШ 2", OuClass.EveningCommonEducation, OuSubclass.Evening, SettlementType.Town);
 
                 var c5 = NewClass(town, StudyYear, ClassType._5, c => c.Smena = SmenaType.First);
-                Pupil(c5, Sex.Male, StudyType.Normal);
+                var invalid = new InvalidType { Text = "Инвалид детства" };
+                Container.SessionFactory.GetCurrentSession().Save(invalid);
+                Pupil(c5, Sex.Male, StudyType.Normal).Deviation = new Deviation { Invalid = invalid };
                 HomePupil = Pupil(c5, Sex.Male, StudyType.Individual);
                 MovedPupil = Pupil(c5, Sex.Female, StudyType.Normal);
                 Pupil(NewClass(town, StudyYear, ClassType._6, c => c.Smena = SmenaType.Second), Sex.Female, StudyType.Normal);
@@ -56,6 +59,15 @@ namespace DB.Tests
                                               Person = new Person(new Fio("Библиотекарь", education.ToString(), "")) { Sex = Sex.Female, BirthDate = new DateTime(1970, 1, 1) } };
                     Container.Get<IWorkerDao>().Save(worker);
                     Container.SessionFactory.GetCurrentSession().Save(new Stavka { Worker = worker, Job = librarian, Period = StudyYear.Period, StavkaPercent = 1 });
+                }
+                foreach (var jobId in new[] { Job.InnerIdValue.Director, Job.InnerIdValue.ZamDirectoraUVR })
+                {
+                    var head = new Worker { Ou = town, Person = new Person(new Fio("Руководитель", jobId.ToString(), "")) { Sex = Sex.Male, BirthDate = new DateTime(1970, 1, 1) } };
+                    Container.Get<IWorkerDao>().Save(head);
+                    var stazh = head.CreateStazh();
+                    stazh.TeachingJob.RecordDate = Date;
+                    Container.SessionFactory.GetCurrentSession().Save(stazh);
+                    Container.SessionFactory.GetCurrentSession().Save(new Stavka { Worker = head, Job = Container.Get<IDictionaryDao>().GetJob(jobId), Period = StudyYear.Period, StavkaPercent = 1 });
                 }
 
                 var move = new MoveToOtherClassOrder { OrderInfo = NewOrderInfo(town, StudyYear, OrderType.MoveClass, Date) };

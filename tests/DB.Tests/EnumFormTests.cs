@@ -21,11 +21,13 @@ using Contracts.DTO.Reports2009.Sv1;
 using Contracts.DTO.Reports.Rik83;
 using Contracts.DTO.Reports2009.D12;
 using Contracts.DTO.Reports2009.Osh1;
+using Contracts.Services;
 using DB.Reports.D12;
 using DB.Reports2009.D12;
 using DB.Reports2009.OSH1;
 using DB.Reports.Rik83;
 using DB.Reports.D9;
+using DB.Reports.InvalidsList;
 using DB.Reports.OSH1;
 using DB.Reports.StudentTabel;
 using DB.Reports2009.D4;
@@ -132,6 +134,24 @@ namespace DB.Tests
             Assert.Equal(1, librarians.Col6);
             Assert.Equal(1, librarians.Col8);
             Assert.Equal(1, librarians.Col9);
+        }
+
+        [Fact]
+        public void RikEightyThreeCountsTheDirectorAndTheDeputyOnTheirOwnRows()
+        {
+            var rik83 = Run((ous, year) => (Rik83Data) db.Container.Get<Rik83ReportGenerator>().Generate(ous, year));
+            Assert.Equal(1, rik83.T1.Single(r => r.Title == "Директоров средних").Col3);
+            Assert.Equal(1, rik83.T1.Single(r => r.Title == "Заместителей директоров средних").Col3);
+        }
+
+        [Fact]
+        public void InvalidsListGivesTheTextOfOrdinaryStudy()
+        {
+            var context = db.Container.Get<ContextService>();
+            context.Now = SchoolDatabase.Date;
+            context.ServerType = ApplicationServerType.Center;
+            var list = Run((ous, year) => db.Container.Get<InvalidsListReportGenerator>().Calculate(ous));
+            Assert.Equal("Обычное обучение в классе", list.Invalids.Single().StudyType);
         }
 
         [Fact]

@@ -250,6 +250,22 @@ namespace DB.Tests
         }
 
         [Fact]
+        public void Rik83HelpersListAWorkerWhoseStavkaHasNoRating()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var ou = NewOu(OuClass.СommonEducation, OuSubclass.Complete);
+                db.Container.Get<IStavkaDao>().Save(new Stavka { Worker = NewWorker(ou), Job = db.Container.Get<IDictionaryDao>().GetJob(Job.InnerIdValue.Teacher),
+                                                               JobType = JobType.Main, StavkaPercent = 1, Period = Year });
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+
+                var helpers = db.Container.Get<Rik83ReportGenerator>().GetRik83Helpers(new List<Ou> { ou }, year, SchoolDatabase.Date);
+
+                Assert.Equal("Учитель", Assert.Single(helpers).Job);
+            }
+        }
+
+        [Fact]
         public void SumOrsTheFlagsOfTheReports()
         {
             using (db.Container.Get<IOuDao>().InitializeDbContext())

@@ -1,9 +1,12 @@
+using System;
 using System.Linq;
 using Contracts.DTO;
 using Contracts.DTO.Components;
 using Contracts.DTO.Dictionaries;
 using DB.Dao.Interfaces;
 using DB.Objects;
+using DB.Objects.Orders;
+using DB.Objects.Orders.StudentOrders;
 using DB.Reports.PrintStudentCard;
 using DB.Services.Impl;
 using Xunit;
@@ -19,25 +22,38 @@ namespace DB.Tests
             this.db = db;
         }
 
-        [Fact]
-        public void CardOfAPupilWithMarksAndNoExitOrderPrints()
+        /// <summary>A pupil of the school with a second-semester mark of 2010 and its absences.</summary>
+        private Student NewPupilWithAMark(string family)
         {
             var context = db.Container.Get<ContextService>();
             context.Now = SchoolDatabase.Date;
             context.OuId = db.Ou.Id;
-            var student = new Student { OuId = db.Ou.Id, Person = new Person(new Fio("Козлов", "Олег", "Ильич")) };
+            var student = new Student { OuId = db.Ou.Id, Person = new Person(new Fio(family, "Олег", "Ильич")) };
+            var session = db.Container.SessionFactory.GetCurrentSession();
+            db.Container.Get<IStudentDao>().Save(student);
+            var plan = new StudyPlanForClass { StudyPlan = db.Container.Get<IStudyPlanDao>().Get(db.SchoolClass.StudyPlan.Id), ClassType = ClassType._5 };
+            var subject = new Subject { Text = "Математика" };
+            var lesson = new Lesson { Subject = subject, SubjectHours = new SubjectHours { StudyPlan = plan } };
+            var markType = new MarkType { Lesson = lesson, StandardMark = StandardMarkType.Semester2 };
+            foreach (var o in new object[] { plan, lesson.SubjectHours, subject, lesson, markType })
+                session.Save(o);
+            session.Save(new StudentMark { Student = student, MarkType = markType, Mark = MarkValue.Five, AbsenceSickness = 3, AbsenceWithReason = 2, AbsenceWithoutReason = 5 });
+            return student;
+        }
+
+        private T Order<T>(T order, OrderType type, DateTime? date) where T : BaseOrder
+        {
+            order.OrderInfo = new OrderInfo { Number = type.ToString(), OrderDate = date, OrderType = type, Ou = db.Ou, StudyYear = db.StudyYear };
+            db.Container.Get<IOrderDao>().Save(order);
+            return order;
+        }
+
+        [Fact]
+        public void CardOfAPupilWithMarksAndNoExitOrderPrints()
+        {
+            Student student;
             using (db.Container.Get<IOuDao>().InitializeDbContext())
-            {
-                var session = db.Container.SessionFactory.GetCurrentSession();
-                db.Container.Get<IStudentDao>().Save(student);
-                var plan = new StudyPlanForClass { StudyPlan = db.Container.Get<IStudyPlanDao>().Get(db.SchoolClass.StudyPlan.Id), ClassType = ClassType._5 };
-                var subject = new Subject { Text = "Математика" };
-                var lesson = new Lesson { Subject = subject, SubjectHours = new SubjectHours { StudyPlan = plan } };
-                var markType = new MarkType { Lesson = lesson, StandardMark = StandardMarkType.Semester2 };
-                foreach (var o in new object[] { plan, lesson.SubjectHours, subject, lesson, markType })
-                    session.Save(o);
-                session.Save(new StudentMark { Student = student, MarkType = markType, Mark = MarkValue.Five, AbsenceSickness = 3, AbsenceWithReason = 2, AbsenceWithoutReason = 5 });
-            }
+                student = NewPupilWithAMark("Козлов");
             using (db.Container.Get<IOuDao>().InitializeDbContext())
             {
                 var report = db.Container.Get<PrintStudentCardReportGenerator>().Generate(student.Id);
@@ -45,6 +61,21 @@ namespace DB.Tests
                 Assert.Equal(new[] { "" }, report.Absence[2].Marks);
                 Assert.Equal("5", report.Marks.Single(m => m.Subject == "Математика").Marks[0]);
             }
+        }
+
+        [Fact]
+        public void CardOfAPupilPromotedToTheNextClassSaysMoved()
+        {
+            Student student;
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                student = NewPupilWithAMark("Зайцев");
+                db.Container.Get<IStudentInClassDao>().Save(new StudentInClass { Student = student, SchoolClass = db.SchoolClass, Period = db.StudyYear.Period, ClassType = ClassType._5,
+                    OrderIn = Order(new EnterNewOrder(), OrderType.EnterOldOrder, db.StudyYear.Period.BeginDate),
+                    OrderOut = Order(new MoveToNextClassOrder(), OrderType.StudentMovingNext, db.StudyYear.Period.EndDate) });
+            }
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+                Assert.Equal(new[] { "переведен" }, db.Container.Get<PrintStudentCardReportGenerator>().Generate(student.Id).Absence[2].Marks);
         }
     }
 }

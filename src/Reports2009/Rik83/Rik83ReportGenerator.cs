@@ -394,7 +394,7 @@ or vc.ExtraVacationType in (:vacationTypes2) and vc.BaseVacationDays > 180))")
 
         private IList<DtoRik83DataHelper> InnerGetRik83Helpers2(string queryPart, IEnumerable<long> ids, StudyYear studyYear, DateTime date, bool fresh, IList<Ou> ouList)
         {
-            var helpersQuery = session.CreateQuery(@"select st.Worker.Id, j, st.Worker.Education, st.Rating, st.Id from Stavka st inner join st.Job j
+            var helpersQuery = session.CreateQuery(@"select st.Worker.Id, j, st.Worker.Education, r, st.Id from Stavka st inner join st.Job j left join st.Rating r
 where (:date between st.Period.BeginDate and st.Period.EndDate or :date > st.Period.BeginDate and st.Period.EndDate is null) and st.JobType <> :innerSecondary" + queryPart)
                 .SetParameter("date", date).SetParameter("innerSecondary",
                                                          JobType.InnerSecondary);

@@ -6,6 +6,9 @@ namespace Contracts.DTO.Dictionaries
     /// </summary>
     public enum JobPost
     {
+        /// <summary>Другая должность.</summary>
+        None,
+
         Director,
 
         /// <summary>Учитель начальных классов.</summary>

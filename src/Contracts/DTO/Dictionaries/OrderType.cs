@@ -25,10 +25,16 @@ namespace Contracts.DTO.Dictionaries
         OrderStayAtAnotherYear = StudentOstavlenNaVtoroyGod,
         RepeatedCourse = StudentOstavlenNaVtoroyGod,
 
-        /// <summary>Перевод в следующий класс.</summary>
+        /// <summary>
+        /// Перевод в следующий класс: Rik76 of both years, NhibernateLinqExt and StudentTabel count
+        /// promotions by StudentMovingNext and StudentMovingNext2, the student card by StudentMoved
+        /// and StudentMovedDifferentStudyForm.
+        /// </summary>
         StudentMovingNext,
+        StudentMoved = StudentMovingNext,
 
         StudentMovingNext2,
+        StudentMovedDifferentStudyForm = StudentMovingNext2,
 
         /// <summary>Выпуск из основной школы.</summary>
         BasicShoolOutOrder,
@@ -68,11 +74,9 @@ namespace Contracts.DTO.Dictionaries
 
         EduOuIncomplete3,
 
-        StudentMoved,
-
-        StudentMovedDifferentStudyForm,
-
-        StudentExcluded,
+        // Past the two values StudentMoved and StudentMovedDifferentStudyForm had, so stored
+        // orders keep their types.
+        StudentExcluded = EduOuIncomplete3 + 3,
 
         StudentStopStudied,
 

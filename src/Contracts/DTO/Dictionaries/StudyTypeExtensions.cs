@@ -10,6 +10,8 @@ namespace Contracts.DTO.Dictionaries
         {
             switch (studyType)
             {
+                case StudyType.Normal:
+                    return "Обычное обучение в классе";
                 case StudyType.Individual:
                     return "Индивидуальное обучение на дому";
                 case StudyType.Extern:
