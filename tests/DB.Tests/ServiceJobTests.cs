@@ -81,8 +81,8 @@ namespace DB.Tests
                 Assert.Equal(new object[] { test.Id, "ЕГЭ-11", "Единый экзамен", TestParticipantsType.Class11, db.Region.Id, new DateTime(2011, 6, 20) },
                              new object[] { dto.Id, dto.Code, dto.Text, dto.ParticipantsType, dto.OrganizerId, dto.Period.EndDate });
                 Assert.Equal(new object[] { math.Id, "Математика", 2, db.StudyYear.Id }, new object[] { dto.Subjects.Single().Id, dto.Subjects[0].Text, dto.Subjects[0].EgeNumber, dto.Subjects[0].YearId });
-                var job = converter.ToDto(db.Container.Get<IJobDao>().Get(Job.InnerIdValue.Teacher));
-                Assert.Equal(new object[] { Job.InnerIdValue.Teacher, "Учитель", JobGroupType.Uchitel }, new object[] { job.Id, job.PositionName, job.JobGroup });
+                var job = converter.ToDto(db.Container.Get<IJobDao>().Get(Job.InnerIdValue.Director));
+                Assert.Equal(new object[] { Job.InnerIdValue.Director, "Директор", JobGroupType.Director, JobPost.Director }, new object[] { job.Id, job.PositionName, job.JobGroup, job.JobPost });
 
                 dto.Code = "ГИА-9";
                 dto.ParticipantsType = TestParticipantsType.Class9;
