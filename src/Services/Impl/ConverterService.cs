@@ -44,7 +44,7 @@ namespace DB.Services.Impl
                        {
                            Id = student.Id,
                            Fio = student.Person.Fio,
-                           SchoolClassId = sic != null && sic.SchoolClass != null ? sic.SchoolClass.Id : (long?) null,
+                           SchoolClassId = sic?.SchoolClass?.Id,
                            SchoolClass = sic.GetClassText()
                        };
         }
@@ -123,7 +123,7 @@ namespace DB.Services.Impl
                            Id = group.Id,
                            Text = group.Text,
                            IsDefault = group.IsDefault,
-                           SchoolClassId = group.SchoolClass != null ? group.SchoolClass.Id : (long?) null,
+                           SchoolClassId = group.SchoolClass?.Id,
                            StudentInClasses = group.StudentInClasses.Select(ToDtoStudentInLesson).ToList()
                        };
         }
@@ -169,8 +169,8 @@ namespace DB.Services.Impl
             return new DtoStudyPlan
                        {
                            Id = plan.Id,
-                           OuId = plan.Ou != null ? plan.Ou.Id : (long?) null,
-                           StudyYearId = plan.StudyYear != null ? plan.StudyYear.Id : (long?) null
+                           OuId = plan.Ou?.Id,
+                           StudyYearId = plan.StudyYear?.Id
                        };
         }
 
@@ -222,8 +222,8 @@ namespace DB.Services.Impl
         private static T Fill<T>(T dto, MigrationMessage message) where T : DtoMigrationMessageLight
         {
             dto.Id = message.Id;
-            dto.SenderId = message.Sender != null ? message.Sender.Id : (long?) null;
-            dto.ReceiverId = message.Receiver != null ? message.Receiver.Id : (long?) null;
+            dto.SenderId = message.Sender?.Id;
+            dto.ReceiverId = message.Receiver?.Id;
             dto.ReceiverText = message.ReceiverText;
             dto.Type = message.Type;
             dto.Delivered = message.Delivered;
@@ -238,10 +238,10 @@ namespace DB.Services.Impl
                            Text = egeSubject.Text,
                            ShortText = egeSubject.ShortText,
                            InnerId = egeSubject.InnerId,
-                           SubjectId = egeSubject.Subject != null ? egeSubject.Subject.Id : (long?) null,
-                           Subject = egeSubject.Subject != null ? egeSubject.Subject.Text : null,
+                           SubjectId = egeSubject.Subject?.Id,
+                           Subject = egeSubject.Subject?.Text,
                            EgeNumber = egeSubject.EgeNumber,
-                           YearId = egeSubject.Year != null ? egeSubject.Year.Id : (long?) null
+                           YearId = egeSubject.Year?.Id
                        };
         }
 
@@ -254,7 +254,7 @@ namespace DB.Services.Impl
                            Text = test.Text,
                            ShortText = test.ShortText,
                            ParticipantsType = test.ParticipantsType,
-                           OrganizerId = test.Organizer != null ? test.Organizer.Id : (long?) null,
+                           OrganizerId = test.Organizer?.Id,
                            Period = test.Period != null ? new Period(test.Period.BeginDate, test.Period.EndDate) : null,
                            Subjects = test.Subjects.Select(ToDto).ToList()
                        };
@@ -286,9 +286,9 @@ namespace DB.Services.Impl
                            OrderDate = orderInfo.OrderDate,
                            OrderType = orderInfo.OrderType,
                            Boss = orderInfo.Boss != null ? ToDtoSigner(orderInfo.Boss) : null,
-                           OuId = orderInfo.Ou != null ? orderInfo.Ou.Id : (long?) null,
-                           StudyYearId = orderInfo.StudyYear != null ? orderInfo.StudyYear.Id : (long?) null,
-                           CancelledById = orderInfo.CancelledBy != null ? orderInfo.CancelledBy.Id : (long?) null,
+                           OuId = orderInfo.Ou?.Id,
+                           StudyYearId = orderInfo.StudyYear?.Id,
+                           CancelledById = orderInfo.CancelledBy?.Id,
                            IsAnnulated = orderInfo.IsAnnulated
                        };
         }
@@ -333,8 +333,8 @@ namespace DB.Services.Impl
                            ShortText = studyPlanForClass.ShortText,
                            ClassType = studyPlanForClass.ClassType,
                            IsFiveDaysWeek = studyPlanForClass.IsFiveDaysWeek,
-                           ClassTypeInFederalPlanId = studyPlanForClass.ClassTypeInFederalPlan != null ? studyPlanForClass.ClassTypeInFederalPlan.Id : (long?) null,
-                           StudyPlanId = studyPlanForClass.StudyPlan != null ? studyPlanForClass.StudyPlan.Id : (long?) null,
+                           ClassTypeInFederalPlanId = studyPlanForClass.ClassTypeInFederalPlan?.Id,
+                           StudyPlanId = studyPlanForClass.StudyPlan?.Id,
                            SubjectHourses = studyPlanForClass.SubjectHourses.Select(t => t.ToDtoSubjectHours()).ToList()
                        };
         }
@@ -366,7 +366,7 @@ namespace DB.Services.Impl
                        {
                            Id = muoPassport.Id,
                            MuoName = muoPassport.MuoName,
-                           Address = muoPassport.Address != null ? muoPassport.Address.ToDtoAddress() : null,
+                           Address = muoPassport.Address?.ToDtoAddress(),
                            OKPO = muoPassport.OKPO,
                            OKATO = muoPassport.OKATO,
                            OKOGU = muoPassport.OKOGU,
@@ -380,7 +380,7 @@ namespace DB.Services.Impl
                            SubstituteJob = muoPassport.SubstituteJob,
                            SubstitutePhone = muoPassport.SubstitutePhone,
                            KiasuoCuratorFio = muoPassport.KiasuoCuratorFio,
-                           ApplicationServerId = muoPassport.ApplicationServer != null ? muoPassport.ApplicationServer.Id : (long?) null
+                           ApplicationServerId = muoPassport.ApplicationServer?.Id
                        };
         }
     }
