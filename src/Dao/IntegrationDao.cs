@@ -74,7 +74,7 @@ from StudentInClass sic
 where :date between sic.Period.BeginDate and sic.Period.EndDate
 {0}
 {1}", classType.HasValue ? " and sic.ClassType=:classType " : string.Empty,
-        excludeStudents.Count > 0 ? " and sic.Id not in (:exclude) " : string.Empty);
+        excludeStudents.Count > 0 ? " and sic.Student.Id not in (:exclude) " : string.Empty);
       var q = session.CreateQuery(query).SetParameter("date", date);
       if (classType.HasValue)
       {
