@@ -166,7 +166,7 @@ namespace DB.Dao
                             left join fetch lig.Lesson.Groups g
                             left join fetch lig.Lesson.Subject
                             left join fetch lig.Lesson.Teacher
-                        where lig.Group.SchoolClass=?").SetParameter(0, schoolClassId).List<Lesson>();
+                        where lig.Group.SchoolClass=?").SetParameter(0, schoolClassId).List<Lesson>().Distinct().ToList();
         }
 
         /// <summary>
