@@ -31,7 +31,7 @@ namespace DB.Dao
             {
                 // The query must start with "select" and contain " from "; otherwise null is
                 // returned and no columns are found.
-                var r = new Regex(@"^select (?<tt>.*) from .*", RegexOptions.Multiline);
+                var r = new Regex(@"^select (?<tt>.*) from .*", RegexOptions.Multiline | RegexOptions.Singleline);
                 Match m = r.Match(query.Trim());
                 if (!m.Success)
                     return null;
