@@ -103,7 +103,7 @@ namespace DB.Dao
                           .SetParameter("name", name.ToLower())
                           .SetParameter("surname", surname.ToLower())
                           .SetParameter("birthdate", birthdate)
-                          .SetParameter("documentNumber", documentNumber.ToLower())
+                          .SetParameter("documentNumber", documentNumber == null ? null : documentNumber.ToLower())
                           .List<StudentInOu>();
             // Only a StudentInOu whose period contains now counts as a duplicate. The result is
             // false when the matches have only past or future periods.
