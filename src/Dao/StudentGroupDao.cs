@@ -40,14 +40,14 @@ namespace DB.Dao
 
         public IList<StudentGroup> GetForLesson(long lessonId)
         {
-            // Groups are not made distinct here, so a group appears once per student in it.
+            // The fetch join repeats each group once per student, so Distinct reduces the list to one instance per group.
             return session
                 .CreateQuery(@"select lig.Group 
                     from LessonsInGroup lig 
                       left join fetch lig.Group.StudentInClasses 
                     where lig.Lesson.Id = ?")
                 .SetParameter(0, lessonId)
-                .List<StudentGroup>();
+                .List<StudentGroup>().Distinct().ToList();
         }
 
         public IList<Lesson> GetForStudentGroup(long studentGroupId)
