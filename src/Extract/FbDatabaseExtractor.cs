@@ -127,8 +127,9 @@ namespace DB.Extract
                     fwCrypto.FlushFinalBlock();
                 }
             }
-            // The temporary file made by FbBackup is not deleted here; only the encrypted output
+            // The temporary file made by FbBackup is deleted here; only the encrypted output
             // is registered.
+            File.Delete(fileBackup.BackupFile);
             var outInfoId = StoreInfo(outfile);
             if (result != null)
             {
