@@ -67,6 +67,7 @@ namespace DB.Objects
 			House = dto.House;
 			Building = dto.Building;
 			Flat = dto.Flat;
+			AdditionalInfo = dto.AdditionalInfo;
 		}
 	}
 }
