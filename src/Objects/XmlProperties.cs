@@ -30,8 +30,8 @@ namespace DB.Objects
 
         private List<StudentXmlMarkYear> years;
         /// <summary>
-        /// Parsed on first read and cached. The cache is not cleared when SetMarks writes new Xml,
-        /// so later reads return the earlier list. Null when there is no Xml or no StudentMarks
+        /// Parsed on first read and cached. The cache is cleared when SetMarks writes new Xml,
+        /// so later reads parse the stored Xml again. Null when there is no Xml or no StudentMarks
         /// node.
         /// </summary>
         public virtual List<StudentXmlMarkYear> Years
@@ -60,8 +60,8 @@ namespace DB.Objects
         /// </summary>
         public virtual bool SetMarks(IList<StudentXmlMarkYear> studentXmlMarkList)
         {
-            // Copies the list, but the year objects inside are the cached ones, so the merge also
-            // changes what Years returns.
+            // Copies the list, but the year objects inside are the cached ones; the cache is
+            // cleared below, once the merged marks are written.
             var markYears = Years != null ? new List<StudentXmlMarkYear>(Years) :
                               new List<StudentXmlMarkYear>();
             foreach (var studentXmlMarkYear in studentXmlMarkList)
@@ -86,7 +86,9 @@ namespace DB.Objects
                               {
                                   Years = markYears
                               };
-            return SetObject("StudentMarks", wrapper);
+            var result = SetObject("StudentMarks", wrapper);
+            years = null;
+            return result;
         }
         #endregion
 
