@@ -324,12 +324,21 @@ namespace DB.Reports.D4
             KAssert.IsTrue(reports[0] is D4ReportData);
 
             var firstReport = (D4ReportData) reports[0];
-            var sum = new D4ReportData {StudyYear = firstReport.StudyYear, Table = new List<D4Line>(firstReport.Table)};
+            var sum = new D4ReportData {StudyYear = firstReport.StudyYear, Table = firstReport.Table == null ? null : new List<D4Line>(firstReport.Table)};
 
             // Lines are matched by index i, not by LineNumber or Name. A report with more lines
             // than the first one would index past the end of sum.Table.
             foreach (D4ReportData d4 in reports.Skip(1))
             {
+                if (d4.Table == null)
+                {
+                    continue;
+                }
+                if (sum.Table == null)
+                {
+                    sum.Table = new List<D4Line>(d4.Table);
+                    continue;
+                }
                 for (int i = 0; i < d4.Table.Count; i++)
                 {
                     sum.Table[i] += d4.Table[i];
