@@ -145,7 +145,8 @@ and tp.StudentInClass.SchoolClass.StudyPlan.Ou.Id in (:ous)
                 .SetParameterList("studentIds", studentIds)
                 .SetParameter("passportType", DocumentType.Passport)
                 .List<object[]>()
-                .ToDictionary(t => Int64.Parse(t[0].ToString()), t => String.Format("{0} {1}", t[1], t[2]));
+                .GroupBy(t => Int64.Parse(t[0].ToString()))
+                .ToDictionary(g => g.Key, g => String.Format("{0} {1}", g.First()[1], g.First()[2]));
         }
 
     }
