@@ -1878,13 +1878,13 @@ sic.SchoolClass.StudyPlan.Ou.Id = :oucode and sic.SchoolClass.EducationFormType=
                 }
                 return new Osh1DtoOuProperty2(result, text);
             };
-            // "нет", если свойство не заполнено или равно "нет", иначе "да" при положительном значении
+            // "нет", если свойство не заполнено или равно "нет", иначе "да" при значении "да" или положительном
             Func<OuPropertyType, string, Osh1DtoOuProperty2> getPropByOuPropType = delegate(OuPropertyType t1, string text) 
             {
                 OuProperty temp2 = OuPropertyDao.GetForOuPropertyType(ou.Id, t1, thisYear.Id);
                 string result = temp2 == null || string.IsNullOrEmpty(temp2.OuData) || 
                     (properties[t1].DataType == OuPropertyTypeDataType.Available && temp2.OuData == "нет") ? 
-                    "нет" : (!string.IsNullOrEmpty(temp2.OuData) && int.Parse(temp2.OuData) > 0 ? "да" : "нет");
+                    "нет" : (temp2.OuData == "да" || !string.IsNullOrEmpty(temp2.OuData) && int.Parse(temp2.OuData) > 0 ? "да" : "нет");
                 return new Osh1DtoOuProperty2(result, text);
             };
 
