@@ -153,9 +153,9 @@ where sd.DocType=:passportType and s.Id in (:studentIds)")
 
 				foreach (var objects in list)
 				{
-					// Add throws if a student has two passport documents, since the id would
-					// repeat.
-					result.Add(Convert.ToInt64(objects[0]), string.Format("{0} {1}", objects[1], objects[2]));
+					// A student with two passport documents keeps the last one read, since the id
+					// would repeat.
+					result[Convert.ToInt64(objects[0])] = string.Format("{0} {1}", objects[1], objects[2]);
 				}
 			}
 
