@@ -50,7 +50,7 @@ namespace DB.Reports.Rik76
             var rik76_4 = new Rik76Info { TypeOfOu = "10-11 (12) классы", NumberOfRow = "04" };
             foreach (var ou in classTypeEvaluator.Filter(ouList))
             {
-                var lastStudyPlan = StudyPlanService.Get(ou.Id, lastYear.Id);
+                var lastStudyPlan = lastYear == null ? null : StudyPlanService.Get(ou.Id, lastYear.Id);
                 if (lastStudyPlan == null)
                 {
                     log.Fatal(String.Format("Не найден предыдущий учебный план для {0}", ou.KiasuoCode));

@@ -29,7 +29,7 @@ namespace DB.Reports.Rik76
         public ISchoolClassService SchoolClassService { private get; set; }
         public ISchoolClassDao SchoolClassDao { private get; set; }
         private StudyYear lastYear;
-        private static StudyYear thisYear;
+        private StudyYear thisYear;
         private Rik76SerializableData data;
         private IList<Ou> ouList;
 
@@ -347,17 +347,17 @@ namespace DB.Reports.Rik76
             // yields null if none exists and throws if there are several.
             lastYear = FindPreviousYear(thisYear);
             data.ThisYear = thisYear.ToDto();
-            data.LastYear = lastYear.ToDto();
+            data.LastYear = lastYear == null ? null : lastYear.ToDto();
             // With no institutions, only the year fields are filled and every table is left as
             // Rik76SerializableData creates it.
             if (ouList.Count == 0)
             {
                 return data;
             }
-            // thisYear is static, so it is shared by every generator instance. It must be set
+            // thisYear belongs to this generator instance. It must be set
             // before the tables are built because evaluators such as IsRow31Ou and IsTwoSmenaOu
-            // read it, and concurrent generations would overwrite each other's year.
-            Rik76ReportGenerator.thisYear = thisYear;
+            // read it.
+            this.thisYear = thisYear;
             this.ouList = ouList;
                       
             data.Table1 = GetTable1();          
@@ -953,7 +953,7 @@ namespace DB.Reports.Rik76
                         log.Fatal(String.Format("Не найден учебный план для {0}", o.KiasuoCode));
                         continue;
                     }
-                    var lastStudyPlan = StudyPlanService.Get(o.Id, lastYear.Id);
+                    var lastStudyPlan = lastYear == null ? null : StudyPlanService.Get(o.Id, lastYear.Id);
                     // List loads the class entities just to count them. The row counts day-form
                     // classes without a correction type within the row's grade range.
                     var query = session.CreateQuery(@"select sc from SchoolClass sc
@@ -1471,17 +1471,18 @@ namespace DB.Reports.Rik76
         public virtual int GetCountOfStudentsFor23Line(DateTime date, DtoStudyPlan sp)
         {
             // Counts distinct enrolments in day-form non-correction classes where any group lesson
-            // has an advanced learning type. There is no date filter, so every enrolment in the
-            // plan counts.
+            // has an advanced learning type. Only enrolments active on date count.
             return Convert.ToInt32(session.CreateQuery(@"select count(distinct sic.Id) 
 					from StudentInClass sic,Lesson l,LessonsInGroup lig
 					where sic.SchoolClass.StudyPlan.Id = :planId and
                     sic.SchoolClass.EducationFormType = 0 and         
                     sic.SchoolClass.CorrectionType is null and         					                   
+                    :date between sic.Period.BeginDate and sic.Period.EndDate and
                     lig.Lesson = l and 
                     lig.Group.SchoolClass = sic.SchoolClass and
                     l.AdvLearningType is not null")
                 .SetParameter("planId", sp.Id)
+                .SetParameter("date", date)
                 .UniqueResult());
         }
         /// <summary>
