@@ -416,9 +416,9 @@ namespace DB.Reports.Rik83
 
 		private static IList<Rik83Stat> ToStr16or17List(IEnumerable<Rik83Stat> list, string param)
 		{
-			// The type is tested against the position name (Stavka), not TypeOu.
+			// The type is tested against the school type (TypeOu), as in ToStr14or15List.
 			return
-				list.Where(stat => stat.Stavka.StartsWith(param) && stat.Stavka.ToLower().IndexOf("дефект") != -1).ToList();
+				list.Where(stat => stat.TypeOu.StartsWith(param) && stat.Stavka.ToLower().IndexOf("дефект") != -1).ToList();
 		}
 
 		private static Rik83Row calculateStr20_21(IEnumerable<Rik83Stat> list, string subject, string namerow)
