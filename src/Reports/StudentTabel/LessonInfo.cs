@@ -66,12 +66,14 @@ namespace DB.Reports.StudentTabel
                            ? SubjectId.CompareTo(other.SubjectId)
                            : 1;
             }
+            if(other.HoursFederal>0) return -1;
             if(HoursRegional>0)
             {
                 return (other.HoursRegional > 0)
                            ? SubjectId.CompareTo(other.SubjectId)
                            : 1;
             }
+            if(other.HoursRegional>0) return -1;
             return SubjectId.CompareTo(other.SubjectId);
         }
     }
