@@ -174,7 +174,7 @@ namespace DB.Reports2009.D12
                         where (so.OrderOut.OrderInfo.OrderDate between :bDate and :eDate) and 
                         so.OrderOut=lo and so.Ou.Id in (:osh1OuId) and {0}",
 						oshReason == LeavingReasonTypeForOSH.ToOtherSchool
-							? "lo.ReasonToPlace.LeavingReasonTypeForOSH != :oshReason and lo.ReasonToPlace.LeavingReasonType = :reason"
+							? "(lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason or lo.ReasonToPlace.LeavingReasonType = :reason)"
 							: "lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason and lo.ReasonToPlace.LeavingReasonType != :reason");
 				studentForDelete = session.CreateQuery(s)
 					.SetParameter("bDate", bDate)
