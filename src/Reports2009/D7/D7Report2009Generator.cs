@@ -211,9 +211,11 @@ where l.Subject = :subj
                     if (lvq2 == 0 || !IsD7Class(cls, report))
                         continue;
 
-                    // This indexer throws if the native language's code is -1 or the language is
-                    // missing from the lookup.
-                    var line = lines[langTypes[(string)student.NativeLanguage].D7ReportCode];
+                    // A native language with code -1 has no line, so the pupil is skipped. The
+                    // lookup by text throws if the language is missing from it.
+                    DtoD7BasicLine line;
+                    if (!lines.TryGetValue(langTypes[(string)student.NativeLanguage].D7ReportCode, out line))
+                        continue;
                     // ouNonRus is local to one school, so each language adds at most one to the
                     // school count per school.
                     if (!ouNonRus.Contains(student.NativeLanguage)) //уникальность школы
