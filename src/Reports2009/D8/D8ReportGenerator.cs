@@ -143,6 +143,7 @@ namespace DB.Reports2009.D8
                 Table3 = new List<D8Table2To5Row>(firstDto.Table3),
                 Table4 = new List<D8Table2To5Row>(firstDto.Table4),
                 Table5 = new List<D8Table2To5Row>(firstDto.Table5),
+                Table6 = new List<D8Table6Row>(firstDto.Table6),
             };
             // Rows are added by position, so every report must list its rows in the same order. No
             // table may be longer than the first report's, or the indexer throws. With a single
@@ -159,6 +160,9 @@ namespace DB.Reports2009.D8
                     result.Table4[i] += dto.Table4[i];
                 for (int i = 0; i < dto.Table5.Count; i++)
                     result.Table5[i] += dto.Table5[i];
+                for (int i = 0; i < dto.Table6.Count; i++)
+                    result.Table6[i] = D8Table6Row.Sum(result.Table6[i].Text, result.Table6[i].RowNum,
+                                                       new[] {result.Table6[i], dto.Table6[i]});
             }
             return result;
         }
