@@ -228,7 +228,7 @@ namespace DB.Reports2009.Rik83
                     // Loads only the two passport fields instead of the whole Ou.
                     object[] res =
                         session.CreateQuery(
-                            "select o.Passport.SettlementType, o.Passport.OuClass from Ou o where o.Id=:ouId")
+                            "select p.SettlementType, p.OuClass from Ou o left join o.Passport p where o.Id=:ouId")
                             .SetParameter("ouId", ouId).UniqueResult<object[]>();
                     var ouInfo = new Rik83OuInfo
                                      {
