@@ -407,15 +407,16 @@ sto.Order.OrderInfo.OrderDate between :from and :to";
         private void AddEvening(IQuery query, bool evening)
         {
             query.SetParameterList("eduFormTypes", evening ? eveningTypes : dayTypes);
-            query.SetParameter("ouClass", OuClass.Daytime);
+            query.SetParameter("ouClass", OuClass.EveningCommonEducation);
         }
 
         private int GetStudentCountByOrderTypes(long[] ouIds, DtoStudyYear studyYear, bool evening, params OrderType[] orderTypes)
         {
             // The comparison sign is built into the text, so one query covers both directions.
             // With evening set, students without a class count only for schools whose class equals
-            // the ouClass parameter; otherwise only for schools whose class differs. Students who
-            // have a class are selected by its study form.
+            // the ouClass parameter, the evening school class (as in Ou.IsEveningSchool); otherwise
+            // only for schools whose class differs. Students who have a class are selected by its
+            // study form.
             string hql = $@"select count(distinct sto.Student.Id)
 from StudentToOrder sto, StudentInClass sic left join sic.SchoolClass sc
 where sto.Order.OrderInfo.CancelledBy is null and
