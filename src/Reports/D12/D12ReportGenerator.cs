@@ -127,7 +127,7 @@ namespace DB.Reports.D12
 where (so.OrderOut.OrderInfo.OrderDate between :bDate and :eDate) and 
 so.OrderOut=lo and so.Ou.Id in (:osh1OuId) and {0}",
 											oshReason == LeavingReasonTypeForOSH.OstalosVOu
-												? "lo.ReasonToPlace.LeavingReasonTypeForOSH != :oshReason and lo.ReasonToPlace.LeavingReasonType = :reason"
+												? "(lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason or lo.ReasonToPlace.LeavingReasonType = :reason)"
 												: "lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason and lo.ReasonToPlace.LeavingReasonType != :reason");
 				// Leave orders are counted when dated from the start of the previous study year to
 				// the start of this one. Both ends are included because the query uses between.

@@ -1684,14 +1684,14 @@ where
             returnInfo.T15_4 = 0;
             returnInfo.T15_5 = 0;
 
-            // Disease-related leavers are chosen by a different rule: the general reason is
-            // CourseMapping and the OSH reason is different. Other reasons take the OSH reason but
-            // not CourseMapping.
+            // Disease-related leavers are chosen by a different rule: the OSH reason is theirs or
+            // the general reason is CourseMapping. Other reasons take the OSH reason but not
+            // CourseMapping.
             string q = string.Format(@"select so from StudentInOu so, LeaveOuOrder lo  
 where (so.OrderOut.OrderInfo.OrderDate between :bDate and :eDate) and 
 so.OrderOut=lo and so.Ou.Id = :osh1OuId and {0}",
                                      (oshReason == LeavingReasonTypeForOSH.FcdoDueToDisease)
-                                         ? "lo.ReasonToPlace.LeavingReasonTypeForOSH != :oshReason and lo.ReasonToPlace.LeavingReasonType = :reason"
+                                         ? "(lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason or lo.ReasonToPlace.LeavingReasonType = :reason)"
                                          :
                                              "lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason and lo.ReasonToPlace.LeavingReasonType != :reason");
 

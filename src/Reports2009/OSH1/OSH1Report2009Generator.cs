@@ -1489,7 +1489,7 @@ where (lg.Group.SchoolClass.ClassType between :minClass and :maxClass) and (lg.L
                     where (so.OrderOut.OrderInfo.OrderDate between :bDate and :eDate) and 
                     so.OrderOut=lo and so.Ou.Id = :osh1OuId and {0}", 
                       oshReason == LeavingReasonTypeForOSH.N8 ?
-                        "lo.ReasonToPlace.LeavingReasonTypeForOSH != :oshReason and lo.ReasonToPlace.LeavingReasonType = :reason" :
+                        "(lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason or lo.ReasonToPlace.LeavingReasonType = :reason)" :
                         "lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason and lo.ReasonToPlace.LeavingReasonType != :reason");
 
       var query = session.CreateQuery(q)
