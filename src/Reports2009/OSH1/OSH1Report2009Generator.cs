@@ -1626,10 +1626,9 @@ sic.SchoolClass.EducationFormType=:educationFormType")
                                           (properties[pt].DataType == OuPropertyTypeDataType.YesOrNo && approved.OuData == "нет")) {
                                           yesIfPpcPresent = "нет";
                                         } else {
-                                          // A stored value that is not numeric makes Int32.Parse
-                                          // throw. A yes/no property answered "да" reaches this
-                                          // line too.
-                                          yesIfPpcPresent = !String.IsNullOrEmpty(approved.OuData) && Int32.Parse(approved.OuData) > 0 ? "да" : "нет";
+                                          // A stored value that is neither "да" nor numeric makes
+                                          // Int32.Parse throw.
+                                          yesIfPpcPresent = approved.OuData == "да" || !String.IsNullOrEmpty(approved.OuData) && Int32.Parse(approved.OuData) > 0 ? "да" : "нет";
                                         }
                                         return new Osh1_2009_DtoOuProperty2(yesIfPpcPresent, s);
                                       };
