@@ -34,7 +34,7 @@ namespace DB.Reports.D12
 			thisYear = year;
 			lastYear = FindPreviousYear(thisYear);
 			dataSources.ThisYear = year.ToDto();
-			dataSources.LastYear = lastYear.ToDto();
+			dataSources.LastYear = lastYear == null ? null : lastYear.ToDto();
 			// With no schools, only the two years are filled in and the table is left as it is.
 			if (ouList.Count == 0)
 			{
@@ -90,7 +90,7 @@ namespace DB.Reports.D12
 			var index = 2;
 			foreach (var reason in reasons)
 			{
-				var oshT15 = GetOsh1T15ByReason(reason.Key);
+				var oshT15 = lastYear == null ? new OSH1T15Info { T15_1 = reason.Text } : GetOsh1T15ByReason(reason.Key);
 				oshT15.T15_2 = index.ToString("00");
 				index++;
 				// The row for Pereevod is listed on its own but never added to the total in row

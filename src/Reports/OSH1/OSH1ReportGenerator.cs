@@ -58,8 +58,8 @@ namespace DB.Reports.OSH1
             ou = o;
             thisYear = year;
             // FindPreviousYear returns null when there is no year with YearNumber - 1. Then
-            // lastYear.ToDto below and the leavers table (which reads lastYear.Period) fail. A
-            // previous study year must exist.
+            // LastYear stays null and the leavers table (which reads lastYear.Period) counts no
+            // one.
             lastYear = FindPreviousYear(year);
             // Only normal-form classes go into allClasses. T3, T4 and T7 work from this list, so
             // evening or other forms are never counted there.
@@ -68,7 +68,7 @@ namespace DB.Reports.OSH1
             // first in the error list.
             FillCharacteristics();
             data.ThisYear = year.ToDto();
-            data.LastYear = lastYear.ToDto();
+            data.LastYear = lastYear == null ? null : lastYear.ToDto();
             data.OuId = o.Id;
             data.T1Data = FillT1();
             FillT2();
@@ -1155,7 +1155,7 @@ Worker w, Stavka s where w.Ou = :ou and s.Worker = w and s.Job.Id in ({0}) and
             int count = 2;
             foreach (LeavingReasonTypeForOSHEx ex in list)
             {
-                OSH1T15Info o = GetOsh1T15ByReason(ex.Key);
+                OSH1T15Info o = lastYear == null ? new OSH1T15Info { T15_1 = ex.Text } : GetOsh1T15ByReason(ex.Key);
                 o.T15_2 = count.ToString("00");
                 count++;
                 // Others is listed but left out of the total, to match the row caption "сумма

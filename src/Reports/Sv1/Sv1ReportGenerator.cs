@@ -108,7 +108,7 @@ namespace DB.Reports.Sv1
             var result = new SV1Data
                              {
                                  StudyYear = year.ToDto(),
-                                 PrevYear = StudyYearDao.GetYearForNumber(year.YearNumber - 1).ToDto(),
+                                 PrevYear = StudyYearDao.GetYearForNumber(year.YearNumber - 1)?.ToDto(),
                                  Table1 = new SV1Table1Data(),
                                  Table2 = new List<Sv1Table2Line>(),
                                  Table3 = new Sv1Table3Data(),

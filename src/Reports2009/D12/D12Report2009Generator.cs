@@ -47,12 +47,12 @@ namespace DB.Reports2009.D12
 				throw new Exception(String.Format("В базе нет учебного года на дату {0}", date.ToShortDateString()));
 			}
 
-			// A null result here, when there is no year numbered one less, makes the period
-			// lookups in GetOsh1T15ByReason fail.
+			// A null result here, when there is no year numbered one less, leaves LastYear null
+			// and the reason rows without leavers.
 			lastYear = FindPreviousYear(thisYear);
 
 			dataSources.ThisYear = year.ToDto();
-			dataSources.LastYear = lastYear.ToDto();
+			dataSources.LastYear = lastYear == null ? null : lastYear.ToDto();
 
 			// Если не выделено ни одной школы
 			if (ouList.Count == 0)
@@ -127,7 +127,7 @@ namespace DB.Reports2009.D12
 			int numRow = 2;
 			foreach (LeavingReasonTypeForOSHEx reason in allReasons)
 			{
-				var oshT15Info = GetOsh1T15ByReason(reason.Key);
+				var oshT15Info = lastYear == null ? new DtoOSH1T15Info { T15_1 = reason.Text } : GetOsh1T15ByReason(reason.Key);
 				oshT15Info.T15_2 = numRow.ToString("00");
 				numRow++;
 				// The OtherReasons row is left out of the total. So the total is the sum of every

@@ -70,7 +70,7 @@ namespace DB.Reports2009.OSH1 {
       // This runs before the tables, because the properties dictionary must be loaded first.
       FillCharacteristics();
       data.ThisYear = year.ToDto();
-      data.LastYear = lastYear.ToDto();
+      data.LastYear = lastYear == null ? null : lastYear.ToDto();
       data.OuId = o.Id;
       data.ReportDate = reportDate.ToShortDateString();
       data.T1Data = FillT1();
@@ -954,7 +954,7 @@ Worker w, Stavka s where w.Ou = :ou and s.Worker = w and s.Job.Id in (:jobs) and
       var result = new List<DtoOSH1T15Info> { new DtoOSH1T15Info { T15_1 = "Всего выбыло (сумма строк 02-06, 08-15)", T15_2 = "01" } };
       int zeroIdx = 2;
       foreach (var leavingReason in lreList) {
-        var table11 = GetOsh1T15ByReason(leavingReason.Key);
+        var table11 = lastYear == null ? new DtoOSH1T15Info { T15_1 = leavingReason.Text } : GetOsh1T15ByReason(leavingReason.Key);
         // Row numbers follow the dictionary's Key order, starting at 02 after the total row.
         table11.T15_2 = zeroIdx.ToString("00");
         zeroIdx++;

@@ -434,7 +434,7 @@ namespace DB.Reports2009.Rik76
                             sic.SchoolClass.EducationFormType= 0 and
                             sic.SchoolClass.CorrectionType is null and
                             sio.Ou.Id in (:ous)").
-                SetParameter("studyYearId", previousYear.Id).
+                SetParameter("studyYearId", previousYear?.Id).
                 SetParameter("beginClass", classType).
                 SetParameter("currentDate", date).
                 SetParameter("endClass", classType).
@@ -804,8 +804,8 @@ namespace DB.Reports2009.Rik76
             {
                 Text = text,
                 RowNum = rowNum,
-                OuCity = cityOus.Count > 0 ? func(cityOus) : 0,
-                OuVillage = villageOus.Count > 0 ? func(villageOus) : 0
+                OuCity = cityOus.Count > 0 && ctx.PreviousYear != null ? func(cityOus) : 0,
+                OuVillage = villageOus.Count > 0 && ctx.PreviousYear != null ? func(villageOus) : 0
             };
             return report;
         }
@@ -1134,14 +1134,14 @@ namespace DB.Reports2009.Rik76
             // school/status pairs, so a school passed twice is counted once. Schools whose status
             // is neither "Открыто" nor "Закрыто на кап. ремонт" fall into no working list.
             var distincted = notEvening.Select(ou => new StatusPair<string, Ou>(OuStatusDao.GetStatus(ou, date), ou)).ToList().Distinct().ToLookup(pair => pair.Status, pair => pair.Ou);
-            // Assumes exactly one StudyYear with YearNumber one less than this year. UniqueResult
-            // throws if there are several, and a missing year gives null, which then fails on
-            // previousYear.Period.
+            // Assumes at most one StudyYear with YearNumber one less than this year. UniqueResult
+            // throws if there are several; a missing year gives null, and then no school counts
+            // as closed in it and the rows of the previous year stay zero.
             var previousYear = FindPreviousYear(year);
             // Schools whose status changed at any time within the previous study year become
             // CityClosed and VillageClosed. Section 3 adds them so results from the previous year
             // still count for schools that have since closed.
-            var recon = session.Linq<OuStatus>().Where(
+            var recon = previousYear == null ? new List<Ou>() : session.Linq<OuStatus>().Where(
                 t => t.ChangeDate >= previousYear.Period.BeginDate && t.ChangeDate <=
                                                                      previousYear.Period.EndDate).Where(
                 t => notEvening.Contains(t.Ou)).Select(t => t.Ou).ToList();

@@ -51,7 +51,7 @@ namespace DB.Reports2009.Sv1
         private DtoSv1Table7 FillTable7(IList<Ou> ouList, DtoStudyYear prevYear)
         {
             var result = new DtoSv1Table7();
-            foreach (var ou in ouList.Where(t => t.IsEveningSchool))
+            foreach (var ou in ouList.Where(t => t.IsEveningSchool && prevYear != null))
             {
                 double bookCount = GetPropertyAsDouble(ou.Id, OuPropertyType.TotalBooksAmount, prevYear.Id);
                 if (bookCount > 0)
@@ -79,7 +79,7 @@ namespace DB.Reports2009.Sv1
         private DtoOsh1Table2Sv1Table4Data GetOsh1Table2Sv1Table4Data(DtoStudyYear lastYear, IList<Ou> ouList, bool evening)
         {
             var result = new DtoOsh1Table2Sv1Table4Data { Data = new int[Osh1Table2DataSize] };
-            if (ouList.Count == 0)
+            if (ouList.Count == 0 || lastYear == null)
             {
                 return result;
             }

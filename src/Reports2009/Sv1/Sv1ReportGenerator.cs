@@ -77,7 +77,7 @@ namespace DB.Reports2009.Sv1
             DtoSv1Report result = new DtoSv1Report
             {
                 StudyYear = year.ToDto(),
-                PrevYear = StudyYearDao.GetYearForNumber(year.YearNumber - 1).ToDto()
+                PrevYear = StudyYearDao.GetYearForNumber(year.YearNumber - 1)?.ToDto()
             };
 
             //Дабы не мучиться с отбором ОУ далее, тут создаем список, и будем его фильтровать
@@ -362,7 +362,7 @@ and lig.Group.SchoolClass.Ukp is not null";
         {
             // Returning an empty list at once avoids running the query with an empty id list in
             // the "in" clause.
-            if (ouIds == null || ouIds.Count == 0)
+            if (ouIds == null || ouIds.Count == 0 || prevYear == null)
             {
                 return new List<long>();
             }
