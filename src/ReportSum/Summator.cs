@@ -281,9 +281,9 @@ namespace DB.ReportSum
                             if (objGetter == null)
                                 objGetter = o => get(accessor(o));
                             Actions recursed = fillActions(objGetter, propertyType, cfg);
-                            // A nested object is created only when the first item has a non-null
+                            // A nested object is created from the first item that has a non-null
                             // value there. The sum step then skips any item whose value is null.
-                            actions.FirstActions.Add((r, a) =>
+                            Action<object, object> seed = (r, a) =>
                                                          {
                                                              object value = get(accessor(a));
                                                              if (value != null)
@@ -292,10 +292,11 @@ namespace DB.ReportSum
                                                                  foreach (var recAction in recursed.FirstActions)
                                                                      recAction(r, a);
                                                              }
-                                                         }
-                                );
+                                                         };
+                            actions.FirstActions.Add(seed);
                             actions.SumActions.Add((r, a) =>
                                                        {
+                                                           if (get(accessor(r)) == null) seed(r, a);
                                                            object value1 = get(accessor(r));
                                                            object value2 = get(accessor(a));
 
@@ -316,13 +317,15 @@ namespace DB.ReportSum
         {
             var resultActions = new Actions();
             var elementActions = fillActions(a => a, elementType, cfg);
-            resultActions.FirstActions.Add((r, a) =>
+            Action<object, object> seed = (r, a) =>
                                           {
                                               // The result array has the length of the first
                                               // item's array. A later item with a shorter array
                                               // throws IndexOutOfRangeException, and extra
-                                              // elements in a longer one are ignored.
+                                              // elements in a longer one are ignored. A null
+                                              // array (a report without the table) adds nothing.
                                               var src = (Array)get(accessor(a));
+                                              if (src == null) return;
                                               var dest = Array.CreateInstance(elementType, src.Length);
                                               set(accessor(r), dest);
                                               for (int i = 0; i < dest.Length; i++)
@@ -331,11 +334,14 @@ namespace DB.ReportSum
                                                   foreach (var action in elementActions.FirstActions)
                                                       action(dest.GetValue(i), src.GetValue(i));
                                               }
-                                          });
+                                          };
+            resultActions.FirstActions.Add(seed);
 
             resultActions.SumActions.Add((r, a) =>
                                           {
                                               var src = (Array)get(accessor(a));
+                                              if (src == null) return;
+                                              if (get(accessor(r)) == null) seed(r, a);
                                               var dest = (Array)get(accessor(r));
                                               for (int i = 0; i < dest.Length; i++)
                                               {
@@ -351,12 +357,13 @@ namespace DB.ReportSum
         {
             var resultActions = new Actions();
             var elementActions = fillActions(a => a, elementType, cfg);
-            resultActions.FirstActions.Add((r, a) =>
+            Action<object, object> seed = (r, a) =>
                                           {
                                               var src = (IList)get(accessor(a));
                                               // The result is always a List<T>, whatever list type
-                                              // the source holds. A null list in the first item
-                                              // throws NullReferenceException.
+                                              // the source holds. A null list (a report without
+                                              // the table) adds nothing.
+                                              if (src == null) return;
                                               var dest = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(elementType));
 
                                               set(accessor(r), dest);
@@ -366,11 +373,14 @@ namespace DB.ReportSum
                                                   foreach (var action in elementActions.FirstActions)
                                                       action(dest[i], src[i]);
                                               }
-                                          });
+                                          };
+            resultActions.FirstActions.Add(seed);
 
             resultActions.SumActions.Add((r, a) =>
                                           {
                                               var src = (IList)get(accessor(a));
+                                              if (src == null) return;
+                                              if (get(accessor(r)) == null) seed(r, a);
                                               var dest = (IList)get(accessor(r));
 
                                               // Only the overlapping positions are added. Items

@@ -14,7 +14,7 @@ namespace DB.Reports.D12
 {
 	public class D12ReportGenerator : ReportGenerator
 	{
-		private readonly D12SerializableData dataSources = new D12SerializableData();
+		private D12SerializableData dataSources;
 
 		private StudyYear thisYear;
 		private StudyYear lastYear;
@@ -31,6 +31,7 @@ namespace DB.Reports.D12
 
 		public D12SerializableData CollectInfo(IList<Ou> ouList, StudyYear year)
 		{
+			dataSources = new D12SerializableData();
 			thisYear = year;
 			lastYear = FindPreviousYear(thisYear);
 			dataSources.ThisYear = year.ToDto();
@@ -246,12 +247,15 @@ so.OrderOut=lo and so.Ou.Id in (:osh1OuId) and {0}",
 			KAssert.IsTrue(reports.Count > 0);
 			KAssert.IsTrue(reports[0] is D12SerializableData);
 
-			var report = (D12SerializableData)reports[0];
+			// A report of an area without eligible schools has no tables and adds nothing.
+			var filled = reports.Cast<D12SerializableData>().Where(r => r.Table != null).ToList();
+			if (filled.Count == 0) return reports[0];
+			var report = filled[0];
 			// The first table is copied into a new list, so adding rows below does not change
 			// reports[0]'s list.
 			var result = new D12SerializableData { LastYear = report.LastYear, ThisYear = report.ThisYear, Table = new List<D12Info>(report.Table) };
 
-			foreach (var r in reports.Skip(1).Cast<D12SerializableData>())
+			foreach (var r in filled.Skip(1))
 			{
 				// Rows are added by index, so every report must have the same rows in the same
 				// order. A report with more rows than the first one makes the indexer throw.

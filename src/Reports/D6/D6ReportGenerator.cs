@@ -27,7 +27,9 @@ namespace DB.Reports.D6
             KAssert.IsNotNull(reports);
             KAssert.IsTrue(reports.Count > 0);
             KAssert.IsTrue(reports[0] is D6Report);
-            var typedReports = reports.Cast<D6Report>();
+            // A report of an area without eligible schools has empty tables and adds nothing.
+            var typedReports = reports.Cast<D6Report>().Where(t => t.Table1.Count > 0).ToList();
+            if (typedReports.Count == 0) return reports[0];
             var res = typedReports.First();
             var d6 = new D6Report
             {

@@ -14,10 +14,11 @@ namespace DB.Reports.D8
     /// </summary>
     public class D8ReportGenerator : ReportGenerator
     {
-        private readonly D8SerializableData dataSources = new D8SerializableData();
+        private D8SerializableData dataSources;
 
         public D8SerializableData CollectInfo(IList<Ou> ouList, StudyYear year)
         {
+            dataSources = new D8SerializableData();
             dataSources.ThisYear = year.ToDto();
 
             // Correctional and evening schools are left out. If none remain, only ThisYear is set
@@ -44,7 +45,9 @@ namespace DB.Reports.D8
             // Only the first report's type is checked. The Cast below throws if any later report
             // is not D8SerializableData.
             KAssert.IsTrue(reports[0] is D8SerializableData);
-            var dataList = reports.Cast<D8SerializableData>();
+            // A report of an area without eligible schools has no tables and adds nothing.
+            var dataList = reports.Cast<D8SerializableData>().Where(d => d.Table1 != null).ToList();
+            if (dataList.Count == 0) return reports[0];
 
             // The first report seeds the result. Its rows are copied into new lists, so the +=
             // below does not reassign the first report's own list slots.

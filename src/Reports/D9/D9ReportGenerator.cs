@@ -1036,7 +1036,9 @@ and :date between sic.Period.BeginDate and sic.Period.EndDate";
             KAssert.IsTrue(reports.Count > 0);
             KAssert.IsTrue(reports[0] is D9Data);
 
-            IEnumerable<D9Data> values = reports.Cast<D9Data>();
+            // A report of an area without eligible schools has no tables and adds nothing.
+            IList<D9Data> values = reports.Cast<D9Data>().Where(t => t.Table1.Lines != null).ToList();
+            if (values.Count == 0) return reports[0];
             D9Data first = values.First();
             var sum = new D9Data
                       {

@@ -1715,7 +1715,9 @@ Worker w, Stavka s where w.Ou.Id = :ouId and s.Worker = w and s.Job.Id in ({0}) 
             KAssert.IsTrue(reports.Count>0);
             KAssert.IsTrue(reports[0] is Rik76SerializableData);
            
-            var reps = reports.Cast<Rik76SerializableData>();
+            // A report of an area without eligible schools has no tables and adds nothing.
+            var reps = reports.Cast<Rik76SerializableData>().Where(d => d.Table1 != null).ToList();
+            if (reps.Count == 0) return reports[0];
             var firstReport = reps.First();           
             // The seed copies only labels from the first report, and Aggregate then adds every
             // report, the first included. This single-row merge therefore differs from the list

@@ -884,7 +884,9 @@ where v.Ou.Id in (:ouList) and :date between v.Period.BeginDate and v.Period.End
 			KAssert.IsTrue(reports[0] is Rik83Data);
 			// Only the first element is checked for type; Cast throws InvalidCastException on a
 			// later report of another type.
-			var reportList = reports.Cast<Rik83Data>();
+			// A report of an area without eligible schools has no tables and adds nothing.
+			var reportList = reports.Cast<Rik83Data>().Where(t => t.T1 != null).ToList();
+			if (reportList.Count == 0) return reports[0];
 			Rik83Data src = reportList.First();
 			var result = new Rik83Data
 			{

@@ -905,7 +905,9 @@ and :date between sic.Period.BeginDate and sic.Period.EndDate")
             KAssert.IsNotNull(reports);
             KAssert.IsTrue(reports.Count > 0);
             KAssert.IsTrue(reports[0] is SV1Data);
-            var cast = reports.Cast<SV1Data>();
+            // A report of an area without eligible schools has no tables and adds nothing.
+            var cast = reports.Cast<SV1Data>().Where(t => t.Table1.Part1 != null).ToList();
+            if (cast.Count == 0) return reports[0];
             var first = cast.First();
             // The copied lists are new lists, but the line objects in them are shared with the
             // first report. AddLine therefore changes the first report's lines in place.
@@ -973,7 +975,7 @@ and :date between sic.Period.BeginDate and sic.Period.EndDate")
                                  Table8 = new List<Sv1Table8Line>(first.Table8),
                                  Table9 = new List<Sv1Table9Line>(first.Table9)
                              };
-            foreach (var report in reports.Skip(1).Cast<SV1Data>())
+            foreach (var report in cast.Skip(1))
             {
                 for (int i = 0; i < report.Table1.Part1.Count; i++)
                     result.Table1.Part1[i].AddLine(report.Table1.Part1[i]);

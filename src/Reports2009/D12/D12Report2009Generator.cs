@@ -25,7 +25,7 @@ namespace DB.Reports2009.D12
 		private StudyYear thisYear;
 		private StudyYear lastYear;
 
-		private readonly DtoD12SerializableData dataSources = new DtoD12SerializableData();
+		private DtoD12SerializableData dataSources;
 		private IList<Ou> ousList;
 		private IList<Ou> validateOuList;
 		private ReportErrors Errors
@@ -39,6 +39,7 @@ namespace DB.Reports2009.D12
 		/// </summary>
 		public DtoD12SerializableData CollectInfo(IList<Ou> ouList, StudyYear year, DateTime date)
 		{
+			dataSources = new DtoD12SerializableData();
 			// Ищем текущий учебный год
 			thisYear = StudyYearDao.GetByDate(date);
 
@@ -297,7 +298,10 @@ namespace DB.Reports2009.D12
 			KAssert.IsNotNull(reports);
 			KAssert.IsTrue(reports.Count>0);
 			KAssert.IsTrue(reports[0] is DtoD12SerializableData);
-			var firstReport = (DtoD12SerializableData) reports[0];
+			// A report of an area without eligible schools has no tables and adds nothing.
+			var filled = reports.Cast<DtoD12SerializableData>().Where(r => r.Table != null).ToList();
+			if (filled.Count == 0) return reports[0];
+			var firstReport = filled[0];
 			
 			var result = new DtoD12SerializableData()
 			             	{
@@ -306,7 +310,7 @@ namespace DB.Reports2009.D12
 			             		Table = new List<DtoD12Info>(firstReport.Table)
 			             	};
 			//плюсуем со второго, т.к. первый уже в результате
-			foreach (DtoD12SerializableData report in reports.Skip(1))
+			foreach (DtoD12SerializableData report in filled.Skip(1))
 			{
 				for (var i = 0; i < report.Table.Count; i++)
 				{

@@ -667,7 +667,9 @@ where cc.StudyPlan.Id=:spId
             KAssert.IsTrue(reports.Count > 0);
             KAssert.IsTrue(reports[0] is DtoD6Report);
 
-            IEnumerable<DtoD6Report> data = reports.Cast<DtoD6Report>();
+            // A report of an area without eligible schools has empty tables and adds nothing.
+            IList<DtoD6Report> data = reports.Cast<DtoD6Report>().Where(t => t.Table1.Count > 0).ToList();
+            if (data.Count == 0) return reports[0];
             // StudyYear is taken from the first report alone.
             DtoD6Report first = data.First();
 

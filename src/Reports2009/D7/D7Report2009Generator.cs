@@ -266,7 +266,9 @@ and subj.Id < 100000000")
             KAssert.IsNotNull(reports);
             KAssert.IsTrue(reports.Count > 0);
             KAssert.IsTrue(reports[0] is DtoD7Report);
-            var rs = reports.Cast<DtoD7Report>();
+            // A report of an area without eligible schools has no tables and adds nothing.
+            var rs = reports.Cast<DtoD7Report>().Where(r => r.Lines != null).ToList();
+            if (rs.Count == 0) return reports[0];
             var first = rs.First();
             // The list is copied, so replacing elements does not change the first report's list.
             // Whether += also changes the first report's line objects depends on the line

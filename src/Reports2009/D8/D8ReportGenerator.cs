@@ -13,12 +13,13 @@ namespace DB.Reports2009.D8
 {
     public class D8ReportGenerator: Report2009Generator
     {
-        private readonly DtoD8Report dataSources = new DtoD8Report();
+        private DtoD8Report dataSources;
 
         #region Сбор информации
 
         public DtoD8Report CollectInfo(IList<Ou> ouList, StudyYear year, DateTime date)
         {
+            dataSources = new DtoD8Report();
             dataSources.ThisYear = year.ToDto();
             // Correctional and evening schools are left out of every table.
             var ous = ouList.Where(ou => !ou.IsCorrectionSchool && !ou.IsEveningSchool).ToList();
@@ -131,7 +132,9 @@ namespace DB.Reports2009.D8
             // Only the first report's type is checked. Cast throws when the sequence is enumerated
             // if any other element is not a DtoD8Report.
             KAssert.IsTrue(reports[0] is DtoD8Report);
-            IEnumerable<DtoD8Report> dtos = reports.Cast<DtoD8Report>();
+            // A report of an area without eligible schools has no tables and adds nothing.
+            IList<DtoD8Report> dtos = reports.Cast<DtoD8Report>().Where(d => d.Table1 != null).ToList();
+            if (dtos.Count == 0) return reports[0];
             DtoD8Report firstDto = dtos.First();
             // New lists are created so that assigning by index below does not replace entries in
             // the first report's own lists. ThisYear is taken from the first report.

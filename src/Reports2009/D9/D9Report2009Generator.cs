@@ -1330,7 +1330,9 @@ and :date between sic.Period.BeginDate and sic.Period.EndDate";
             KAssert.IsTrue(reports.Count > 0);
             KAssert.IsTrue(reports[0] is DtoD9Data);
 
-            IEnumerable<DtoD9Data> result = reports.Cast<DtoD9Data>();
+            // A report of an area without eligible schools has no tables and adds nothing.
+            IList<DtoD9Data> result = reports.Cast<DtoD9Data>().Where(t => t.Table1.Lines != null).ToList();
+            if (result.Count == 0) return reports[0];
             DtoD9Data first = result.First();
             // The total copies the first return's table list, but the line objects are shared with
             // that return. Summing therefore adds into the first report's own lines.
