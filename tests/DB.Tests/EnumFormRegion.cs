@@ -14,10 +14,11 @@ namespace DB.Tests
     /// <summary>
     /// A region beside the shared school: a town general school (5Б first shift with two boys,
     /// an invalid taught in the class and one taught individually at home, and a girl; 6Б second
-    /// shift; 10А physics-maths and 10Б without a profile; a 7Б pupil of last year who left in
-    /// May; two librarians, one with higher and one with secondary special education; a director
-    /// and a deputy, fixed jobs 1 and 80, with teaching experience), a village general school, a
-    /// correction school with a correction class and an evening school with an evening class.
+    /// shift; 10А physics-maths and 10Б without a profile; two 7Б pupils of last year who left in
+    /// May, one of them to another school; two librarians, one with higher and one with secondary
+    /// special education; a director and a deputy, fixed jobs 1 and 80, with teaching
+    /// experience), a village general school, a correction school with a correction class and a
+    /// defectologist, and an evening school with an evening class.
     /// </summary>
     public class EnumFormRegion : SchoolDatabase
     {
@@ -60,6 +61,11 @@ namespace DB.Tests
                     Container.Get<IWorkerDao>().Save(worker);
                     Container.SessionFactory.GetCurrentSession().Save(new Stavka { Worker = worker, Job = librarian, Period = StudyYear.Period, StavkaPercent = 1 });
                 }
+                var defectologist = new Worker { Ou = correction, Person = new Person(new Fio("Дефектолог", "Ольга", "")) { Sex = Sex.Female, BirthDate = new DateTime(1970, 1, 1) } };
+                Container.Get<IWorkerDao>().Save(defectologist);
+                var defectologistJob = new Job { PositionName = "Учитель-дефектолог", JobGroup = JobGroupType.Uchitel };
+                Container.SessionFactory.GetCurrentSession().Save(defectologistJob);
+                Container.SessionFactory.GetCurrentSession().Save(new Stavka { Worker = defectologist, Job = defectologistJob, Period = StudyYear.Period, StavkaPercent = 1 });
                 foreach (var jobId in new[] { Job.InnerIdValue.Director, Job.InnerIdValue.ZamDirectoraUVR })
                 {
                     var head = new Worker { Ou = town, Person = new Person(new Fio("Руководитель", jobId.ToString(), "")) { Sex = Sex.Male, BirthDate = new DateTime(1970, 1, 1) } };
@@ -74,13 +80,17 @@ namespace DB.Tests
                 Container.Get<IOrderDao>().Save(move);
                 Container.Get<IStudentToOrderDao>().Save(new StudentToOrder { Order = move, Student = MovedPupil });
 
-                Pupil(NewClass(town, LastYear, ClassType._7, c => { }), Sex.Male, StudyType.Normal);
-                var leave = new LeaveOuOrder { OrderInfo = NewOrderInfo(town, LastYear, OrderType.LeaveOuOrder, new DateTime(2010, 5, 20)),
-                                               ReasonToPlace = new ReasonToPlaceType { LeavingReasonTypeForOSH = LeavingReasonTypeForOSH.N2 } };
-                Container.SessionFactory.GetCurrentSession().Save(leave.ReasonToPlace);
-                Container.Get<IOrderDao>().Save(leave);
-                lastInClass.OrderOut = lastInOu.OrderOut = leave;
-                lastInClass.Period = lastInOu.Period = new Period(LastYear.Period.BeginDate, leave.OrderInfo.OrderDate);
+                var last7 = NewClass(town, LastYear, ClassType._7, c => { });
+                foreach (var reason in new[] { new ReasonToPlaceType { LeavingReasonTypeForOSH = LeavingReasonTypeForOSH.N2 },
+                                               new ReasonToPlaceType { LeavingReasonTypeForOSH = LeavingReasonTypeForOSH.ToOtherSchool, LeavingReasonType = LeavingReasonType.Переход } })
+                {
+                    Pupil(last7, Sex.Male, StudyType.Normal);
+                    var leave = new LeaveOuOrder { OrderInfo = NewOrderInfo(town, LastYear, OrderType.LeaveOuOrder, new DateTime(2010, 5, 20)), ReasonToPlace = reason };
+                    Container.SessionFactory.GetCurrentSession().Save(leave.ReasonToPlace);
+                    Container.Get<IOrderDao>().Save(leave);
+                    lastInClass.OrderOut = lastInOu.OrderOut = leave;
+                    lastInClass.Period = lastInOu.Period = new Period(LastYear.Period.BeginDate, leave.OrderInfo.OrderDate);
+                }
             }
         }
 

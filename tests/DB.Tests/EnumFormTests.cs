@@ -71,6 +71,7 @@ namespace DB.Tests
         {
             var osh1 = Run((ous, year) => (OSH1ReportSerializableData) db.Container.Get<OSH1ReportGenerator>().Generate(new List<Ou> { ous[0] }, year));
             Assert.Equal(1, osh1.T4EnhData.T4_21);
+            Assert.Equal(1, osh1.T15Data.Single(r => r.T15_2 == "09").T15_4);
         }
 
         [Fact]
@@ -124,6 +125,7 @@ namespace DB.Tests
             Assert.Equal(0, osh1.T18Data.Single(r => r.T18_2 == "03").T18_3);
             Assert.Equal(1, osh1.T18Data.Single(r => r.T18_2 == "01").T18_3);
             Assert.Equal(1, osh1.T15Data.Single(r => r.T15_2 == "03").T15_4);
+            Assert.Equal(1, osh1.T15Data.Single(r => r.T15_2 == "09").T15_4);
         }
 
         [Fact]
@@ -134,6 +136,7 @@ namespace DB.Tests
             Assert.Equal(1, librarians.Col6);
             Assert.Equal(1, librarians.Col8);
             Assert.Equal(1, librarians.Col9);
+            Assert.Equal(1, rik83.T1.Single(r => r.Title.StartsWith("педагогические работники, имеющие")).Col3);
         }
 
         [Fact]
@@ -162,6 +165,8 @@ namespace DB.Tests
             Assert.Equal(15, d12.Table.Count);
             Assert.Equal(1, d12.Table.Single(r => r.D12_2 == "03").D12_4);
             Assert.Equal(1, d12New.Table.Single(r => r.D12_2 == "03").D12_4);
+            Assert.Equal(1, d12.Table.Single(r => r.D12_2 == "09").D12_4);
+            Assert.Equal(1, d12New.Table.Single(r => r.D12_2 == "09").D12_4);
         }
 
         private T Run<T>(Func<IList<Ou>, StudyYear, T> generate)

@@ -14,6 +14,8 @@ using Contracts.DTO.Reports2009.Rik83;
 using Contracts.DTO.Reports2009.Sv1;
 using DB.Dao.Interfaces;
 using DB.Objects;
+using DB.Objects.Orders;
+using DB.Objects.Orders.StudentOrders;
 using DB.Reports.ClassRuk;
 using DB.Reports.ClassRukSubv;
 using DB.Reports.D4;
@@ -60,13 +62,15 @@ namespace DB.Tests
             return schoolClass;
         }
 
-        private void AddPupil(SchoolClass schoolClass, Sex sex, Period period)
+        private StudentInClass AddPupil(SchoolClass schoolClass, Sex sex, Period period)
         {
             var student = new Student { NativeLanguage = schoolClass.Language, OuId = schoolClass.StudyPlan.Ou.Id,
                                         Person = new Person(new Fio("Сидоров", "Иван", "Ильич")) { Sex = sex, BirthDate = new DateTime(2002, 5, 1) } };
             db.Container.Get<IStudentDao>().Save(student);
             db.Container.Get<IStudentInOuDao>().Save(new StudentInOu { Student = student, Ou = schoolClass.StudyPlan.Ou, Period = period, FirstClass = schoolClass, LastClass = schoolClass });
-            db.Container.Get<IStudentInClassDao>().Save(new StudentInClass { Student = student, SchoolClass = schoolClass, Period = period, ClassType = schoolClass.ClassType });
+            var inClass = new StudentInClass { Student = student, SchoolClass = schoolClass, Period = period, ClassType = schoolClass.ClassType };
+            db.Container.Get<IStudentInClassDao>().Save(inClass);
+            return inClass;
         }
 
         private Worker NewWorker(Ou ou)
@@ -225,6 +229,32 @@ namespace DB.Tests
                 var report = (DtoSv1Report) db.Container.Get<DB.Reports2009.Sv1.Sv1ReportGenerator>().Generate(new List<Ou> { ou }, year, SchoolDatabase.Date);
 
                 Assert.Equal("09", report.Table5.Single(l => l.Name == "Немецкий").LineNumber);
+            }
+        }
+
+        [Fact]
+        public void Sv1FinishersAreThoseOfEveningSchoolsAndEveningClasses()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+                var last = db.Container.Get<IStudyYearDao>().Get(db.PreviousYear.Id);
+                var ous = new List<Ou> { NewOu(OuClass.СommonEducation, OuSubclass.Complete), NewOu(OuClass.EveningCommonEducation, OuSubclass.Evening) };
+                foreach (var ou in ous)
+                {
+                    var plan = new StudyPlan { Ou = ou, StudyYear = last };
+                    db.Container.Get<IStudyPlanDao>().Save(plan);
+                    var dayClass = new SchoolClass { StudyPlan = plan, Language = db.SchoolClass.Language, ClassType = ClassType._9, Letter = "В", Period = last.Period };
+                    db.Container.Get<ISchoolClassDao>().Save(dayClass);
+                    var graduation = new BaseOuOutOrder { OrderInfo = new OrderInfo { Number = "9", OrderDate = new DateTime(2010, 6, 20), OrderType = OrderType.BasicShoolOutOrder, Ou = ou, StudyYear = last } };
+                    db.Container.Get<IOrderDao>().Save(graduation);
+                    AddPupil(dayClass, Sex.Male, last.Period).OrderOut = graduation;
+                }
+                db.Container.SessionFactory.GetCurrentSession().Flush();
+
+                var report = (DtoSv1Report) db.Container.Get<DB.Reports2009.Sv1.Sv1ReportGenerator>().Generate(ous, year, SchoolDatabase.Date);
+
+                Assert.Equal(1, report.Table4.Finished9);
             }
         }
 

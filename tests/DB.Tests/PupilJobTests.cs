@@ -33,6 +33,10 @@ namespace DB.Tests
                 Assert.Empty(dao.FindStudents("кузн", null, null, new DateTime(1998, 5, 6)));
                 Assert.True(dao.IsExist("Иванова", "анна", "Ивановна", "", new DateTime(1999, 3, 1), SchoolDatabase.Date));
                 Assert.False(dao.IsExist("Иванова", "анна", "Ивановна", "", new DateTime(1999, 3, 1), new DateTime(2011, 10, 1)));
+                Assert.True(dao.IsExist("Иванова", "анна", "Ивановна", null, new DateTime(1999, 3, 1), SchoolDatabase.Date));
+                var petrov = dao.GetByClass(db.SchoolClass.Id, SchoolDatabase.Date).Single(s => s.Person.Fio.Family == "Петров");
+                Assert.Equal(new[] { "Иванова" }, db.Container.Get<IIntegrationDao>().FindStudent(ClassType._5, SchoolDatabase.Date, new[] { petrov.Id })
+                                                     .Where(v => v.SchoolClassLetter == "А").Select(v => v.Fio.Family));
             }
         }
 
