@@ -21,8 +21,8 @@ namespace DB.Reports.D9
 			var res = false;
 			if (ou.Passport.OuClass == OuClass.СпециальнаяКоррекционнаяШкола)
 			{
-				res = (int?) ou.Passport.OuSubclass >= 1300
-				      && (int?) ou.Passport.OuSubclass <= 1307;
+				res = ou.Passport.OuSubclass >= OuSubclass.ВечерняяСкшДляУО
+				      && ou.Passport.OuSubclass <= OuSubclass.ВечерняяСкшДляГлухих;
 			}
 			return res;
 		}

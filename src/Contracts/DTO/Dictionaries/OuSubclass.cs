@@ -182,10 +182,9 @@ namespace Contracts.DTO.Dictionaries
         InternatForChildrenWithMentalRetardedness = СпециальнаяКоррекционнаяШколаДляУО,
 
         // Виды вечерней специальной (коррекционной) школы (OuClass.ВечерняяСКШ). SchoolType.IsForOrphan
-        // tests them as a numeric range: 1300..1307 in the old D9 report, and from
-        // ResidentialSchoolForChildrenWithMentalRetardedness up to
-        // ResidentialSchoolForDeafAndNotGearedChildren in the 2009 one; the values and their order
-        // follow both. Keep them last so that no implicitly numbered member follows them.
+        // tests them as a range, from the first of them to the last, in the old and the 2009 D9
+        // report; the values (1300..1307) and their order follow both. Keep them last so that no
+        // implicitly numbered member follows them.
         ВечерняяСкшДляУО = 1300,
         ResidentialSchoolForChildrenWithMentalRetardedness = ВечерняяСкшДляУО,
 
