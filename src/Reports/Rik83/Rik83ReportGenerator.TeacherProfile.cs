@@ -69,7 +69,7 @@ namespace DB.Reports.Rik83
 
 			if (lessons.All(t => t.Group == GroupSubject.Основы_безопасности_жизнедеятельности))
 				stat.TeacherProfile = "Только ОБЖ";
-			else if (lessons.All(t => (int)t.ClassType <= 4))
+			else if (lessons.All(t => t.ClassType <= ClassType.Four))
 				stat.TeacherProfile = "Учитель начальных классов";
 			else if (mrtGroups.Contains(profile.Group))
 				stat.TeacherProfile = "Учитель музыки, ИЗО, черчения, ФК, трудового обучения";

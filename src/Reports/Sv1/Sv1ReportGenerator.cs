@@ -692,7 +692,7 @@ and :date between sic.Period.BeginDate and sic.Period.EndDate")
                         AddStudent(result, line1, stud, date, ou);
                         // Classes at level 10 and above count toward line2 as well, so line1 holds
                         // all evening students and line2 a subset of them.
-                        if ((int)cl.ClassType >= 10)
+                        if (cl.ClassType >= ClassType.Ten)
                             AddStudent(result, line2, stud, date, ou);
                     }
                 }
