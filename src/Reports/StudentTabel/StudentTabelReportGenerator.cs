@@ -123,7 +123,7 @@ and sm.MarkType.Lesson.SubjectHours.StudyPlan.StudyPlan.StudyYear.Id=:studyYearI
             // Incremented inside the Select after OrderBy, so numbers follow the sorted order;
             // ToList runs that Select once.
             int number = 1;
-            // This query is lazy and is enumerated again by OrderBy, Sum and GetSmthn. Each pass
+            // This query is lazy and is enumerated again by OrderBy, Sum and GetValuesByMarkType. Each pass
             // builds new LessonInfo objects, so the marks must be attached here, inside the
             // Select, rather than in a separate step. Lessons with no marks keep the empty
             // dictionary from the constructor.
@@ -185,15 +185,15 @@ and sm.MarkType.Lesson.SubjectHours.StudyPlan.StudyPlan.StudyYear.Id=:studyYearI
                 });
 
             //Всего пропущено
-            var totalAbsenceCount = GetSmthn(raw, 0, mi => mi.AbsenceTotal).Select(t => t.Sum()).ToArray();
+            var totalAbsenceCount = GetValuesByMarkType(raw, 0, mi => mi.AbsenceTotal).Select(t => t.Sum()).ToArray();
             // Replaces the Year slot with the sum of the slots that belong to the school's period
             // type.
             SetYearInfo(totalAbsenceCount, studyPeriodType);
             //По болезни
-            var sicknessAbsenceCount = GetSmthn(raw, 0, mi => mi.AbsenceSickness).Select(t => t.Sum()).ToArray();
+            var sicknessAbsenceCount = GetValuesByMarkType(raw, 0, mi => mi.AbsenceSickness).Select(t => t.Sum()).ToArray();
             SetYearInfo(sicknessAbsenceCount, studyPeriodType);
             //С неуважительной причиной
-            var absenceWithoutReasonCount = GetSmthn(raw, 0, mi => mi.AbsenceWithoutReason).Select(t => t.Sum()).ToArray();
+            var absenceWithoutReasonCount = GetValuesByMarkType(raw, 0, mi => mi.AbsenceWithoutReason).Select(t => t.Sum()).ToArray();
             SetYearInfo(absenceWithoutReasonCount, studyPeriodType);
 
             //Процент от общего количества
@@ -268,7 +268,7 @@ and sm.MarkType.Lesson.SubjectHours.StudyPlan.StudyPlan.StudyYear.Id=:studyYearI
         /// Yields one sequence per entry of standardMarkTypes, in that order. Each sequence has one
         /// value per lesson, and defaultValue is used when the lesson has no mark of that type.
         /// </summary>
-        private IEnumerable<IEnumerable<T>> GetSmthn<T>(IEnumerable<LessonInfo> raw, T defaultValue, System.Func<MarkInfo, T> func)
+        private IEnumerable<IEnumerable<T>> GetValuesByMarkType<T>(IEnumerable<LessonInfo> raw, T defaultValue, System.Func<MarkInfo, T> func)
         {
            return standardMarkTypes
                 .Select(smt => raw
