@@ -7,7 +7,7 @@ namespace DB.Objects
 {
 	[TableName("STUDENT_IN_PROFILE")]
 	[RussianNames("Обучающийся в профильной группе")]
-	public class StudentInProfile : StuderObject
+	public partial class StudentInProfile : StuderObject
 	{
         /// <summary>
         /// Links a StudentInClass to a ProfileGroup. Each key column must agree with the

@@ -1,29 +1,45 @@
 using System;
 using System.Collections.Generic;
-using Contracts.DTO.Profile;
-using DB.Objects;
+using System.Linq;
+using Contracts.DTO;
 
 namespace DB.Dao.Interfaces
 {
-    public interface IProfileGroupDao : IBaseDao<ProfileGroup>
+    /// <summary>
+    /// Shared data access contract. GetAll can filter by ids or IHasId objects, and Query gives a
+    /// LINQ source.
+    /// </summary>
+    public interface IBaseDao<T>
     {
-        /// <summary>
-        /// Returns the profile groups of a study plan that apply on the given date.
-        /// </summary>
-        IList<DtoProfileGroup> GetAll(long studyPlanId, DateTime date);
+        IList<T> GetAll();
+        IList<T> GetAll(IEnumerable<IHasId> ids);
+        IList<T> GetAll(IEnumerable<long> ids);
+
+        T Get(long id);
+
+        T Load(long id);
+
+        void Save(T obj);
+        void SaveAll(IEnumerable<T> list);
+
+        void Flush();
+
+        void Delete(T obj);
+        void Delete(long objId);
+        void DeleteAll(IEnumerable<T> list);
+
+        void LockTable();
+
+        void Migrate(T obj,string tableName,string actionName);
+
+        T Merge(T obj);
+
+        IQueryable<T> Query();
 
         /// <summary>
-        /// Tells whether the text is already used by a profile group, given the id of the group
-        /// being checked.
+        /// Binds a session with an open transaction as the current session, unless one is bound
+        /// already; disposing the result commits and closes it.
         /// </summary>
-        bool IsProfileGroupTextUsed(long profileGroupId, string text);
-    }
-
-    public interface IStudentInProfileDao : IBaseDao<StudentInProfile>
-    {
-        /// <summary>
-        /// Returns the students in a profile group on the given date.
-        /// </summary>
-        IList<StudentInProfile> GetForProfileGroup(long profileGroupId, DateTime date);
+        IDisposable InitializeDbContext();
     }
 }

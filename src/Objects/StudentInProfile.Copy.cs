@@ -14,7 +14,7 @@ namespace DB.Objects
   /// </summary>
   [TableName("STUDENT_IN_PROFILE"), RussianNames("Ученик в профильной группе")]
 
-  public class StudentInProfile : StuderObject
+  public partial class StudentInProfile : StuderObject
   {
     
     [MapField("STUDENT_IN_CLASS_ID")]
