@@ -40,7 +40,8 @@ namespace DB.Dao
 
         public IList<StudentGroup> GetForLesson(long lessonId)
         {
-            // The fetch join repeats each group once per student, so Distinct reduces the list to one instance per group.
+            // The fetch join repeats each group once per student, so Distinct reduces the list to
+            // one instance per group.
             return session
                 .CreateQuery(@"select lig.Group 
                     from LessonsInGroup lig 
