@@ -14,7 +14,7 @@ namespace DB.Reports.D12
 {
 	public class D12ReportGenerator : ReportGenerator
 	{
-		private readonly D12SerializableData dataSources = new D12SerializableData();
+		private D12SerializableData dataSources;
 
 		private StudyYear thisYear;
 		private StudyYear lastYear;
@@ -31,10 +31,11 @@ namespace DB.Reports.D12
 
 		public D12SerializableData CollectInfo(IList<Ou> ouList, StudyYear year)
 		{
+			dataSources = new D12SerializableData();
 			thisYear = year;
 			lastYear = FindPreviousYear(thisYear);
 			dataSources.ThisYear = year.ToDto();
-			dataSources.LastYear = lastYear.ToDto();
+			dataSources.LastYear = lastYear == null ? null : lastYear.ToDto();
 			// With no schools, only the two years are filled in and the table is left as it is.
 			if (ouList.Count == 0)
 			{
@@ -90,7 +91,7 @@ namespace DB.Reports.D12
 			var index = 2;
 			foreach (var reason in reasons)
 			{
-				var oshT15 = GetOsh1T15ByReason(reason.Key);
+				var oshT15 = lastYear == null ? new OSH1T15Info { T15_1 = reason.Text } : GetOsh1T15ByReason(reason.Key);
 				oshT15.T15_2 = index.ToString("00");
 				index++;
 				// The row for Pereevod is listed on its own but never added to the total in row
@@ -127,7 +128,7 @@ namespace DB.Reports.D12
 where (so.OrderOut.OrderInfo.OrderDate between :bDate and :eDate) and 
 so.OrderOut=lo and so.Ou.Id in (:osh1OuId) and {0}",
 											oshReason == LeavingReasonTypeForOSH.OstalosVOu
-												? "lo.ReasonToPlace.LeavingReasonTypeForOSH != :oshReason and lo.ReasonToPlace.LeavingReasonType = :reason"
+												? "(lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason or lo.ReasonToPlace.LeavingReasonType = :reason)"
 												: "lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason and lo.ReasonToPlace.LeavingReasonType != :reason");
 				// Leave orders are counted when dated from the start of the previous study year to
 				// the start of this one. Both ends are included because the query uses between.
@@ -246,12 +247,15 @@ so.OrderOut=lo and so.Ou.Id in (:osh1OuId) and {0}",
 			KAssert.IsTrue(reports.Count > 0);
 			KAssert.IsTrue(reports[0] is D12SerializableData);
 
-			var report = (D12SerializableData)reports[0];
+			// A report of an area without eligible schools has no tables and adds nothing.
+			var filled = reports.Cast<D12SerializableData>().Where(r => r.Table != null).ToList();
+			if (filled.Count == 0) return reports[0];
+			var report = filled[0];
 			// The first table is copied into a new list, so adding rows below does not change
 			// reports[0]'s list.
 			var result = new D12SerializableData { LastYear = report.LastYear, ThisYear = report.ThisYear, Table = new List<D12Info>(report.Table) };
 
-			foreach (var r in reports.Skip(1).Cast<D12SerializableData>())
+			foreach (var r in filled.Skip(1))
 			{
 				// Rows are added by index, so every report must have the same rows in the same
 				// order. A report with more rows than the first one makes the indexer throw.

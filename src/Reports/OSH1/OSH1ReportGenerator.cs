@@ -58,8 +58,8 @@ namespace DB.Reports.OSH1
             ou = o;
             thisYear = year;
             // FindPreviousYear returns null when there is no year with YearNumber - 1. Then
-            // lastYear.ToDto below and the leavers table (which reads lastYear.Period) fail. A
-            // previous study year must exist.
+            // LastYear stays null and the leavers table (which reads lastYear.Period) counts no
+            // one.
             lastYear = FindPreviousYear(year);
             // Only normal-form classes go into allClasses. T3, T4 and T7 work from this list, so
             // evening or other forms are never counted there.
@@ -68,7 +68,7 @@ namespace DB.Reports.OSH1
             // first in the error list.
             FillCharacteristics();
             data.ThisYear = year.ToDto();
-            data.LastYear = lastYear.ToDto();
+            data.LastYear = lastYear == null ? null : lastYear.ToDto();
             data.OuId = o.Id;
             data.T1Data = FillT1();
             FillT2();
@@ -1155,7 +1155,7 @@ Worker w, Stavka s where w.Ou = :ou and s.Worker = w and s.Job.Id in ({0}) and
             int count = 2;
             foreach (LeavingReasonTypeForOSHEx ex in list)
             {
-                OSH1T15Info o = GetOsh1T15ByReason(ex.Key);
+                OSH1T15Info o = lastYear == null ? new OSH1T15Info { T15_1 = ex.Text } : GetOsh1T15ByReason(ex.Key);
                 o.T15_2 = count.ToString("00");
                 count++;
                 // Others is listed but left out of the total, to match the row caption "сумма
@@ -1684,14 +1684,14 @@ where
             returnInfo.T15_4 = 0;
             returnInfo.T15_5 = 0;
 
-            // Disease-related leavers are chosen by a different rule: the general reason is
-            // CourseMapping and the OSH reason is different. Other reasons take the OSH reason but
-            // not CourseMapping.
+            // Disease-related leavers are chosen by a different rule: the OSH reason is theirs or
+            // the general reason is CourseMapping. Other reasons take the OSH reason but not
+            // CourseMapping.
             string q = string.Format(@"select so from StudentInOu so, LeaveOuOrder lo  
 where (so.OrderOut.OrderInfo.OrderDate between :bDate and :eDate) and 
 so.OrderOut=lo and so.Ou.Id = :osh1OuId and {0}",
                                      (oshReason == LeavingReasonTypeForOSH.FcdoDueToDisease)
-                                         ? "lo.ReasonToPlace.LeavingReasonTypeForOSH != :oshReason and lo.ReasonToPlace.LeavingReasonType = :reason"
+                                         ? "(lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason or lo.ReasonToPlace.LeavingReasonType = :reason)"
                                          :
                                              "lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason and lo.ReasonToPlace.LeavingReasonType != :reason");
 
@@ -1878,13 +1878,13 @@ sic.SchoolClass.StudyPlan.Ou.Id = :oucode and sic.SchoolClass.EducationFormType=
                 }
                 return new Osh1DtoOuProperty2(result, text);
             };
-            // "нет", если свойство не заполнено или равно "нет", иначе "да" при положительном значении
+            // "нет", если свойство не заполнено или равно "нет", иначе "да" при значении "да" или положительном
             Func<OuPropertyType, string, Osh1DtoOuProperty2> getPropByOuPropType = delegate(OuPropertyType t1, string text) 
             {
                 OuProperty temp2 = OuPropertyDao.GetForOuPropertyType(ou.Id, t1, thisYear.Id);
                 string result = temp2 == null || string.IsNullOrEmpty(temp2.OuData) || 
                     (properties[t1].DataType == OuPropertyTypeDataType.Available && temp2.OuData == "нет") ? 
-                    "нет" : (!string.IsNullOrEmpty(temp2.OuData) && int.Parse(temp2.OuData) > 0 ? "да" : "нет");
+                    "нет" : (temp2.OuData == "да" || !string.IsNullOrEmpty(temp2.OuData) && int.Parse(temp2.OuData) > 0 ? "да" : "нет");
                 return new Osh1DtoOuProperty2(result, text);
             };
 

@@ -25,7 +25,7 @@ namespace DB.Reports2009.D12
 		private StudyYear thisYear;
 		private StudyYear lastYear;
 
-		private readonly DtoD12SerializableData dataSources = new DtoD12SerializableData();
+		private DtoD12SerializableData dataSources;
 		private IList<Ou> ousList;
 		private IList<Ou> validateOuList;
 		private ReportErrors Errors
@@ -39,6 +39,7 @@ namespace DB.Reports2009.D12
 		/// </summary>
 		public DtoD12SerializableData CollectInfo(IList<Ou> ouList, StudyYear year, DateTime date)
 		{
+			dataSources = new DtoD12SerializableData();
 			// Ищем текущий учебный год
 			thisYear = StudyYearDao.GetByDate(date);
 
@@ -47,12 +48,12 @@ namespace DB.Reports2009.D12
 				throw new Exception(String.Format("В базе нет учебного года на дату {0}", date.ToShortDateString()));
 			}
 
-			// A null result here, when there is no year numbered one less, makes the period
-			// lookups in GetOsh1T15ByReason fail.
+			// A null result here, when there is no year numbered one less, leaves LastYear null
+			// and the reason rows without leavers.
 			lastYear = FindPreviousYear(thisYear);
 
 			dataSources.ThisYear = year.ToDto();
-			dataSources.LastYear = lastYear.ToDto();
+			dataSources.LastYear = lastYear == null ? null : lastYear.ToDto();
 
 			// Если не выделено ни одной школы
 			if (ouList.Count == 0)
@@ -127,7 +128,7 @@ namespace DB.Reports2009.D12
 			int numRow = 2;
 			foreach (LeavingReasonTypeForOSHEx reason in allReasons)
 			{
-				var oshT15Info = GetOsh1T15ByReason(reason.Key);
+				var oshT15Info = lastYear == null ? new DtoOSH1T15Info { T15_1 = reason.Text } : GetOsh1T15ByReason(reason.Key);
 				oshT15Info.T15_2 = numRow.ToString("00");
 				numRow++;
 				// The OtherReasons row is left out of the total. So the total is the sum of every
@@ -174,7 +175,7 @@ namespace DB.Reports2009.D12
                         where (so.OrderOut.OrderInfo.OrderDate between :bDate and :eDate) and 
                         so.OrderOut=lo and so.Ou.Id in (:osh1OuId) and {0}",
 						oshReason == LeavingReasonTypeForOSH.ToOtherSchool
-							? "lo.ReasonToPlace.LeavingReasonTypeForOSH != :oshReason and lo.ReasonToPlace.LeavingReasonType = :reason"
+							? "(lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason or lo.ReasonToPlace.LeavingReasonType = :reason)"
 							: "lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason and lo.ReasonToPlace.LeavingReasonType != :reason");
 				studentForDelete = session.CreateQuery(s)
 					.SetParameter("bDate", bDate)
@@ -297,7 +298,10 @@ namespace DB.Reports2009.D12
 			KAssert.IsNotNull(reports);
 			KAssert.IsTrue(reports.Count>0);
 			KAssert.IsTrue(reports[0] is DtoD12SerializableData);
-			var firstReport = (DtoD12SerializableData) reports[0];
+			// A report of an area without eligible schools has no tables and adds nothing.
+			var filled = reports.Cast<DtoD12SerializableData>().Where(r => r.Table != null).ToList();
+			if (filled.Count == 0) return reports[0];
+			var firstReport = filled[0];
 			
 			var result = new DtoD12SerializableData()
 			             	{
@@ -306,7 +310,7 @@ namespace DB.Reports2009.D12
 			             		Table = new List<DtoD12Info>(firstReport.Table)
 			             	};
 			//плюсуем со второго, т.к. первый уже в результате
-			foreach (DtoD12SerializableData report in reports.Skip(1))
+			foreach (DtoD12SerializableData report in filled.Skip(1))
 			{
 				for (var i = 0; i < report.Table.Count; i++)
 				{

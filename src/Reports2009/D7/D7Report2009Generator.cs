@@ -211,9 +211,11 @@ where l.Subject = :subj
                     if (lvq2 == 0 || !IsD7Class(cls, report))
                         continue;
 
-                    // This indexer throws if the native language's code is -1 or the language is
-                    // missing from the lookup.
-                    var line = lines[langTypes[(string)student.NativeLanguage].D7ReportCode];
+                    // A native language with code -1 has no line, so the pupil is skipped. The
+                    // lookup by text throws if the language is missing from it.
+                    DtoD7BasicLine line;
+                    if (!lines.TryGetValue(langTypes[(string)student.NativeLanguage].D7ReportCode, out line))
+                        continue;
                     // ouNonRus is local to one school, so each language adds at most one to the
                     // school count per school.
                     if (!ouNonRus.Contains(student.NativeLanguage)) //уникальность школы
@@ -264,7 +266,9 @@ and subj.Id < 100000000")
             KAssert.IsNotNull(reports);
             KAssert.IsTrue(reports.Count > 0);
             KAssert.IsTrue(reports[0] is DtoD7Report);
-            var rs = reports.Cast<DtoD7Report>();
+            // A report of an area without eligible schools has no tables and adds nothing.
+            var rs = reports.Cast<DtoD7Report>().Where(r => r.Lines != null).ToList();
+            if (rs.Count == 0) return reports[0];
             var first = rs.First();
             // The list is copied, so replacing elements does not change the first report's list.
             // Whether += also changes the first report's line objects depends on the line

@@ -70,7 +70,7 @@ namespace DB.Reports2009.OSH1 {
       // This runs before the tables, because the properties dictionary must be loaded first.
       FillCharacteristics();
       data.ThisYear = year.ToDto();
-      data.LastYear = lastYear.ToDto();
+      data.LastYear = lastYear == null ? null : lastYear.ToDto();
       data.OuId = o.Id;
       data.ReportDate = reportDate.ToShortDateString();
       data.T1Data = FillT1();
@@ -954,7 +954,7 @@ Worker w, Stavka s where w.Ou = :ou and s.Worker = w and s.Job.Id in (:jobs) and
       var result = new List<DtoOSH1T15Info> { new DtoOSH1T15Info { T15_1 = "Всего выбыло (сумма строк 02-06, 08-15)", T15_2 = "01" } };
       int zeroIdx = 2;
       foreach (var leavingReason in lreList) {
-        var table11 = GetOsh1T15ByReason(leavingReason.Key);
+        var table11 = lastYear == null ? new DtoOSH1T15Info { T15_1 = leavingReason.Text } : GetOsh1T15ByReason(leavingReason.Key);
         // Row numbers follow the dictionary's Key order, starting at 02 after the total row.
         table11.T15_2 = zeroIdx.ToString("00");
         zeroIdx++;
@@ -1489,7 +1489,7 @@ where (lg.Group.SchoolClass.ClassType between :minClass and :maxClass) and (lg.L
                     where (so.OrderOut.OrderInfo.OrderDate between :bDate and :eDate) and 
                     so.OrderOut=lo and so.Ou.Id = :osh1OuId and {0}", 
                       oshReason == LeavingReasonTypeForOSH.N8 ?
-                        "lo.ReasonToPlace.LeavingReasonTypeForOSH != :oshReason and lo.ReasonToPlace.LeavingReasonType = :reason" :
+                        "(lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason or lo.ReasonToPlace.LeavingReasonType = :reason)" :
                         "lo.ReasonToPlace.LeavingReasonTypeForOSH = :oshReason and lo.ReasonToPlace.LeavingReasonType != :reason");
 
       var query = session.CreateQuery(q)
@@ -1626,10 +1626,9 @@ sic.SchoolClass.EducationFormType=:educationFormType")
                                           (properties[pt].DataType == OuPropertyTypeDataType.YesOrNo && approved.OuData == "нет")) {
                                           yesIfPpcPresent = "нет";
                                         } else {
-                                          // A stored value that is not numeric makes Int32.Parse
-                                          // throw. A yes/no property answered "да" reaches this
-                                          // line too.
-                                          yesIfPpcPresent = !String.IsNullOrEmpty(approved.OuData) && Int32.Parse(approved.OuData) > 0 ? "да" : "нет";
+                                          // A stored value that is neither "да" nor numeric makes
+                                          // Int32.Parse throw.
+                                          yesIfPpcPresent = approved.OuData == "да" || !String.IsNullOrEmpty(approved.OuData) && Int32.Parse(approved.OuData) > 0 ? "да" : "нет";
                                         }
                                         return new Osh1_2009_DtoOuProperty2(yesIfPpcPresent, s);
                                       };

@@ -77,7 +77,7 @@ namespace DB.Reports2009.Sv1
             DtoSv1Report result = new DtoSv1Report
             {
                 StudyYear = year.ToDto(),
-                PrevYear = StudyYearDao.GetYearForNumber(year.YearNumber - 1).ToDto()
+                PrevYear = StudyYearDao.GetYearForNumber(year.YearNumber - 1)?.ToDto()
             };
 
             //Дабы не мучиться с отбором ОУ далее, тут создаем список, и будем его фильтровать
@@ -362,7 +362,7 @@ and lig.Group.SchoolClass.Ukp is not null";
         {
             // Returning an empty list at once avoids running the query with an empty id list in
             // the "in" clause.
-            if (ouIds == null || ouIds.Count == 0)
+            if (ouIds == null || ouIds.Count == 0 || prevYear == null)
             {
                 return new List<long>();
             }
@@ -407,15 +407,16 @@ sto.Order.OrderInfo.OrderDate between :from and :to";
         private void AddEvening(IQuery query, bool evening)
         {
             query.SetParameterList("eduFormTypes", evening ? eveningTypes : dayTypes);
-            query.SetParameter("ouClass", OuClass.Daytime);
+            query.SetParameter("ouClass", OuClass.EveningCommonEducation);
         }
 
         private int GetStudentCountByOrderTypes(long[] ouIds, DtoStudyYear studyYear, bool evening, params OrderType[] orderTypes)
         {
             // The comparison sign is built into the text, so one query covers both directions.
             // With evening set, students without a class count only for schools whose class equals
-            // the ouClass parameter; otherwise only for schools whose class differs. Students who
-            // have a class are selected by its study form.
+            // the ouClass parameter, the evening school class (as in Ou.IsEveningSchool); otherwise
+            // only for schools whose class differs. Students who have a class are selected by its
+            // study form.
             string hql = $@"select count(distinct sto.Student.Id)
 from StudentToOrder sto, StudentInClass sic left join sic.SchoolClass sc
 where sto.Order.OrderInfo.CancelledBy is null and
