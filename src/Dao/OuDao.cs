@@ -82,14 +82,14 @@ namespace DB.Dao
             asList.Sort(delegate(DtoLessonBySubject x, DtoLessonBySubject y)
                             {
                                 // Lessons are ordered by the teacher's short name,
-                                // case-insensitive.
+                                // case-insensitive; lessons without a teacher come last.
                                 if (x.Teacher != null && y.Teacher != null)
                                 {
                                     return x.Teacher.Fio.ShortFio.ToUpper().CompareTo(y.Teacher.Fio.ShortFio.ToUpper());
                                 }
                                 else
                                 {
-                                    return x.ToString().CompareTo(y.ToString());
+                                    return (x.Teacher == null).CompareTo(y.Teacher == null);
                                 }
                             });
             return asList;

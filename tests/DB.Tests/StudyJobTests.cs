@@ -101,6 +101,8 @@ namespace DB.Tests
                 var schoolClass = NewClass(db, ClassType.Class8, "Г", "Сидоров", "Орлов", "Зайцев");
                 var lesson = NewLesson(schoolClass);
                 var plan = lesson.SubjectHours.StudyPlan;
+                foreach (var teacher in new[] { null, Save(new Worker { Person = new Person(new Fio("Антонова", "Анна", "Ивановна")), Ou = schoolClass.StudyPlan.Ou }) })
+                    Save(new LessonsInGroup { Lesson = Save(new Lesson { Subject = lesson.Subject, SubjectHours = lesson.SubjectHours, Teacher = teacher }), Group = Save(new StudentGroup { Text = "2 группа", SchoolClass = schoolClass }) });
                 Flush();
 
                 Assert.Equal(new[] { 6.0 }, db.Container.Get<IStudyPlanForClassDao>().GetSubjHoursList(plan.Id).Select(h => h.HoursFederal + h.HoursRegional));
@@ -108,6 +110,8 @@ namespace DB.Tests
                 Assert.Equal(new[] { "Математика" }, db.Container.Get<ILessonDao>().GetForClass(schoolClass.Id).Select(l => l.Subject.Text).Distinct());
                 Assert.Equal(3, db.Container.Get<ILessonDao>().GetStudentByGroupCount(lesson.Id)["1 группа"]);
                 Assert.Equal(2, db.Container.Get<IStudentGroupDao>().GetStudentCount(db.Container.Get<ILessonDao>().Get(lesson.Id).Groups.Single().Id, SchoolDatabase.Date));
+                Assert.Equal(new[] { "Антонова", "Учителева", "-" }, db.Container.Get<IOuDao>().GetLessonsForSubject(lesson.Subject.Id, schoolClass.StudyPlan.Id, SchoolDatabase.Date)
+                    .Select(l => l.Teacher == null ? "-" : l.Teacher.Fio.Family));
             }
         }
 
