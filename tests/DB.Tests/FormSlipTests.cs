@@ -144,13 +144,14 @@ namespace DB.Tests
             using (db.Container.Get<IOuDao>().InitializeDbContext())
             {
                 var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
-                var ous = new List<Ou> { NewOu(OuClass.EveningCommonEducation, OuSubclass.Evening), NewOu(OuClass.EveningCommonEducation, OuSubclass.Evening) };
+                var ous = new List<Ou> { NewOu(OuClass.EveningCommonEducation, OuSubclass.Evening), NewOu(OuClass.EveningCommonEducation, OuSubclass.OpenSchool) };
                 db.Container.Get<IOuPropertyDao>().Save(new OuProperty(ous[0], OuPropertyType.TeachersForYouthGroups) { OuData = "3", StudyYear = year });
                 db.Container.Get<IOuPropertyDao>().Save(new OuProperty(ous[1], OuPropertyType.TeachersForYouthGroups) { OuData = "4", StudyYear = year });
 
                 var report = (SV1Data) db.Container.Get<DB.Reports.Sv1.Sv1ReportGenerator>().Generate(ous, year);
 
                 Assert.Equal(7, report.Table1.TeachersForYouth);
+                Assert.Equal(new[] { 1, 0, 1 }, new[] { 6, 8, 9 }.Select(n => report.Table1.Part1[n - 1].OuNumber));
             }
         }
 

@@ -103,11 +103,11 @@ namespace DB.Reports.Sv1
             }
             if (currentOu.Passport.OuSubclass == OuSubclass.OpenSchool)
             {
-                AddCurrentToLine(Table1Part1Lines[7]);
+                AddCurrentToLine(Table1Part1Lines[8]);
             }
             if(currentOu.Passport.OuSubclass == OuSubclass.EducationCenter)
             {
-                AddCurrentToLine(Table1Part1Lines[8]);
+                AddCurrentToLine(Table1Part1Lines[7]);
             }
         }
 
