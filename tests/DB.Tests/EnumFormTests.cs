@@ -99,6 +99,7 @@ namespace DB.Tests
             var d4 = Run((ous, year) => (DtoD4ReportData) db.Container.Get<D4Report2009Generator>().Generate(ous, year, SchoolDatabase.Date));
             Assert.Equal(1, d4.Tables[0].Lines[0].CommonSchool);
             Assert.Equal(1, d4.Tables[1].Lines[0].CommonSchool);
+            Assert.Equal(120, d4.Tables[0].Lines.Single(l => l.Name.StartsWith("Количество посадочных")).CommonSchool);
         }
 
         [Fact]

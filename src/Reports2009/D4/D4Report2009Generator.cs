@@ -110,7 +110,7 @@ namespace DB.Reports2009.D4
 							    CalcSimpleD4Line("      площадь хозяйства (га)", OuPropertyType.SmallAgricultureSquare, ouList, studyYearId),
 							    CalcHasPropertyD4Line("Число учреждений,\nимеющих столовую или\nбуфет - всего (ед)", new List<OuPropertyType>{OuPropertyType.BarCount, OuPropertyType.RefectoryCount}, ouList, studyYearId),
 							    CalcHasPropertyD4Line("   в т. ч. учреждений,\n   в которых организовано\n   питание в\n   приспособленных\n   помещениях", OuPropertyType.AdaptedEating, ouList, studyYearId),
-							    CalcSimpleD4Line("Количество посадочных\nмест в столовых, буфетах -\nвсего (мест)", OuPropertyType.ClassRoomCount, ouList, studyYearId),
+							    CalcSimpleD4Line("Количество посадочных\nмест в столовых, буфетах -\nвсего (мест)", OuPropertyType.SeatsInCanteen, ouList, studyYearId),
 							    CalcSimpleD4Line("   в т. ч. посадочных мест в\n   приспособленных\n   помещениях", OuPropertyType.AdaptedEating, ouList, studyYearId),
 							    CalcSimpleD4Line("Численность обучающихся,\nпользующихся горячим\nпитанием (чел)", OuPropertyType.FeedingStudentsCount, ouList, studyYearId),
 							    CalcSimpleD4Line("Численность обучающихся,\nимеющих льготное\nобеспечение горячим\nпитанием (чел)", OuPropertyType.PreferentialFedStudentsCount, ouList, studyYearId),
