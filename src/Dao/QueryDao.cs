@@ -39,8 +39,8 @@ namespace DB.Dao
             }
 
             /// <summary>
-            /// Commas end an item only outside the caption part; a comma inside the key text (as in
-            /// a function call) splits the column. Duplicate keys make Add throw.
+            /// Commas end an item only outside the caption part and outside parentheses, so a
+            /// function call with several arguments stays one column. Duplicate keys make Add throw.
             /// </summary>
             private static IDictionary<string, string> parse(string query)
             {
@@ -50,6 +50,7 @@ namespace DB.Dao
                 var value = string.Empty;
 
                 var getKey = true;
+                var depth = 0;
 
                 var queryEnum = query.GetEnumerator();
                 queryEnum.Reset();
@@ -65,7 +66,7 @@ namespace DB.Dao
                             getKey = false;
                             value += char1;
                         }
-                        else if (char1 == ',')
+                        else if (char1 == ',' && depth == 0)
                         {
                             result.Add(key, string.Empty);
                             key = string.Empty;
@@ -73,6 +74,7 @@ namespace DB.Dao
                         }
                         else
                         {
+                            depth += char1 == '(' ? 1 : char1 == ')' ? -1 : 0;
                             key += char1;
                         }
                     }
