@@ -115,10 +115,9 @@ namespace DB.Objects
         {
             get
             {
-                // This property reads Passport without a null check, so an Ou without a passport
-                // throws here. Both class and subclass must be set; if either is missing the
+                // The passport, its class and its subclass must all be set; if any is missing the
                 // answer is false, even for classes whose rule below ignores the subclass.
-                if (!Passport.OuClass.HasValue || !Passport.OuSubclass.HasValue)
+                if (!this.IsPassportFilled())
                 {
                     return false;
                 }
@@ -149,7 +148,7 @@ namespace DB.Objects
         {
             get
             {
-                if (!Passport.OuClass.HasValue || !Passport.OuSubclass.HasValue)
+                if (!this.IsPassportFilled())
                 {
                     return false;
                 }
@@ -180,7 +179,7 @@ namespace DB.Objects
         {
             get
             {
-                if (!Passport.OuClass.HasValue || !Passport.OuSubclass.HasValue)
+                if (!this.IsPassportFilled())
                 {
                     return false;
                 }
@@ -206,7 +205,7 @@ namespace DB.Objects
         {
             get
             {
-                if (!Passport.OuClass.HasValue || !Passport.OuSubclass.HasValue)
+                if (!this.IsPassportFilled())
                 {
                     return false;
                 }
@@ -224,7 +223,7 @@ namespace DB.Objects
             {
                 // Unlike the neighbouring properties, only the class is required here, so a cadet
                 // school with no subclass still counts.
-                if (!Passport.OuClass.HasValue)
+                if (Passport == null || !Passport.OuClass.HasValue)
                 {
                     return false;
                 }
@@ -239,7 +238,6 @@ namespace DB.Objects
         {
             get
             {
-                // This is the only type property in the region that tolerates a null Passport.
                 return Passport != null && Passport.IsCity;
             }//get
         }//IsCitySchool
@@ -251,7 +249,7 @@ namespace DB.Objects
         {
             get
             {
-                if (!Passport.OuClass.HasValue || !Passport.OuSubclass.HasValue)
+                if (!this.IsPassportFilled())
                 {
                     return false;
                 }
@@ -279,7 +277,7 @@ namespace DB.Objects
         {
             get
             {
-                if (!Passport.OuClass.HasValue || !Passport.OuSubclass.HasValue)
+                if (!this.IsPassportFilled())
                 {
                     return false;
                 }
@@ -306,7 +304,7 @@ namespace DB.Objects
         {
             get
             {
-                if (!Passport.OuClass.HasValue || !Passport.OuSubclass.HasValue)
+                if (!this.IsPassportFilled())
                 {
                     return false;
                 }
@@ -332,7 +330,7 @@ namespace DB.Objects
         {
             get
             {
-                if (!Passport.OuClass.HasValue || !Passport.OuSubclass.HasValue)
+                if (!this.IsPassportFilled())
                 {
                     return false;
                 }

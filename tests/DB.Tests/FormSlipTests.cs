@@ -165,8 +165,10 @@ namespace DB.Tests
                 var ou = NewOu(OuClass.СommonEducation, OuSubclass.СommonEducationInstitutions_PrimarySchool);
                 NewClass(ou, ClassType._3, null, Sex.Male, Sex.Female);
                 var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+                var withoutPassport = new Ou { OuName = "Новая школа", OuShortName = "Новая", IsActive = true, ApplicationServer = db.School };
+                db.Container.Get<IOuDao>().Save(withoutPassport);
 
-                var report = (DtoD6Report) db.Container.Get<D6ReportGenerator>().Generate(new List<Ou> { ou }, year, SchoolDatabase.Date);
+                var report = (DtoD6Report) db.Container.Get<D6ReportGenerator>().Generate(new List<Ou> { ou, withoutPassport }, year, SchoolDatabase.Date);
 
                 Assert.Equal(1, report.Table31[0].Col3);
                 Assert.Equal(2, report.Table41[0].Col3);

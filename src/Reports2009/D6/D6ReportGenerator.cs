@@ -539,7 +539,7 @@ namespace DB.Reports2009.D6
         {
             DtoD6Info info = new DtoD6Info
                                  {
-                                     IsCitySchool = ou.Passport.SettlementType.IsCity(),
+                                     IsCitySchool = ou.IsCitySchool,
                                      StudentCount = GetCountOfStudentsInOu(ou.Id, date),
                                      StudentCountInHighClasses = session.Linq<StudentInClass>().OnDate(date).InOu(ou)
                                      .ByClassType(ClassType.Td, ClassType.Th).NotCorrectionDayForm().Count()
