@@ -172,6 +172,9 @@ namespace DB.Tests
 
                 Assert.Equal(1, report.Table31[0].Col3);
                 Assert.Equal(2, report.Table41[0].Col3);
+                var sum = (DtoD6Report) db.Container.Get<D6ReportGenerator>().Sum(new List<DtoReport> { report, report });
+                Assert.Equal(4, sum.Table41[0].Col3);
+                Assert.Equal(new[] { 2, 2, 0, 2 }, sum.Table3Spravka.Select(r => r.Value));
             }
         }
 

@@ -684,7 +684,11 @@ where cc.StudyPlan.Id=:spId
                 Table2 = new List<DtoD6TableLine2>(first.Table2),
                 Table31 = new List<DtoD6TableLine1>(first.Table31),
                 Table32 = new List<DtoD6TableLine1>(first.Table32),
-                Table33 = new List<DtoD6TableLine1>(first.Table33)
+                Table33 = new List<DtoD6TableLine1>(first.Table33),
+                Table3Spravka = first.Table3Spravka.Select((row, i) => DtoD6Table3Spravka.Sum(row.Text, row.RowNum, data.Select(t => t.Table3Spravka[i]))).ToList(),
+                Table41 = new List<DtoD6TableLine1>(first.Table41),
+                Table42 = new List<DtoD6TableLine1>(first.Table42),
+                Table43 = new List<DtoD6TableLine1>(first.Table43)
             };
 
             foreach (DtoD6Report dto in data.Skip(1))
@@ -700,6 +704,12 @@ where cc.StudyPlan.Id=:spId
                     result.Table32[i] += dto.Table32[i];
                 for (int i = 0; i < dto.Table33.Count; i++)
                     result.Table33[i] += dto.Table33[i];
+                for (int i = 0; i < dto.Table41.Count; i++)
+                    result.Table41[i] += dto.Table41[i];
+                for (int i = 0; i < dto.Table42.Count; i++)
+                    result.Table42[i] += dto.Table42[i];
+                for (int i = 0; i < dto.Table43.Count; i++)
+                    result.Table43[i] += dto.Table43[i];
             }
 
             return result;
