@@ -175,6 +175,8 @@ namespace DB.Tests
                 var sum = (DtoD6Report) db.Container.Get<D6ReportGenerator>().Sum(new List<DtoReport> { report, report });
                 Assert.Equal(4, sum.Table41[0].Col3);
                 Assert.Equal(new[] { 2, 2, 0, 2 }, sum.Table3Spravka.Select(r => r.Value));
+                var old = db.Container.Get<DB.Reports.D6.D6ReportGenerator>().Generate(new List<Ou> { ou }, year);
+                Assert.Equal(4, ((Contracts.DTO.Reports.D6.D6Report) db.Container.Get<DB.Reports.D6.D6ReportGenerator>().Sum(new List<DtoReport> { old, old })).Table41[0].Col3);
             }
         }
 

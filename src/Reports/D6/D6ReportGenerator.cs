@@ -19,8 +19,8 @@ namespace DB.Reports.D6
         /// <summary>
         /// Adds the area reports field by field. The first report seeds the tables and every later
         /// one is added row by row, so all reports must have tables of the same length and row
-        /// order; a longer table in a later report goes out of range. Table41 to Table43 and
-        /// InfoList are not carried into the sum.
+        /// order; a longer table in a later report goes out of range. InfoList is not carried
+        /// into the sum.
         /// </summary>
         public override DtoReport Sum(IList<DtoReport> reports)
         {
@@ -43,7 +43,10 @@ namespace DB.Reports.D6
                 Table2 = new List<D6TableLine2>(res.Table2),
                 Table31 = new List<D6TableLine1>(res.Table31),
                 Table32 = new List<D6TableLine1>(res.Table32),
-                Table33 = new List<D6TableLine1>(res.Table33)
+                Table33 = new List<D6TableLine1>(res.Table33),
+                Table41 = new List<D6TableLine1>(res.Table41),
+                Table42 = new List<D6TableLine1>(res.Table42),
+                Table43 = new List<D6TableLine1>(res.Table43)
             };
             foreach (var d in typedReports.Skip(1))
             {
@@ -61,6 +64,15 @@ namespace DB.Reports.D6
 
                 for (int i = 0; i < d.Table33.Count; i++)
                     d6.Table33[i] += d.Table33[i];
+
+                for (int i = 0; i < d.Table41.Count; i++)
+                    d6.Table41[i] += d.Table41[i];
+
+                for (int i = 0; i < d.Table42.Count; i++)
+                    d6.Table42[i] += d.Table42[i];
+
+                for (int i = 0; i < d.Table43.Count; i++)
+                    d6.Table43[i] += d.Table43[i];
             }
             return d6;
         }
