@@ -320,10 +320,10 @@ namespace DB.ReportSum
             Action<object, object> seed = (r, a) =>
                                           {
                                               // The result array has the length of the first
-                                              // item's array. A later item with a shorter array
-                                              // throws IndexOutOfRangeException, and extra
-                                              // elements in a longer one are ignored. A null
-                                              // array (a report without the table) adds nothing.
+                                              // item's array. Only the positions a later item
+                                              // also has are added; extra elements in a longer
+                                              // one are ignored. A null array (a report without
+                                              // the table) adds nothing.
                                               var src = (Array)get(accessor(a));
                                               if (src == null) return;
                                               var dest = Array.CreateInstance(elementType, src.Length);
@@ -343,7 +343,7 @@ namespace DB.ReportSum
                                               if (src == null) return;
                                               if (get(accessor(r)) == null) seed(r, a);
                                               var dest = (Array)get(accessor(r));
-                                              for (int i = 0; i < dest.Length; i++)
+                                              for (int i = 0; i < dest.Length && i < src.Length; i++)
                                               {
                                                   foreach (var action in elementActions.SumActions)
                                                       action(dest.GetValue(i), src.GetValue(i));
