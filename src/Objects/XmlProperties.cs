@@ -273,10 +273,10 @@ namespace DB.Objects
                     string s = stringBuilder.ToString();
                     //удаляем строку с Xml декларацией
                     int i = s.IndexOf("<?xml");
-                    // Drops everything up to the first CRLF, which is the declaration line when
-                    // the serializer emits one.
+                    // Drops everything up to the first line break, which ends the declaration line
+                    // when the serializer emits one.
                     if (i > -1)
-                        s = s.Substring(s.IndexOf("\r\n") + 2);
+                        s = s.Substring(s.IndexOf('\n') + 1);
                     dataMemberNode.InnerXml = s;
                     stringBuilder = new StringBuilder();
                     sw = new StringWriter(stringBuilder);
