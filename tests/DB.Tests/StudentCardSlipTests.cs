@@ -61,6 +61,16 @@ namespace DB.Tests
                 Assert.Equal(new[] { "" }, report.Absence[2].Marks);
                 Assert.Equal("5", report.Marks.Single(m => m.Subject == "Математика").Marks[0]);
             }
+            // An imported year without schools has no class to name in its column title.
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                student = db.Container.Get<IStudentDao>().Get(student.Id);
+                student.XmlProperties = new XmlProperties();
+                student.XmlProperties.SetMarks(new[] { new Contracts.DTO.MigrationMessages.Xml.StudentXmlMarkYear { StudyYearNumber = 2008, OUs = new System.Collections.Generic.List<Contracts.DTO.MigrationMessages.Xml.StudentXmlMarkOu>() } });
+                db.Container.Get<IStudentDao>().Save(student);
+            }
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+                Assert.Contains("2008/2009\n\n", db.Container.Get<PrintStudentCardReportGenerator>().Generate(student.Id).TabelTitles);
         }
 
         [Fact]

@@ -170,9 +170,9 @@ namespace DB.Reports.PrintStudentCard
                     {
                         TempMarkInfo info = allTempMarks[i];
                         // Example: year 2010 with class type "5" gives the title "2010/2011", two
-                        // line breaks, then "5".
+                        // line breaks, then "5". An imported year without marks has no class type.
                         report.TabelTitles[i] = string.Format("{0}/{1}\n\n{2}", info.StudyYearNumber,
-                                                              info.StudyYearNumber + 1, info.ClassType.Text);
+                                                              info.StudyYearNumber + 1, info.ClassType != null ? info.ClassType.Text : string.Empty);
                     }
 
                     var subjectStrings = new Dictionary<string, string[]>();
