@@ -205,6 +205,35 @@ namespace DB.Tests
         }
 
         [Fact]
+        public void D9LeavesOrphanSchoolsOutOfLineTenAndSchoolsWithoutPlansOutOfTheirClasses()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+                var orphan = NewOu(OuClass.Special, OuSubclass.ResidentialSchoolForBlindChildren);
+                NewClass(orphan, ClassType._5, null, Sex.Male);
+                var blind = NewOu(OuClass.Special, OuSubclass.InternatForBlindChildren);
+                NewClass(blind, ClassType._5, null, Sex.Male, Sex.Female);
+                foreach (var dayPupils in new[] { OuPropertyType.Prihods_Class5, OuPropertyType.PrihodStudying5 })
+                    db.Container.Get<IOuPropertyDao>().Save(new OuProperty(blind, dayPupils) { OuData = "1", StudyYear = year });
+                var rvn = NewOu(OuClass.RVN, OuSubclass.Complete);
+                NewClass(rvn, ClassType._5, null, Sex.Male);
+                var ous = new List<Ou> { orphan, blind, rvn, NewOu(OuClass.RVN, OuSubclass.Complete), NewOu(OuClass.GeneralEducations, OuSubclass.InterSchoolForBlindChildren),
+                                     NewOu(OuClass.Preschool, OuSubclass.SpecializedEducationEducationalInstitutions_PMSC) };
+
+                var report = (DtoD9Data) db.Container.Get<D9Report2009Generator>().Generate(ous, year, SchoolDatabase.Date);
+                var old = (Contracts.DTO.Reports.D9.D9Data) db.Container.Get<DB.Reports.D9.D9ReportGenerator>().Generate(ous, year);
+
+                Assert.Equal(2, report.Tables[0].Lines.Cast<Contracts.DTO.Reports2009.D9.Table1.DtoD9Table1Line>().Single(l => l.LineNumber == "10").schoolNumber);
+                Assert.Equal(1, report.Tables[0].Lines.Cast<Contracts.DTO.Reports2009.D9.Table1.DtoD9Table1Line>().Single(l => l.LineNumber == "14").schoolNumber);
+                Assert.Equal(0, report.Tables[1].Lines.Cast<Contracts.DTO.Reports2009.D9.Table1A.DtoD9Table1ALine>().Single(l => l.LineNumber == "39").mentallyRetarded);
+                Assert.Equal(1, report.OuMedicalHelp);
+                Assert.Equal(1, old.Tables[0].Lines.Cast<Contracts.DTO.Reports.D9.Table1.D9Table1Line>().Single(l => l.LineNumber == "10").schoolNumber);
+                Assert.Equal(0, old.Tables[1].Lines.Cast<Contracts.DTO.Reports.D9.Table1A.D9Table1ALine>().Single(l => l.LineNumber == "39").mentallyRetarded);
+            }
+        }
+
+        [Fact]
         public void Rik76CountsTheGirlsAndTheQualificationsOfTheYear()
         {
             using (db.Container.Get<IOuDao>().InitializeDbContext())

@@ -309,7 +309,7 @@ namespace DB.Reports.D9
             var schoolsForPsychoRetarded = new D9Table1Line("Школы для детей с задержкой психического развития", "08");
             var schoolsForHomeTeaching = new D9Table1Line("Школы индивидуального обучения на дому для детей-инвалидов", "09") { HasInternats = false, HasGroups = false, HasNumber11Classes = false };
             // The caption of line 10 says it covers lines 01 and 03–09. In the code, any school
-            // whose last AddLine returns true is added to it, including orphan schools.
+            // whose last AddLine of lines 01–09 returns true is added to it.
             var totalSchools = new D9Table1Line("Итого(сумма строк 01,03-09)", "10");
             var totalSchoolsFromVillage = new D9Table1Line("из них в сельской местности", "11");
             var schoolInternat = new D9Table1Line("Из общего числа (строка 10) школ-интернатов", "12") { HasInternats = false, HasSchoolNumber = true, HasGroups = true };
@@ -381,7 +381,7 @@ namespace DB.Reports.D9
 
                 if (SchoolType.IsForOrphan(t))
                 {
-                    calced = orphanSchools.AddLine(res);
+                    orphanSchools.AddLine(res);
                 }
 
                 if (calced)
@@ -783,7 +783,8 @@ Worker w, Stavka s where w.Ou = :ou and s.Worker = w and s.Job.Id in ({0}) and
                             schoolsInternatForRetarded.Class[i] -= prihod[i];
                             schoolsInternatForRetarded.studyingInInternat += schoolsInternatForRetarded.Class[i];
                         }
-                        schoolsInternatForRetarded.mentallyRetarded -= prihod.Sum();
+                        if (SchoolType.IsForMentallyRetarded(t))
+                            schoolsInternatForRetarded.mentallyRetarded -= prihod.Sum();
                     }
                 }
             }

@@ -144,10 +144,10 @@ namespace DB.Reports2009.D9
                 bool isForBlind = SchoolType.IsForBlind(ou);
                 bool isForPartiallyBlind = SchoolType.IsForPartiallyBlind(ou);
                 // The plan is fetched for every school, but it is only dereferenced inside the two
-                // branches below. A school that enters either branch without a study plan for the
-                // year throws here.
+                // branches below. A school without a study plan for the year has no classes to
+                // count there.
                 StudyPlan studyPlan = StudyPlanDao.Get(ou.Id, result.StudyYear.Id);
-                if (isForBlind || isForPartiallyBlind)
+                if (studyPlan != null && (isForBlind || isForPartiallyBlind))
                 {
                     IList<SchoolClass> classes = SchoolClassDao.GetClassesByStudyPlan(studyPlan.Id);
                     foreach (SchoolClass schoolClass in classes)
@@ -172,6 +172,7 @@ namespace DB.Reports2009.D9
                     && ou.Passport.OuClass.IsSocialHelpSchool())
                 {
                     result.OuMedicalHelp += 1;
+                    if (studyPlan == null) continue;
                     IList<SchoolClass> classes = SchoolClassDao.GetClassesByStudyPlan(studyPlan.Id);
 
                     IList<ClassComplect> complects = ClassComplectDao.Get(studyPlan.Id, ClassType.First, ClassType.Twelve);
@@ -352,9 +353,9 @@ namespace DB.Reports2009.D9
                         HasNumber11Classes = false
                     };
 
-            // Line 10 only takes schools that matched at least one category line. created holds
-            // the result of the last AddLine, so if that last AddLine returns false, the school is
-            // left out of lines 10–13 even when an earlier category matched.
+            // Line 10 only takes schools that matched at least one category line 01–09. created
+            // holds the result of the last such AddLine, so if that last AddLine returns false,
+            // the school is left out of lines 10–13 even when an earlier category matched.
             var summ01_09 =
                 new DtoD9Table1Line("Итого(сумма строк 01-09)", "10");
 
@@ -378,7 +379,7 @@ namespace DB.Reports2009.D9
                     };
 
             // Line 14 shows school and group counts but no boarding-school count. It receives
-            // orphan schools whether or not they fit lines 01–09.
+            // orphan schools whether or not they fit lines 01–09, and alone puts none in line 10.
             var summ01_09InternatOrphan =
                 new DtoD9Table1Line("школ интернатов для детей-сирот", "14")
                     {
@@ -449,18 +450,18 @@ namespace DB.Reports2009.D9
                 }
                 if (SchoolType.IsForOrphan(ou))
                 {
-                    created = summ01_09InternatOrphan.AddLine(ouLine);
+                    summ01_09InternatOrphan.AddLine(ouLine);
                 }
                 // For an RVN school the category is taken from the correction type of the first
-                // class in its plan. If that type is null, Value throws. If the school has no
-                // study plan for the year, studyPlan.Id throws. Correction types outside the
-                // listed cases leave created unchanged.
+                // class in its plan. A school without a plan for the year, or whose first class
+                // has no correction type, and correction types outside the listed cases leave
+                // created unchanged.
                 if (ou.Passport != null
                     && ou.Passport.OuClass == OuClass.RVN)
                 {
                     StudyPlan studyPlan = StudyPlanDao.Get(ou.Id, result.StudyYear.Id);
-                    IList<SchoolClass> classes = SchoolClassDao.GetClassesByStudyPlan(studyPlan.Id);
-                    if (classes.Count() > 0)
+                    IList<SchoolClass> classes = studyPlan != null ? SchoolClassDao.GetClassesByStudyPlan(studyPlan.Id) : new List<SchoolClass>();
+                    if (classes.Count() > 0 && classes[0].CorrectionType.HasValue)
                     {
                         switch (classes[0].CorrectionType.Value)
                         {
@@ -965,13 +966,13 @@ Worker w, Stavka s where w.Ou.Id = :ouId and s.Worker = w and s.Job.Id in ({0}) 
                 if (ou.Passport != null
                     && ou.Passport.OuClass == OuClass.RVN)
                 {
-                    // RVN schools always get a freshly computed line. The same caveats as in Table
-                    // 1 apply: the category comes from the first class's correction type, which
-                    // throws if that type is null, and a missing plan throws too.
+                    // RVN schools always get a freshly computed line. As in Table 1, the category
+                    // comes from the first class's correction type; without a plan or that type
+                    // the school is in no category.
                     ouLine = CalculateTable1ASchoolLine(result, ou, date);
                     StudyPlan studyPlan = StudyPlanDao.Get(ou.Id, result.StudyYear.Id);
-                    IList<SchoolClass> classes = SchoolClassDao.GetClassesByStudyPlan(studyPlan.Id);
-                    if (classes.Count() > 0)
+                    IList<SchoolClass> classes = studyPlan != null ? SchoolClassDao.GetClassesByStudyPlan(studyPlan.Id) : new List<SchoolClass>();
+                    if (classes.Count() > 0 && classes[0].CorrectionType.HasValue)
                     {
                         switch (classes[0].CorrectionType.Value)
                         {
@@ -1032,9 +1033,10 @@ Worker w, Stavka s where w.Ou.Id = :ouId and s.Worker = w and s.Job.Id in ({0}) 
                             summInternatBrd.Class[i] -= prihodArray[i];
                             summInternatBrd.studyingInInternat += summInternatBrd.Class[i];
                         }
-                        // All day pupils are also subtracted from the mentally retarded count,
-                        // whatever the school type.
-                        summInternatBrd.mentallyRetarded -= prihodArray.Sum();
+                        // The day pupils of a school for mentally retarded children are also
+                        // subtracted from the mentally retarded count.
+                        if (SchoolType.IsForMentallyRetarded(ou))
+                            summInternatBrd.mentallyRetarded -= prihodArray.Sum();
                     }
                 }
             }
