@@ -1815,17 +1815,17 @@ sic.SchoolClass.EducationFormType=:educationFormType")
       int rkr = 0, vru = 0, krm = 0, vrm = 0;
       for (var i = 0; i <= 5; i++) {
         result.Add(new DtoOSH1T14Info { T14_1 = names[i], T14_2 = numbers[i], T14_3 = students[i], T14_4 = kvants[i], T14_5 = days[i], T14_6 = girls[i] });
-        // Blank cells are skipped in the totals. Non-numeric text throws.
-        if (students[i] != null) {
+        // Blank (missing or empty) cells are skipped in the totals. Non-numeric text throws.
+        if (!String.IsNullOrEmpty(students[i])) {
           rkr += Int32.Parse(students[i]);
         }
-        if (kvants[i] != null) {
+        if (!String.IsNullOrEmpty(kvants[i])) {
           vru += Int32.Parse(kvants[i]);
         }
-        if (days[i] != null) {
+        if (!String.IsNullOrEmpty(days[i])) {
           krm += Int32.Parse(days[i]);
         }
-        if (girls[i] != null) {
+        if (!String.IsNullOrEmpty(girls[i])) {
           vrm += Int32.Parse(girls[i]);
         }
       }
