@@ -12,7 +12,7 @@ using DB.Objects.Orders.StudentOrders;
 namespace DB.Tests
 {
     /// <summary>
-    /// A region beside the shared school: a town general school (120 canteen seats, 30 classrooms, a club of 5 pupils with its other cells blank; 5Б first shift with two boys,
+    /// A region beside the shared school: a town general school (120 canteen seats, 30 classrooms, a club of 5 pupils with its other cells blank, 12 computers on the Internet; 5Б first shift with two boys,
     /// an invalid taught in the class and one taught individually at home, and a girl; 6Б second
     /// shift; 10А physics-maths and 10Б without a profile; two 7Б pupils of last year who left in
     /// May, one of them to another school; two librarians, one with higher and one with secondary
@@ -40,6 +40,8 @@ namespace DB.Tests
                 var evening = NewOu("ВСОШ 2", OuClass.EveningCommonEducation, OuSubclass.Evening, SettlementType.Town);
                 foreach (var seats in new[] { OuPropertyType.SeatsInCanteen, OuPropertyType.ClassRoomCount })
                     Container.Get<IOuPropertyDao>().Save(new OuProperty(town, seats) { OuData = seats == OuPropertyType.SeatsInCanteen ? "120" : "30", StudyYear = StudyYear });
+                Container.Get<IOuPropertyDao>().Save(new OuProperty(town, OuPropertyType.IsOsAndInternetUse) { OuData = "да", StudyYear = StudyYear });
+                Container.Get<IOuPropertyDao>().Save(new OuProperty(town, OuPropertyType.InternetConnectedCount) { OuData = "12", StudyYear = StudyYear });
                 foreach (var club in new[] { OuPropertyType.OSH1_2009_14_2_A, OuPropertyType.OSH1_2009_14_2_B })
                     Container.Get<IOuPropertyDao>().Save(new OuProperty(town, club) { OuData = club == OuPropertyType.OSH1_2009_14_2_A ? "5" : "", StudyYear = StudyYear });
 

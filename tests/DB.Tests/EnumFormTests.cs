@@ -72,6 +72,7 @@ namespace DB.Tests
             var osh1 = Run((ous, year) => (OSH1ReportSerializableData) db.Container.Get<OSH1ReportGenerator>().Generate(new List<Ou> { ous[0] }, year));
             Assert.Equal(1, osh1.T4EnhData.T4_21);
             Assert.Equal(1, osh1.T15Data.Single(r => r.T15_2 == "09").T15_4);
+            Assert.Equal(new[] { "да", "12" }, osh1.OuCharsT13.Where(p => p.Text.Contains("сети Интернет (")).Select(p => p.Data));
         }
 
         [Fact]

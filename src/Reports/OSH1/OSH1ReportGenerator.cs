@@ -1939,7 +1939,7 @@ sic.SchoolClass.StudyPlan.Ou.Id = :oucode and sic.SchoolClass.EducationFormType=
                 getPropData(OuPropertyType.InternetUseSatellite, OuPropertyType.InternetUseSatellite, "спутниковое (да, нет)"),
                 getPropData(OuPropertyType.Internet128Kbits, OuPropertyType.Internet128Kbits, "Скорость подключения к сети Интернет не менее 128 кбит/с (да, нет)"),
                 getProp(OuPropertyType.AverageMonthlyTraffic, "Среднемесячный объем потребляемого трафика (Мбайт)", "0"),
-                getProp(OuPropertyType.IsOsAndInternetUse, "Количество персональных ЭВМ, подключенных к сети Интернет (из стр. 28) (ед)", "0"),
+                getProp(OuPropertyType.InternetConnectedCount, "Количество персональных ЭВМ, подключенных к сети Интернет (из стр. 28) (ед)", "0"),
                 getProp(OuPropertyType.SupportNetInteractionWithExUsers, "Наличие в учреждении адреса электронной почты (да, нет)", "нет"),
                 #endregion
             };
