@@ -58,7 +58,7 @@ namespace DB.Objects
 			{
 				AttestationDate = AttestationDate,
 				AttestationDecision = AttestationDecision,
-				CreatedByOrder = CreatedByOrder != null,
+				CreatedByOrder = CreatedByOrder != null && CreatedByOrder.Id > 0,
 				Document = Document,
 				OrganType = OrderOrgan,
 				Rating = Rating,
@@ -75,7 +75,7 @@ namespace DB.Objects
 		{
 			AttestationDate = dto.AttestationDate;
 			AttestationDecision = dto.AttestationDecision;
-			dto.CreatedByOrder = CreatedByOrder != null;
+			dto.CreatedByOrder = CreatedByOrder != null && CreatedByOrder.Id > 0;
 			Document = dto.Document;
 			OrderOrgan = dto.OrganType;
 			Rating = dto.Rating;

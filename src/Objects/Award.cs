@@ -37,7 +37,7 @@ namespace DB.Objects
         public virtual DtoAward ToDtoAward()
         {
             // The DTO carries only whether an order created the award, not the order itself.
-            return new DtoAward(Id, Name, AwardDate, GivenBy, Reason, CreatedByOrder!=null);
+            return new DtoAward(Id, Name, AwardDate, GivenBy, Reason, CreatedByOrder!=null && CreatedByOrder.Id > 0);
         }
 
         public virtual void UpdateFromDto(DtoAward dto)

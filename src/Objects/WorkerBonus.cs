@@ -56,7 +56,8 @@ namespace DB.Objects
         }
 
         /// <summary>
-        /// CreatedByOrder is worked out from whether an order is linked, not stored on its own.
+        /// CreatedByOrder is worked out from whether a saved order is linked, not stored on its own;
+        /// the empty order that WorkerBonusFactory sets for mapping has no id and does not count.
         /// </summary>
         public virtual DtoWorkerBonus DtoWorkerBonus()
         {
@@ -67,7 +68,7 @@ namespace DB.Objects
                            BonusSumm = Money,
                            BonusType = BonusType,
                            Id = Id,
-                           CreatedByOrder = order != null
+                           CreatedByOrder = order != null && order.Id > 0
                        };
         }
 
