@@ -72,6 +72,7 @@ namespace DB.Tests
             var osh1 = Run((ous, year) => (OSH1ReportSerializableData) db.Container.Get<OSH1ReportGenerator>().Generate(new List<Ou> { ous[0] }, year));
             Assert.Equal(1, osh1.T4EnhData.T4_21);
             Assert.Equal(1, osh1.T15Data.Single(r => r.T15_2 == "09").T15_4);
+            Assert.Equal(new[] { "да", "12" }, osh1.OuCharsT13.Where(p => p.Text.Contains("сети Интернет (")).Select(p => p.Data));
         }
 
         [Fact]
@@ -99,6 +100,7 @@ namespace DB.Tests
             var d4 = Run((ous, year) => (DtoD4ReportData) db.Container.Get<D4Report2009Generator>().Generate(ous, year, SchoolDatabase.Date));
             Assert.Equal(1, d4.Tables[0].Lines[0].CommonSchool);
             Assert.Equal(1, d4.Tables[1].Lines[0].CommonSchool);
+            Assert.Equal(120, d4.Tables[0].Lines.Single(l => l.Name.StartsWith("Количество посадочных")).CommonSchool);
         }
 
         [Fact]
@@ -126,6 +128,7 @@ namespace DB.Tests
             Assert.Equal(1, osh1.T18Data.Single(r => r.T18_2 == "01").T18_3);
             Assert.Equal(1, osh1.T15Data.Single(r => r.T15_2 == "03").T15_4);
             Assert.Equal(1, osh1.T15Data.Single(r => r.T15_2 == "09").T15_4);
+            Assert.Equal(new[] { "5", "0" }, new[] { osh1.OuCharsT14.Single(r => r.T14_2 == "7").T14_3, osh1.OuCharsT14.Single(r => r.T14_2 == "7").T14_4 });
         }
 
         [Fact]

@@ -144,13 +144,14 @@ namespace DB.Tests
             using (db.Container.Get<IOuDao>().InitializeDbContext())
             {
                 var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
-                var ous = new List<Ou> { NewOu(OuClass.EveningCommonEducation, OuSubclass.Evening), NewOu(OuClass.EveningCommonEducation, OuSubclass.Evening) };
+                var ous = new List<Ou> { NewOu(OuClass.EveningCommonEducation, OuSubclass.Evening), NewOu(OuClass.EveningCommonEducation, OuSubclass.OpenSchool) };
                 db.Container.Get<IOuPropertyDao>().Save(new OuProperty(ous[0], OuPropertyType.TeachersForYouthGroups) { OuData = "3", StudyYear = year });
                 db.Container.Get<IOuPropertyDao>().Save(new OuProperty(ous[1], OuPropertyType.TeachersForYouthGroups) { OuData = "4", StudyYear = year });
 
                 var report = (SV1Data) db.Container.Get<DB.Reports.Sv1.Sv1ReportGenerator>().Generate(ous, year);
 
                 Assert.Equal(7, report.Table1.TeachersForYouth);
+                Assert.Equal(new[] { 1, 0, 1 }, new[] { 6, 8, 9 }.Select(n => report.Table1.Part1[n - 1].OuNumber));
             }
         }
 
@@ -164,11 +165,18 @@ namespace DB.Tests
                 var ou = NewOu(OuClass.СommonEducation, OuSubclass.СommonEducationInstitutions_PrimarySchool);
                 NewClass(ou, ClassType._3, null, Sex.Male, Sex.Female);
                 var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+                var withoutPassport = new Ou { OuName = "Новая школа", OuShortName = "Новая", IsActive = true, ApplicationServer = db.School };
+                db.Container.Get<IOuDao>().Save(withoutPassport);
 
-                var report = (DtoD6Report) db.Container.Get<D6ReportGenerator>().Generate(new List<Ou> { ou }, year, SchoolDatabase.Date);
+                var report = (DtoD6Report) db.Container.Get<D6ReportGenerator>().Generate(new List<Ou> { ou, withoutPassport }, year, SchoolDatabase.Date);
 
                 Assert.Equal(1, report.Table31[0].Col3);
                 Assert.Equal(2, report.Table41[0].Col3);
+                var sum = (DtoD6Report) db.Container.Get<D6ReportGenerator>().Sum(new List<DtoReport> { report, report });
+                Assert.Equal(4, sum.Table41[0].Col3);
+                Assert.Equal(new[] { 2, 2, 0, 2 }, sum.Table3Spravka.Select(r => r.Value));
+                var old = db.Container.Get<DB.Reports.D6.D6ReportGenerator>().Generate(new List<Ou> { ou }, year);
+                Assert.Equal(4, ((Contracts.DTO.Reports.D6.D6Report) db.Container.Get<DB.Reports.D6.D6ReportGenerator>().Sum(new List<DtoReport> { old, old })).Table41[0].Col3);
             }
         }
 
@@ -193,6 +201,35 @@ namespace DB.Tests
                 Assert.Equal(3, sum.OuMedicalHelp);
                 Assert.Equal(12, sum.StudentsMedicalHelp);
                 Assert.Equal(3, sum.blindInPartiallyBlindSchools);
+            }
+        }
+
+        [Fact]
+        public void D9LeavesOrphanSchoolsOutOfLineTenAndSchoolsWithoutPlansOutOfTheirClasses()
+        {
+            using (db.Container.Get<IOuDao>().InitializeDbContext())
+            {
+                var year = db.Container.Get<IStudyYearDao>().Get(db.StudyYear.Id);
+                var orphan = NewOu(OuClass.Special, OuSubclass.ResidentialSchoolForBlindChildren);
+                NewClass(orphan, ClassType._5, null, Sex.Male);
+                var blind = NewOu(OuClass.Special, OuSubclass.InternatForBlindChildren);
+                NewClass(blind, ClassType._5, null, Sex.Male, Sex.Female);
+                foreach (var dayPupils in new[] { OuPropertyType.Prihods_Class5, OuPropertyType.PrihodStudying5 })
+                    db.Container.Get<IOuPropertyDao>().Save(new OuProperty(blind, dayPupils) { OuData = "1", StudyYear = year });
+                var rvn = NewOu(OuClass.RVN, OuSubclass.Complete);
+                NewClass(rvn, ClassType._5, null, Sex.Male);
+                var ous = new List<Ou> { orphan, blind, rvn, NewOu(OuClass.RVN, OuSubclass.Complete), NewOu(OuClass.GeneralEducations, OuSubclass.InterSchoolForBlindChildren),
+                                     NewOu(OuClass.Preschool, OuSubclass.SpecializedEducationEducationalInstitutions_PMSC) };
+
+                var report = (DtoD9Data) db.Container.Get<D9Report2009Generator>().Generate(ous, year, SchoolDatabase.Date);
+                var old = (Contracts.DTO.Reports.D9.D9Data) db.Container.Get<DB.Reports.D9.D9ReportGenerator>().Generate(ous, year);
+
+                Assert.Equal(2, report.Tables[0].Lines.Cast<Contracts.DTO.Reports2009.D9.Table1.DtoD9Table1Line>().Single(l => l.LineNumber == "10").schoolNumber);
+                Assert.Equal(1, report.Tables[0].Lines.Cast<Contracts.DTO.Reports2009.D9.Table1.DtoD9Table1Line>().Single(l => l.LineNumber == "14").schoolNumber);
+                Assert.Equal(0, report.Tables[1].Lines.Cast<Contracts.DTO.Reports2009.D9.Table1A.DtoD9Table1ALine>().Single(l => l.LineNumber == "39").mentallyRetarded);
+                Assert.Equal(1, report.OuMedicalHelp);
+                Assert.Equal(1, old.Tables[0].Lines.Cast<Contracts.DTO.Reports.D9.Table1.D9Table1Line>().Single(l => l.LineNumber == "10").schoolNumber);
+                Assert.Equal(0, old.Tables[1].Lines.Cast<Contracts.DTO.Reports.D9.Table1A.D9Table1ALine>().Single(l => l.LineNumber == "39").mentallyRetarded);
             }
         }
 
