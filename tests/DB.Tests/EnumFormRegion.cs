@@ -12,9 +12,10 @@ using DB.Objects.Orders.StudentOrders;
 namespace DB.Tests
 {
     /// <summary>
-    /// A region beside the shared school: a town general school (120 canteen seats, 30 classrooms, a club of 5 pupils with its other cells blank, 12 computers on the Internet; 5Б first shift with two boys,
-    /// an invalid taught in the class and one taught individually at home, and a girl; 6Б second
-    /// shift; 10А physics-maths and 10Б without a profile; two 7Б pupils of last year who left in
+    /// A region beside the shared school: a town general school (120 canteen seats, 30
+    /// classrooms, a club of 5 pupils with its other cells blank, 12 computers on the Internet;
+    /// 5Б first shift with two boys, an invalid taught in the class and one taught individually at
+    /// home, and a girl; 6Б second shift; 10А physics-maths and 10Б without a profile; two 7Б pupils of last year who left in
     /// May, one of them to another school; two librarians, one with higher and one with secondary
     /// special education; a director and a deputy, fixed jobs 1 and 80, with teaching
     /// experience), a village general school, a correction school with a correction class and a

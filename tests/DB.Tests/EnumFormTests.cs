@@ -128,7 +128,8 @@ namespace DB.Tests
             Assert.Equal(1, osh1.T18Data.Single(r => r.T18_2 == "01").T18_3);
             Assert.Equal(1, osh1.T15Data.Single(r => r.T15_2 == "03").T15_4);
             Assert.Equal(1, osh1.T15Data.Single(r => r.T15_2 == "09").T15_4);
-            Assert.Equal(new[] { "5", "0" }, new[] { osh1.OuCharsT14.Single(r => r.T14_2 == "7").T14_3, osh1.OuCharsT14.Single(r => r.T14_2 == "7").T14_4 });
+            var clubTotal = osh1.OuCharsT14.Single(r => r.T14_2 == "7");
+            Assert.Equal(new[] { "5", "0" }, new[] { clubTotal.T14_3, clubTotal.T14_4 });
         }
 
         [Fact]
